@@ -17,7 +17,7 @@ public static class Program
 		FirstScene.Build(dataPath);
 		UIHost.Run(0.1f);
 		Console.WriteLine(Help);
-		Console.WriteLine(UIHost.Describe(FirstScene.IsScreen));
+		Console.WriteLine(Print());
 
 		string line;
 		while ((line = Console.ReadLine()) != null) {
@@ -79,6 +79,12 @@ public static class Program
 		default:
 			return Help;
 		}
-		return UIHost.Describe(FirstScene.IsScreen);
+		return Print();
+	}
+
+	static string Print()
+	{
+		var screen = UIHost.Describe(FirstScene.IsScreen);
+		return screen.Trim().Length == 0 ? "(nothing on screen)" : screen;
 	}
 }
