@@ -1,0 +1,8 @@
+namespace MyData.Data
+{
+	public enum eAchieveType
+	{
+		Level = 0,
+		Car
+	}
+}

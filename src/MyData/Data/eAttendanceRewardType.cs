@@ -1,0 +1,10 @@
+namespace MyData.Data
+{
+	public enum eAttendanceRewardType
+	{
+		Coin = 0,
+		Gem,
+		BP,
+		Item
+	}
+}

@@ -1,0 +1,10 @@
+namespace MyData.Data
+{
+	public enum eBodyType
+	{
+		None = 0,
+		Onroad,
+		Monster,
+		Buggy
+	}
+}

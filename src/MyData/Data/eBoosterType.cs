@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum eBoosterType
+	{
+		ExcellentStart = 0,
+		GoodStart,
+		Nitro
+	}
+}

@@ -1,0 +1,8 @@
+namespace MyData.Data
+{
+	public enum eCampaignModeType
+	{
+		Campaign = 0,
+		Limit
+	}
+}

@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum eCarRankType
+	{
+		D = 1,
+		C,
+		B
+	}
+}

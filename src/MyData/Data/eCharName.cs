@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum eCharName
+	{
+		Kate = 0,
+		Max,
+		Doc
+	}
+}

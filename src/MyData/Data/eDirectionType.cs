@@ -1,0 +1,8 @@
+namespace MyData.Data
+{
+	public enum eDirectionType
+	{
+		Normal = 0,
+		Reverse
+	}
+}

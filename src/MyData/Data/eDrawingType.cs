@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum eDrawingType
+	{
+		Normal = 0,
+		Premium,
+		VIP
+	}
+}

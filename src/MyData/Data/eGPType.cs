@@ -1,0 +1,8 @@
+namespace MyData.Data
+{
+	public enum eGPType
+	{
+		WGP = 0,
+		DGP
+	}
+}

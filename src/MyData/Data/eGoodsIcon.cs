@@ -1,0 +1,10 @@
+namespace MyData.Data
+{
+	public enum eGoodsIcon
+	{
+		None = 0,
+		Red,
+		Blue,
+		Gold
+	}
+}

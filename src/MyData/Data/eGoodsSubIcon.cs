@@ -1,0 +1,10 @@
+namespace MyData.Data
+{
+	public enum eGoodsSubIcon
+	{
+		None = 0,
+		Pile,
+		Bag,
+		Chest
+	}
+}

@@ -1,0 +1,12 @@
+namespace MyData.Data
+{
+	public enum eGoodsType
+	{
+		None = 0,
+		Coin,
+		Gem,
+		Package,
+		Monthly,
+		Item
+	}
+}

@@ -1,0 +1,8 @@
+namespace MyData.Data
+{
+	public enum eLanguageType
+	{
+		KR = 0,
+		EN
+	}
+}

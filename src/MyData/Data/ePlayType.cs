@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum ePlayType
+	{
+		None = 0,
+		Speed,
+		Item
+	}
+}

@@ -1,0 +1,8 @@
+namespace MyData.Data
+{
+	public enum eRaceDayType
+	{
+		Daily = 0,
+		Weekly
+	}
+}

@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum eRaceType
+	{
+		None = 0,
+		SpeedRace,
+		ItemRace
+	}
+}

@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum eSaleType
+	{
+		None = 0,
+		Discount,
+		More
+	}
+}

@@ -1,0 +1,8 @@
+namespace MyData.Data
+{
+	public enum eScenarioPosition
+	{
+		Lobby = 0,
+		Chapter
+	}
+}

@@ -1,0 +1,13 @@
+namespace MyData.Data
+{
+	public enum eShopType
+	{
+		ReceiptList = 0,
+		CoinShop,
+		GemShop,
+		BPShop,
+		AfterMarket,
+		PackageShop,
+		Monthly
+	}
+}

@@ -1,0 +1,12 @@
+namespace MyData.Data
+{
+	public enum eStageClearSubType
+	{
+		None = 0,
+		PerfectRace,
+		NearMiss,
+		NitroMaxUse,
+		Jump,
+		Drift
+	}
+}

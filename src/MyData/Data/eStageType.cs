@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum eStageType
+	{
+		Normal = 0,
+		MiddleBoss,
+		Boss
+	}
+}

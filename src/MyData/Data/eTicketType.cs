@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum eTicketType
+	{
+		Battery = 0,
+		Ticket,
+		Token
+	}
+}

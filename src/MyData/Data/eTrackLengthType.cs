@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum eTrackLengthType
+	{
+		Short = 0,
+		Middle,
+		Long
+	}
+}

@@ -1,0 +1,8 @@
+namespace MyData.Data
+{
+	public enum eTrackType
+	{
+		Onroad = 0,
+		Offroad
+	}
+}

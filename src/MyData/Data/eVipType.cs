@@ -1,0 +1,9 @@
+namespace MyData.Data
+{
+	public enum eVipType
+	{
+		Bronze = 0,
+		Silver,
+		Gold
+	}
+}
