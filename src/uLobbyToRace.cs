@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Effect;
 using MyData.Data;
 using UISystem;

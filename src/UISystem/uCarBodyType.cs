@@ -1,5 +1,5 @@
 using UnityEngine;
-using MyData;
+using Data = MyData.Data;
 
 namespace UISystem
 {

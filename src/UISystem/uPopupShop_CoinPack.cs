@@ -1,5 +1,5 @@
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Defines;
 using UISystem.Shop;
 using UnityEngine;

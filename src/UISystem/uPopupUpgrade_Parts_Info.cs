@@ -1,6 +1,6 @@
 using MyData.Data;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Defines;
 using UISystem.Inventory;
 using UISystem.Upgrade;

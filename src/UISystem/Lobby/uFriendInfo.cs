@@ -36,7 +36,7 @@ namespace UISystem.Lobby
 
         #region 정보창 Open / Close
 
-        public void Open(User.Data.Friend _Friend)
+        public void Open(Revolt3.User.Data.Friend _Friend)
         {
             labFriendName_.text = _Friend.DescInfo_.nickname;
             gameObj_.SetActive(true);

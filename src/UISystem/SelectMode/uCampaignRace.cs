@@ -1,6 +1,6 @@
 using UnityEngine;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.User;
 
 namespace UISystem.SelectMode

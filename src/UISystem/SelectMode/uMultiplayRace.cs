@@ -2,7 +2,7 @@ using UnityEngine;
 using Revolt3;
 using Revolt3.Mode;
 using Revolt3.Library;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.User;
 
 namespace UISystem.SelectMode

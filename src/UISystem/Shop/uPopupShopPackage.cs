@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using Revolt3.Defines;
 using UnityEngine;
 

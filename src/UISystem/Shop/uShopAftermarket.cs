@@ -6,11 +6,11 @@ namespace UISystem.Shop
     using System;
 
     using MyData.Data;
-    using Revolt3.User.Data;
+    using static Revolt3.User.Data;
 
     using Revolt3;
-    using Revolt3.Constants;
-    using Revolt3.NetworkManager;
+    using static Revolt3.Constants;
+    using static Revolt3.NetworkManager;
     using Revolt3.User;
 
     /// <summary>

@@ -2,10 +2,10 @@ namespace UISystem.Shop
 {
     using MyData.Data;
     using Revolt3;
-    using Revolt3.Constants;
-    using Revolt3.NetworkManager;
+    using static Revolt3.Constants;
+    using static Revolt3.NetworkManager;
     using Revolt3.User;
-    using Revolt3.User.Data;
+    using static Revolt3.User.Data;
     using System.Collections;
     using System.Collections.Generic;
     using UnityEngine;

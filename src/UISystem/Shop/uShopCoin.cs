@@ -2,7 +2,7 @@ namespace UISystem.Shop
 {
     using MyData.Data;
     using Revolt3;
-    using Revolt3.Constants;
+    using static Revolt3.Constants;
     using UnityEngine;
 
     /// <summary>

@@ -5,10 +5,10 @@ namespace UISystem.Shop
     using MyData.Data;
 
     using Revolt3;
-    using Revolt3.Constants;
-    using Revolt3.NetworkManager;
+    using static Revolt3.Constants;
+    using static Revolt3.NetworkManager;
     using Revolt3.User;
-    using Revolt3.User.Data;
+    using static Revolt3.User.Data;
 
     /// <summary>
     /// Coin bundles bought with gems. buyIndex_ starts at -1 until an item is clicked.

@@ -1,6 +1,6 @@
 using MyData.Data;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using System;
 using UnityEngine;
 

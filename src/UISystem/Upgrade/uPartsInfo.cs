@@ -1,6 +1,6 @@
 using CarCommand;
 using Revolt3;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using UnityEngine;
 
 namespace UISystem.Upgrade

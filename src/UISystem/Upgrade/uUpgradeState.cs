@@ -1,7 +1,7 @@
 using CarCommand;
 using Revolt3;
 using Revolt3.Car;
-using Revolt3.Constants;
+using static Revolt3.Constants;
 using UnityEngine;
 
 namespace UISystem.Upgrade
