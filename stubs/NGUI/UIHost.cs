@@ -4,6 +4,7 @@
 // input fields, finds objects, and describes what is on screen.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -154,6 +155,26 @@ public static class UIHost
 			else if (texture != null && texture.mainTexture != null)
 				sb.Append("  texture ").Append(path).Append(": ").Append(texture.mainTexture.name).Append('\n');
 		}
+		foreach (Transform t in screen.GetComponentsInChildren<Transform>())
+		{
+			if (t != screen && t.gameObject.activeInHierarchy && Tappable(t.gameObject) && !InNestedScreen(screen, t, isScreen))
+				sb.Append("  button ").Append(RelativePath(screen, t)).Append('\n');
+		}
+	}
+
+	// What a tap reaches: an enabled component that takes the OnClick or OnPress message.
+	static bool Tappable(GameObject go)
+	{
+		foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
+		{
+			if (!c.enabled) continue;
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				if (t.GetMethod("OnClick", flags) != null || t.GetMethod("OnPress", flags) != null) return true;
+			}
+		}
+		return false;
 	}
 
 	// Widgets of screens nested inside another screen are listed under their own screen only.

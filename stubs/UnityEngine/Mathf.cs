@@ -5,11 +5,18 @@ namespace UnityEngine
 {
 	public static class Mathf
 	{
+		public const float PI = (float)Math.PI;
 		public const float Rad2Deg = (float)(180.0 / Math.PI);
+		public const float Deg2Rad = (float)(Math.PI / 180.0);
 
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
+		public static float Abs(float f) { return Math.Abs(f); }
+		/// <summary>1 for zero or positive, -1 for negative.</summary>
+		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
+		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 
 		public static float Clamp(float value, float min, float max)
 		{

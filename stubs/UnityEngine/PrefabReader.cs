@@ -25,6 +25,9 @@
 //       [N]      an array or List of N elements, each filled as an unset field would be; [] is empty;
 //       [a, b]   an array or List of elements written as above ("[5,]" is the one number 5); put
 //                elements holding commas in parentheses: [(1,2), (3,4)].
+//       &path:Method  an event entry (e.g. an element of a List<EventDelegate>): the value's type is
+//                made by its (MonoBehaviour, string) constructor from the first component on path that
+//                has a parameterless Method, and the name: onClickEvents_ = [&.:OnClick_Ok].
 //   - When the prefab is built, serialized fields (public or [SerializeField]) left unset are filled
 //     as the engine's deserialization leaves them: strings "", arrays and Lists empty, [Serializable]
 //     objects new; and every unset GameObject, Transform or (non-abstract) component reference gets
@@ -45,6 +48,9 @@
 //     		Title
 //     			+UILabel
 //     				text = Hello
+//     	Btn_OK
+//     		+UISystem.Btn_NGUIEvent
+//     			onClickEvents_ = [&.:OnClick_Ok]
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -315,6 +321,8 @@ namespace UnityEngine
 			Type element = Serialization.ElementType(type);
 			if (element != null)
 				return ParseList(text, type, element, fieldName, build, owner);
+			if (text.StartsWith("&") && text.IndexOf(':') > 0 && !typeof(Object).IsAssignableFrom(type))
+				return ParseCall(text, type, build);
 			if (typeof(Object).IsAssignableFrom(type))
 				return ParseReference(text, type, build);
 			if (type == typeof(bool))
@@ -365,6 +373,29 @@ namespace UnityEngine
 				return o;
 			}
 			throw new FormatException("a reference is written &path, @path or null");
+		}
+
+		/// <summary>
+		/// &path:Method: an object made by the type's (MonoBehaviour, string) constructor from the first
+		/// component on path that has a parameterless Method, and the method's name (an event entry).
+		/// </summary>
+		static object ParseCall(string text, Type type, Build build)
+		{
+			int colon = text.LastIndexOf(':');
+			string method = text.Substring(colon + 1).Trim();
+			ConstructorInfo ctor = type.GetConstructor(k_Members, null, new[] { typeof(MonoBehaviour), typeof(string) }, null);
+			if (ctor == null)
+				throw new FormatException(type.Name + " is not written &path:Method (no constructor taking a MonoBehaviour and a method name)");
+			GameObject go = (GameObject)ParseReference(text.Substring(0, colon), typeof(GameObject), build);
+			foreach (Component c in go.m_Components)
+			{
+				if (!(c is MonoBehaviour))
+					continue;
+				for (Type t = c.GetType(); t != null; t = t.BaseType)
+					if (t.GetMethod(method, k_Members | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null)
+						return ctor.Invoke(new object[] { c, method });
+			}
+			throw new FormatException(go.name + " has no component with a method " + method + "()");
 		}
 
 		/// <summary>The GameObject, its Transform, or its component of the type (added when missing).</summary>

@@ -87,6 +87,16 @@ namespace UnityEngine
 			return f >= 360f ? 0f : f + 0f; // + 0 turns -0 into 0
 		}
 
+		/// <summary>The rotation whose forward is the given direction, with world up kept up (no roll).</summary>
+		public static Quaternion LookRotation(Vector3 forward)
+		{
+			float len = forward.magnitude;
+			if (len <= 0f) return identity;
+			double yaw = Math.Atan2(forward.x, forward.z) * 180.0 / Math.PI;
+			double pitch = -Math.Asin(Math.Max(-1.0, Math.Min(1.0, forward.y / len))) * 180.0 / Math.PI;
+			return Euler((float)pitch, (float)yaw, 0f);
+		}
+
 		public static Quaternion Inverse(Quaternion q)
 		{
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;

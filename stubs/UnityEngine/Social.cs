@@ -23,6 +23,12 @@ namespace UnityEngine.SocialPlatforms
 		bool completed { get; }
 	}
 
+	public interface IScore
+	{
+		string leaderboardID { get; }
+		long value { get; }
+	}
+
 	public interface ISocialPlatform
 	{
 		ILocalUser localUser { get; }

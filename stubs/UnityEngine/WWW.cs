@@ -1,7 +1,8 @@
 // Stand-in for the engine's WWW and WWWForm: an HTTP request over HttpClient (GET, or POST of bytes
 // or of a form, with headers) or a file:// read, run on a background task. The game yields it in a
-// coroutine until isDone; text/bytes/error/responseHeaders are read after that. texture is a blank
-// placeholder, as all art is.
+// coroutine until isDone; text/bytes/error/responseHeaders are read after that. The first look at
+// isDone waits for the answer, so a request takes no simulated time and runs repeat whatever the
+// machine's speed. texture is a blank placeholder, as all art is.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +18,7 @@ namespace UnityEngine
 		static readonly HttpClient client_ = new HttpClient();
 
 		readonly CancellationTokenSource cancel_ = new CancellationTokenSource();
+		readonly Task fetch_;
 		volatile bool done_;
 		byte[] bytes_;
 		string error_;
@@ -38,14 +40,18 @@ namespace UnityEngine
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
-			Task.Run(() => Fetch(postData, headers));
+			fetch_ = Task.Run(() => Fetch(postData, headers));
 		}
 
 		public string url { get; private set; }
 
 		public bool isDone
 		{
-			get { return done_; }
+			get
+			{
+				fetch_.Wait();
+				return done_;
+			}
 		}
 
 		public float progress
@@ -55,7 +61,7 @@ namespace UnityEngine
 
 		public override bool keepWaiting
 		{
-			get { return !done_; }
+			get { return !isDone; }
 		}
 
 		/// <summary>Null on success; "404 Not Found" and the like for an HTTP error status.</summary>
