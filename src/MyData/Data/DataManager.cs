@@ -63,15 +63,23 @@ namespace MyData.Data
 
 		static readonly Table<int, RV3_AICarGroupTable> aiCarGroup_ = new(RV3_AICarGroupTable.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_AICarSettingTable> aiCarSetting_ = new(RV3_AICarSettingTable.GetInstance, r => r.ID);
+		static readonly Table<int, RV3_AIItemUseProbTable> aiItemUseProb_ = new(RV3_AIItemUseProbTable.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_AchieveTable> achieve_ = new(RV3_AchieveTable.GetInstance, r => r.ID);
+		static readonly Table<int, RV3_AttendanceTable> attendance_ = new(RV3_AttendanceTable.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_CampaignModeTable> campaignMode_ = new(RV3_CampaignModeTable.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_CarBodyTable> carBody_ = new(RV3_CarBodyTable.GetInstance, r => r.ID);
+		static readonly Table<(int, int), RV3_CarBodyStatTable> carBodyStat_ = new(RV3_CarBodyStatTable.GetInstance, r => (r.BodyID, r.UpgradeLV));
 		static readonly Table<int, RV3_CarDecalGroupTable> carDecalGroup_ = new(RV3_CarDecalGroupTable.GetInstance, r => r.ID);
+		static readonly Table<int, RV3_CarDecalTable> carDecal_ = new(RV3_CarDecalTable.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_CarJointTable> carJoint_ = new(RV3_CarJointTable.GetInstance, r => r.ID);
+		static readonly Table<int, RV3_CarPartsStepTable> carPartsStep_ = new(RV3_CarPartsStepTable.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_CarUpgradeTable> carUpgrade_ = new(RV3_CarUpgradeTable.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_DailyChallangeTable> dailyChallange_ = new(RV3_DailyChallangeTable.GetInstance, r => r.ID);
+		static readonly Table<int, RV3_DrawingTable> drawing_ = new(RV3_DrawingTable.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_FilterLanguage> filterLanguage_ = new(RV3_FilterLanguage.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_GlobalWeightTable_REAL> globalWeightReal_ = new(RV3_GlobalWeightTable_REAL.GetInstance, r => r.ID);
+		static readonly Table<int, RV3_GlobalWeightTable_INT> globalWeightInt_ = new(RV3_GlobalWeightTable_INT.GetInstance, r => r.ID);
+		static readonly Table<int, RV3_GlobalWeightTable_TEXT> globalWeightText_ = new(RV3_GlobalWeightTable_TEXT.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_ItemSET> itemSet_ = new(RV3_ItemSET.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_ItemTable> item_ = new(RV3_ItemTable.GetInstance, r => r.ID);
 		static readonly Table<int, RV3_LanguageTable> language_ = new(RV3_LanguageTable.GetInstance, r => r.ID);
@@ -123,12 +131,18 @@ namespace MyData.Data
 
 		public static RV3_AICarGroupTable GetRV3_AICarGroupTable(int _id) => aiCarGroup_.Get(_id);
 		public static RV3_AICarSettingTable GetRV3_AICarSettingTable(int _id) => aiCarSetting_.Get(_id);
+		public static RV3_AIItemUseProbTable GetRV3_AIItemUseProbTable(int _id) => aiItemUseProb_.Get(_id);
 		public static RV3_CampaignModeTable GetRV3_CampaignModeTable(int _id) => campaignMode_.Get(_id);
 		public static RV3_CarBodyTable GetRV3_CarBodyTable(int _id) => carBody_.Get(_id);
+		public static RV3_CarBodyStatTable GetRV3_CarBodyStatTable(int _bodyID, int _upgradeLV) => carBodyStat_.Get((_bodyID, _upgradeLV));
 		public static RV3_CarDecalGroupTable GetRV3_CarDecalGroupTable(int _id) => carDecalGroup_.Get(_id);
+		public static RV3_CarDecalTable GetRV3_CarDecalTable(int _id) => carDecal_.Get(_id);
 		public static RV3_CarJointTable GetRV3_CarJointTable(int _id) => carJoint_.Get(_id);
+		public static RV3_CarPartsStepTable GetRV3_CarPartsStepTable(int _id) => carPartsStep_.Get(_id);
 		public static RV3_CarUpgradeTable GetRV3_CarUpgradeTable(int _id) => carUpgrade_.Get(_id);
 		public static RV3_GlobalWeightTable_REAL GetRV3_GlobalWeightTable_REAL(int _id) => globalWeightReal_.Get(_id);
+		public static RV3_GlobalWeightTable_INT GetRV3_GlobalWeightTable_INT(int _id) => globalWeightInt_.Get(_id);
+		public static RV3_GlobalWeightTable_TEXT GetRV3_GlobalWeightTable_TEXT(int _id) => globalWeightText_.Get(_id);
 		public static RV3_ItemSET GetRV3_ItemSET(int _id) => itemSet_.Get(_id);
 		public static RV3_ItemTable GetRV3_ItemTable(int _id) => item_.Get(_id);
 		public static RV3_LanguageTable GetRV3_LanguageTable(int _id) => language_.Get(_id);
@@ -145,8 +159,12 @@ namespace MyData.Data
 		public static RV3_WGPTable GetRV3_WGPTable(int _id) => wgp_.Get(_id);
 
 		public static RV3_AchieveTable[] GetRV3_AchieveTables() => achieve_.All;
+		public static RV3_AttendanceTable[] GetRV3_AttendanceTables() => attendance_.All;
+		public static RV3_CarBodyTable[] GetRV3_CarBodyTables() => carBody_.All;
 		public static RV3_DailyChallangeTable[] GetRV3_DailyChallangeTables() => dailyChallange_.All;
+		public static RV3_DrawingTable[] GetRV3_DrawingTables() => drawing_.All;
 		public static RV3_FilterLanguage[] GetRV3_FilterLanguages() => filterLanguage_.All;
+		public static RV3_ItemTable[] GetRV3_ItemTables() => item_.All;
 		public static RV3_LanguageTable[] GetRV3_LanguageTables() => language_.All;
 		public static RV3_LimitGroupTable[] GetRV3_LimitGroupTables() => limitGroup_.All;
 		public static RV3_MultiplayLPRewardTable[] GetRV3_MultiplayLPRewardTables() => multiplayLPReward_.All;

@@ -1004,3 +1004,73 @@ INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (11298, 10, 'Pick Anothe
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (11299, 10, 'Pick another card for {0}?');
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (11326, 10, 'Wrong Car Class');
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (11327, 10, 'Choose a car of this Grand Prix''s class to race.');
+
+-- Part steps and car stats.
+-- Part steps, ID = part * 100 + step (operation 1, control 2, tire 3; steps 1..10 = GlobalWeight_INT PartsMaxLevel).
+-- Slots 1-3 must be filled (MaxStepCount) before the step-up (StepUpCost coins); slot 4 is the jump part.
+-- Material = RV3_ItemTable id, MaterialCost = count used, CoinCost = coins per install; the stat columns are
+-- what the part adds to the car at this step (Acceleration is a time: negative is better).
+CREATE TABLE RV3_CarPartsStepTable (ID INTEGER, Step INTEGER, NextID INTEGER, MaxStepCount INTEGER, StepUpCost INTEGER, Material1 INTEGER, MaterialCost1 INTEGER, CoinCost1 INTEGER, Material2 INTEGER, MaterialCost2 INTEGER, CoinCost2 INTEGER, Material3 INTEGER, MaterialCost3 INTEGER, CoinCost3 INTEGER, Material4 INTEGER, MaterialCost4 INTEGER, CoinCost4 INTEGER, TopSpeed REAL, Acceleration REAL, Handling REAL, Nitro REAL);
+INSERT INTO RV3_CarPartsStepTable VALUES (101, 1, 102, 3, 1000, 5001, 1, 200, 5007, 1, 200, 5010, 1, 200, 5013, 2, 500, 0.00, 0.00, 0.00, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (102, 2, 103, 3, 2000, 5001, 2, 400, 5007, 2, 400, 5010, 2, 400, 5013, 4, 1000, 2.00, 0.00, 0.00, 0.25);
+INSERT INTO RV3_CarPartsStepTable VALUES (103, 3, 104, 3, 3000, 5001, 3, 600, 5007, 3, 600, 5010, 3, 600, 5013, 6, 1500, 4.00, 0.00, 0.00, 0.50);
+INSERT INTO RV3_CarPartsStepTable VALUES (104, 4, 105, 3, 4000, 5002, 1, 800, 5008, 1, 800, 5011, 1, 800, 5014, 2, 2000, 6.00, 0.00, 0.00, 0.75);
+INSERT INTO RV3_CarPartsStepTable VALUES (105, 5, 106, 3, 5000, 5002, 2, 1000, 5008, 2, 1000, 5011, 2, 1000, 5014, 4, 2500, 8.00, 0.00, 0.00, 1.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (106, 6, 107, 3, 6000, 5002, 3, 1200, 5008, 3, 1200, 5011, 3, 1200, 5014, 6, 3000, 10.00, 0.00, 0.00, 1.25);
+INSERT INTO RV3_CarPartsStepTable VALUES (107, 7, 108, 3, 7000, 5003, 1, 1400, 5009, 1, 1400, 5012, 1, 1400, 5015, 2, 3500, 12.00, 0.00, 0.00, 1.50);
+INSERT INTO RV3_CarPartsStepTable VALUES (108, 8, 109, 3, 8000, 5003, 2, 1600, 5009, 2, 1600, 5012, 2, 1600, 5015, 4, 4000, 14.00, 0.00, 0.00, 1.75);
+INSERT INTO RV3_CarPartsStepTable VALUES (109, 9, 110, 3, 9000, 5003, 3, 1800, 5009, 3, 1800, 5012, 3, 1800, 5015, 6, 4500, 16.00, 0.00, 0.00, 2.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (110, 10, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 18.00, 0.00, 0.00, 2.25);
+INSERT INTO RV3_CarPartsStepTable VALUES (201, 1, 202, 3, 1000, 5004, 1, 200, 5010, 1, 200, 5007, 1, 200, 5013, 2, 500, 0.00, -0.00, 0.00, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (202, 2, 203, 3, 2000, 5004, 2, 400, 5010, 2, 400, 5007, 2, 400, 5013, 4, 1000, 0.00, -0.03, 0.08, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (203, 3, 204, 3, 3000, 5004, 3, 600, 5010, 3, 600, 5007, 3, 600, 5013, 6, 1500, 0.00, -0.06, 0.16, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (204, 4, 205, 3, 4000, 5005, 1, 800, 5011, 1, 800, 5008, 1, 800, 5014, 2, 2000, 0.00, -0.09, 0.24, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (205, 5, 206, 3, 5000, 5005, 2, 1000, 5011, 2, 1000, 5008, 2, 1000, 5014, 4, 2500, 0.00, -0.12, 0.32, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (206, 6, 207, 3, 6000, 5005, 3, 1200, 5011, 3, 1200, 5008, 3, 1200, 5014, 6, 3000, 0.00, -0.15, 0.40, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (207, 7, 208, 3, 7000, 5006, 1, 1400, 5012, 1, 1400, 5009, 1, 1400, 5015, 2, 3500, 0.00, -0.18, 0.48, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (208, 8, 209, 3, 8000, 5006, 2, 1600, 5012, 2, 1600, 5009, 2, 1600, 5015, 4, 4000, 0.00, -0.21, 0.56, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (209, 9, 210, 3, 9000, 5006, 3, 1800, 5012, 3, 1800, 5009, 3, 1800, 5015, 6, 4500, 0.00, -0.24, 0.64, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (210, 10, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0.00, -0.27, 0.72, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (301, 1, 302, 3, 1000, 5004, 1, 200, 5001, 1, 200, 5010, 1, 200, 5013, 2, 500, 0.00, -0.00, 0.00, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (302, 2, 303, 3, 2000, 5004, 2, 400, 5001, 2, 400, 5010, 2, 400, 5013, 4, 1000, 0.00, -0.06, 0.05, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (303, 3, 304, 3, 3000, 5004, 3, 600, 5001, 3, 600, 5010, 3, 600, 5013, 6, 1500, 0.00, -0.12, 0.10, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (304, 4, 305, 3, 4000, 5005, 1, 800, 5002, 1, 800, 5011, 1, 800, 5014, 2, 2000, 0.00, -0.18, 0.15, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (305, 5, 306, 3, 5000, 5005, 2, 1000, 5002, 2, 1000, 5011, 2, 1000, 5014, 4, 2500, 0.00, -0.24, 0.20, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (306, 6, 307, 3, 6000, 5005, 3, 1200, 5002, 3, 1200, 5011, 3, 1200, 5014, 6, 3000, 0.00, -0.30, 0.25, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (307, 7, 308, 3, 7000, 5006, 1, 1400, 5003, 1, 1400, 5012, 1, 1400, 5015, 2, 3500, 0.00, -0.36, 0.30, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (308, 8, 309, 3, 8000, 5006, 2, 1600, 5003, 2, 1600, 5012, 2, 1600, 5015, 4, 4000, 0.00, -0.42, 0.35, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (309, 9, 310, 3, 9000, 5006, 3, 1800, 5003, 3, 1800, 5012, 3, 1800, 5015, 6, 4500, 0.00, -0.48, 0.40, 0.00);
+INSERT INTO RV3_CarPartsStepTable VALUES (310, 10, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0.00, -0.54, 0.45, 0.00);
+
+-- Base stats of a car by body and class-ups done (RV3_CarUpgradeTable ID 0..BodyEndGrade).
+CREATE TABLE RV3_CarBodyStatTable (BodyID INTEGER, UpgradeLV INTEGER, TopSpeed REAL, Acceleration REAL, Handling REAL, Nitro REAL);
+INSERT INTO RV3_CarBodyStatTable VALUES (101, 0, 40.00, 2.40, 1.10, 3.00);
+INSERT INTO RV3_CarBodyStatTable VALUES (101, 1, 44.00, 2.20, 1.25, 3.50);
+INSERT INTO RV3_CarBodyStatTable VALUES (101, 2, 48.00, 2.00, 1.40, 4.00);
+INSERT INTO RV3_CarBodyStatTable VALUES (102, 0, 38.00, 2.30, 1.20, 3.20);
+INSERT INTO RV3_CarBodyStatTable VALUES (102, 1, 42.00, 2.10, 1.35, 3.70);
+INSERT INTO RV3_CarBodyStatTable VALUES (102, 2, 46.00, 1.90, 1.50, 4.20);
+INSERT INTO RV3_CarBodyStatTable VALUES (103, 0, 46.00, 2.10, 1.30, 3.60);
+INSERT INTO RV3_CarBodyStatTable VALUES (103, 1, 50.00, 1.90, 1.45, 4.10);
+INSERT INTO RV3_CarBodyStatTable VALUES (103, 2, 54.00, 1.70, 1.60, 4.60);
+INSERT INTO RV3_CarBodyStatTable VALUES (104, 0, 52.00, 1.80, 1.40, 4.20);
+INSERT INTO RV3_CarBodyStatTable VALUES (104, 1, 56.00, 1.60, 1.55, 4.70);
+INSERT INTO RV3_CarBodyStatTable VALUES (104, 2, 60.00, 1.40, 1.70, 5.20);
+INSERT INTO RV3_CarBodyStatTable VALUES (105, 0, 34.00, 2.50, 1.30, 3.40);
+INSERT INTO RV3_CarBodyStatTable VALUES (105, 1, 38.00, 2.30, 1.45, 3.90);
+INSERT INTO RV3_CarBodyStatTable VALUES (105, 2, 42.00, 2.10, 1.60, 4.40);
+INSERT INTO RV3_CarBodyStatTable VALUES (106, 0, 40.00, 2.20, 1.50, 4.00);
+INSERT INTO RV3_CarBodyStatTable VALUES (106, 1, 44.00, 2.00, 1.65, 4.50);
+INSERT INTO RV3_CarBodyStatTable VALUES (106, 2, 48.00, 1.80, 1.80, 5.00);
+INSERT INTO RV3_CarBodyStatTable VALUES (107, 0, 36.00, 2.20, 1.40, 3.00);
+INSERT INTO RV3_CarBodyStatTable VALUES (107, 1, 40.00, 2.00, 1.55, 3.50);
+INSERT INTO RV3_CarBodyStatTable VALUES (107, 2, 44.00, 1.80, 1.70, 4.00);
+INSERT INTO RV3_CarBodyStatTable VALUES (108, 0, 42.00, 1.90, 1.60, 3.60);
+INSERT INTO RV3_CarBodyStatTable VALUES (108, 1, 46.00, 1.70, 1.75, 4.10);
+INSERT INTO RV3_CarBodyStatTable VALUES (108, 2, 50.00, 1.50, 1.90, 4.60);
+INSERT INTO RV3_CarBodyStatTable VALUES (109, 0, 48.00, 1.60, 1.80, 4.20);
+INSERT INTO RV3_CarBodyStatTable VALUES (109, 1, 52.00, 1.40, 1.95, 4.70);
+INSERT INTO RV3_CarBodyStatTable VALUES (109, 2, 56.00, 1.20, 2.10, 5.20);
+INSERT INTO RV3_CarBodyStatTable VALUES (110, 0, 46.00, 1.90, 1.70, 4.60);
+INSERT INTO RV3_CarBodyStatTable VALUES (110, 1, 50.00, 1.70, 1.85, 5.10);
+INSERT INTO RV3_CarBodyStatTable VALUES (110, 2, 54.00, 1.50, 2.00, 5.60);
