@@ -222,7 +222,7 @@ public class CarManager : MonoBehaviour
 		}
 
         bool IsBossStage = false;
-        if ( GameManager.Instance.CurrentGameMode == Data.ePlayType.CAMPAIGN && GameManager.Instance.GetCurrentCampaignModeTable().StageType == Data.eStageType.Boss)
+        if ( GameManager.Instance.CurrentGameMode == eGameMode.CAMPAIGN && GameManager.Instance.GetCurrentCampaignModeTable().StageType == Data.eStageType.Boss)
         {
             IsBossStage = true;
         }

@@ -213,7 +213,7 @@ public class LobbyManager : MonoBehaviour
     /// </summary>
     public void OutGameUISetting()
     {
-        if (GameManager.Instance.CurrentRaceMode != eRaceMode.OUTGAME)
+        if (GameManager.Instance.CurrentRaceMode != MyData.Data.ePlayType.None)
             return;
 
         TopBar = GameObject.FindObjectOfType(typeof(uTopBar)) as uTopBar;

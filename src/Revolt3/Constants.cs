@@ -1,7 +1,427 @@
+using System.Text.RegularExpressions;
+using MyData.Data;
+using UnityEngine;
+using Revolt3.Car;
+
 namespace Revolt3
 {
 	public class Constants
 	{
+		// Version of this build, shown as Game.High.Low.
+		public const int LocalGameVersion = 1;
+		public const int LocalHighVersion = 0;
+		public const int LocalLowVersion = 0;
+
+		// Cars in one race, the player's included.
+		public const int MaxPlayer = 4;
+
+		// Platform ids (pid) of the login kinds.
+		public const string guest = "guest";
+		public const string facebook = "facebook";
+		public const string wegoi = "wegoi";
+
+		// Guide scenarios (RV3_ScenarioTable.ID).
+		public const int ScenarioID_NewCar = 1001;
+		public const int ScenarioID_Upgrade = 1002;
+		public const int ScenarioID_FreeGacha = 1003;
+		public const int ScenarioID_DailyMission = 1004;
+
+		// Amounts of coins, gems and BP: 12345 reads 12,345.
+		public const string ValueFormat = "{0:#,0}";
+
+		/// <summary>
+		/// What the patch version check found; the patch step reports it as an int.
+		/// </summary>
+		public enum ePatchState
+		{
+			Download = 0,	// up to date or a data patch: go on to the download list
+			LoadError,		// the version file could not be read
+			GoToMarket,		// a required app update
+			ChoiceMarket,	// an optional app update
+			ServerDown,		// the patch server is in maintenance
+		}
+
+		public static class Ananlytics
+		{
+			public const string Category_Game = "Game";
+			public const string Category_Shop = "Shop";
+			public const string Category_Ads = "Ads";
+			public const string Category_ExclusiveItem = "ExclusiveItem";
+
+			public const string Action_Login = "Login";
+			public const string Action_CampaignMode = "CampaignMode";
+			public const string Action_LimitMode = "LimitMode";
+			public const string Action_WGPMode = "WGPMode";
+			public const string Action_ModeType = "ModeType";
+			public const string Action_RaceEnd = "RaceEnd";
+			public const string Action_ShareFB = "ShareFB";
+			public const string Action_Car = "Car";
+			public const string Action_Coin = "Coin";
+			public const string Action_Gem = "Gem";
+			public const string Action_FreeCoin = "FreeCoin";
+			public const string Action_FreeGem = "FreeGem";
+			public const string Action_DailyCard = "DailyCard";
+			public const string Action_BPMarket = "BPMarket";
+			public const string Action_AfterMarket = "AfterMarket";
+			public const string Action_Standard = "Standard";
+			public const string Action_Premium = "Premium";
+			public const string Action_Vip = "Vip";
+
+			public const string Label_Ralvanex = "Ralvanex";
+			public const string Label_Lobby = "Lobby";
+			public const string Label_InGame = "InGame";
+			public const string Label_StagePlay = "StagePlay";
+			public const string Label_TotalPlay = "TotalPlay";
+			public const string Label_StageResult_Success = "StageResult_Success";
+			public const string Label_StageResult_Fail = "StageResult_Fail";
+			public const string Label_Replay = "Replay";
+			public const string Label_PotentialReward = "PotentialReward";
+			public const string Label_Mode_Speed = "Mode_Speed";
+			public const string Label_Mode_Item = "Mode_Item";
+			public const string Label_Video = "Video";
+			public const string Label_SpecialOffer = "SpecialOffer";
+			public const string Label_Coin = "Coin";
+			public const string Label_Gem = "Gem";
+			public const string Label_Refresh = "Refresh";
+			public const string Label_Free = "Free";
+			public const string Label_Cost1 = "Cost1";
+			public const string Label_Cost5 = "Cost5";
+
+			public const int Value_Count = 1;
+
+			// Screen names sent as campaign hits; the race results add _<chapter>_<stage>.
+			public const string PM_Entry_Login = "Entry_Login";
+			public const string PM_Entry_Lobby = "Entry_Lobby";
+			public const string PM_Entry_Cargo = "Entry_Cargo";
+			public const string PM_Entry_Upgrade = "Entry_Upgrade";
+			public const string PM_Entry_Customize = "Entry_Customize";
+			public const string PM_Entry_ModeSelect = "Entry_ModeSelect";
+			public const string PM_Entry_CampaignMode = "Entry_CampaignMode";
+			public const string PM_Entry_LimitMode = "Entry_LimitMode";
+			public const string PM_Entry_WGPMode = "Entry_WGPMode";
+			public const string PM_Entry_MultiMode = "Entry_MultiMode";
+			public const string PM_Entry_ExclusiveItem = "Entry_ExclusiveItem";
+			public const string PM_Entry_Option = "Entry_Option";
+			public const string PM_RaceResult_Campaign_Success = "RaceResult_Campaign_Success";
+			public const string PM_RaceResult_Campaign_Fail = "RaceResult_Campaign_Fail";
+			public const string PM_RaceResult_Limit_Success = "RaceResult_Limit_Success";
+			public const string PM_RaceResult_Limit_Fail = "RaceResult_Limit_Fail";
+		}
+
+		/// <summary>
+		/// Names of the input manager's buttons and axes.
+		/// </summary>
+		public static class Input
+		{
+			public const string Horizontal = "Horizontal";
+			public const string Accel = "Accel";
+			public const string Brake = "Brake";
+			public const string Nitro = "Nitro";
+			public const string RaceItem = "RaceItem";
+			public const string Flip = "Flip";
+			public const string Camera = "Camera";
+			public const string AutoRace = "AutoRace";
+			public const string StartBooster = "StartBooster";
+			public const string Cancel = "Cancel";
+		}
+
+		public static class Col
+		{
+			public static readonly Color White = Color.white;
+			public static readonly Color Gray = new Color(0.5f, 0.5f, 0.5f);
+
+			// Unit labels of a countdown, largest unit first.
+			public static readonly Color StringTimeD = new Color(1f, 0.55f, 0.2f);
+			public static readonly Color StringTimeH = new Color(1f, 0.85f, 0.25f);
+			public static readonly Color StringTimeM = new Color(0.55f, 0.9f, 0.35f);
+			public static readonly Color StringTimeS = new Color(0.45f, 0.8f, 1f);
+
+			// Tabs, pressed and released.
+			public static readonly Color OnPessBG = new Color(1f, 0.75f, 0.1f);
+			public static readonly Color OnPessTitle = new Color(0.15f, 0.1f, 0f);
+			public static readonly Color OnReleaseBG = new Color(0.2f, 0.25f, 0.3f);
+			public static readonly Color OnReleaseTitle = new Color(0.7f, 0.75f, 0.8f);
+
+			// Card faces by card type: standard, premium, VIP.
+			public static readonly Color[] CardBackBG = new Color[]
+			{
+				new Color(0.25f, 0.45f, 0.7f),
+				new Color(0.55f, 0.25f, 0.7f),
+				new Color(0.75f, 0.6f, 0.2f),
+			};
+			public static readonly Color[] CardBackOutLineBG = new Color[]
+			{
+				new Color(0.45f, 0.7f, 1f),
+				new Color(0.8f, 0.5f, 1f),
+				new Color(1f, 0.85f, 0.4f),
+			};
+		}
+
+		public static class Vec3
+		{
+			public static readonly Vector3 One = Vector3.one;
+		}
+
+		/// <summary>
+		/// Resource and bundle asset paths.
+		/// </summary>
+		public static class ResourcePath
+		{
+			public const string UI3DMainCar = "UI3D/UI3DMainCar";
+			public const string UI3DShowroomCar = "UI3D/UI3DShowroomCar";
+			public const string LobbyBG = "UI3D/LobbyBG";
+			public const string ShopItem = "UI/Shop/ShopItem";
+			public const string BpShopItem = "UI/Shop/BpShopItem";
+			// Followed by the ControlInfo.TYPE name.
+			public const string OptionControl = "UI/OptionControl/";
+		}
+
+		/// <summary>
+		/// Folders of images named by the tables.
+		/// </summary>
+		public static class PrefabPath
+		{
+			public const string CarIcon = "UI/CarIcon/";
+			public const string TrackImg = "UI/TrackImg/";
+		}
+
+		public static class PlayerPrefs
+		{
+			public const string MyLanguage = "MyLanguage";
+			public const string RaceItemCamera = "RaceItemCamera";
+		}
+
+		public static class Tag
+		{
+			public const string UserData = "UserData";
+		}
+
+		public static class Limit
+		{
+			// Stages in one limit group.
+			public const int MaxStageCount = 7;
+		}
+
+		public static class Multi
+		{
+			// Players in one multiplay room.
+			public const int MaxUserCount = 4;
+		}
+
+		public static class AdsString
+		{
+			public const string UnityAds_RewardVideoZone = "rewardedVideoZone";
+		}
+
+		/// <summary>
+		/// RV3_GlobalWeightTable_REAL: the ids read where they are used, and the values Init keeps.
+		/// </summary>
+		public static class GlobalWeight_REAL
+		{
+			public const int RaceAssistanceAngleRate = 1;
+			public const int RaceAssistanceDelayTime = 2;
+			public const int TiltMinAngle = 3;
+			public const int TiltMaxAngle = 4;
+			public const int WheelControlMaxAngleReal = 5;
+			public const int SlidingControlMaxPixel = 6;
+			const int ReturnToCenterSpeedID = 7;
+			const int TopSpeedMin = 8;
+			const int TopSpeedMax = 9;
+			const int AccelerationMin = 10;
+			const int AccelerationMax = 11;
+			const int HandlingMin = 12;
+			const int HandlingMax = 13;
+			const int NitroMin = 14;
+			const int NitroMax = 15;
+
+			public static float ReturnToCenterSpeed;
+			// The stat bar ranges.
+			public static float TopSpeedMin_;
+			public static float TopSpeedMax_;
+			public static float AccelerationMin_;
+			public static float AccelerationMax_;
+			public static float HandlingMin_;
+			public static float HandlingMax_;
+			public static float NitroMin_;
+			public static float NitroMax_;
+
+			public static void Init()
+			{
+				ReturnToCenterSpeed = Get(ReturnToCenterSpeedID);
+				TopSpeedMin_ = Get(TopSpeedMin);
+				TopSpeedMax_ = Get(TopSpeedMax);
+				AccelerationMin_ = Get(AccelerationMin);
+				AccelerationMax_ = Get(AccelerationMax);
+				HandlingMin_ = Get(HandlingMin);
+				HandlingMax_ = Get(HandlingMax);
+				NitroMin_ = Get(NitroMin);
+				NitroMax_ = Get(NitroMax);
+			}
+
+			static float Get(int _id)
+			{
+				return DataManager.GetRV3_GlobalWeightTable_REAL(_id).Value;
+			}
+		}
+
+		/// <summary>
+		/// RV3_GlobalWeightTable_INT values, kept by Init.
+		/// </summary>
+		public static class GlobalWeight_INT
+		{
+			public static int CampaignChapterCount;
+			public static int StageCount;		// stages in one campaign chapter
+			public static int PartsMaxLevel;
+			public static int VipMaxLevel;
+			public static int AccountCreateBonus;	// gems for a new account
+			public static int SecondLotteryCost;	// gems for each paid pick of the result lottery
+
+			public static void Init()
+			{
+				CampaignChapterCount = Get(1);
+				StageCount = Get(2);
+				PartsMaxLevel = Get(3);
+				VipMaxLevel = Get(4);
+				AccountCreateBonus = Get(5);
+				SecondLotteryCost = Get(6);
+			}
+
+			static int Get(int _id)
+			{
+				return DataManager.GetRV3_GlobalWeightTable_INT(_id).Value;
+			}
+		}
+
+		/// <summary>
+		/// RV3_GlobalWeightTable_TEXT values, kept by Init.
+		/// </summary>
+		public static class GlobalWeight_TEXT
+		{
+			public static string StoreURL;
+
+			public static void Init()
+			{
+				StoreURL = DataManager.GetRV3_GlobalWeightTable_TEXT(1).Value;
+			}
+		}
+
+		/// <summary>
+		/// Reads a string id, e.g. tEXTS[(int)STR.IRON], as its text in the player's language.
+		/// </summary>
+		public class TextTable
+		{
+			public string this[int _id] { get { return GameManager.GetString(_id); } }
+		}
+
+		public static readonly TextTable tEXTS = new TextTable();
+
+		/// <summary>
+		/// The drawing (gacha) row of this type, or null.
+		/// </summary>
+		public static RV3_DrawingTable GetMyGachaTable(eDrawingType _type)
+		{
+			foreach (RV3_DrawingTable table in DataManager.GetRV3_DrawingTables())
+			{
+				if (table.DrawingType == _type)
+					return table;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// True when the car is one of the group's entry cars.
+		/// </summary>
+		public static bool GetLimitModeOpenState(RV3_LimitGroupTable _group, CarTableData _car)
+		{
+			foreach (int jointID in GetEnterCars(_group))
+			{
+				if (jointID != 0 && jointID == _car.CarJointID)
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// True when the player owns one of the group's entry cars and the stage is not locked.
+		/// </summary>
+		public static bool GetLimitModeOpenState(RV3_LimitGroupTable _group, int _stageID)
+		{
+			User.Data userData = GameManager.Instance.UserData;
+			if (userData.GetCampaignClearState(_stageID) == -1)
+				return false;
+
+			foreach (int jointID in GetEnterCars(_group))
+			{
+				if (jointID != 0 && userData.CheckHaveCar(jointID))
+					return true;
+			}
+			return false;
+		}
+
+		static int[] GetEnterCars(RV3_LimitGroupTable _group)
+		{
+			return new int[] { _group.EnterCar1, _group.EnterCar2, _group.EnterCar3, _group.EnterCar4, _group.EnterCar5, _group.EnterCar6 };
+		}
+
+		/// <summary>
+		/// The sprite of the car's class now: its start grade raised by its class-ups (icon_d-class ... icon_s-class).
+		/// </summary>
+		public static string GetCarClassIcon(CarTableData _car)
+		{
+			string[] grades = new string[] { "d", "c", "b", "a", "s" };
+			return Values.MakeString("icon_", grades[_car.BodyTable.BodyStartGrade - 1 + _car.UpgradeLV], "-class");
+		}
+
+		/// <summary>
+		/// The small icon of a reward type, as the reward lists show it.
+		/// </summary>
+		public static string GetRewardTypeIcon(eRewardType _type)
+		{
+			switch (_type)
+			{
+				case eRewardType.Coin: return "icon_coins";
+				case eRewardType.Gem: return "icon_Dia";
+				case eRewardType.BP: return "icon_battle-points";
+				case eRewardType.LP: return "icon_leader-points";
+				case eRewardType.XP: return "icon_exp";
+				case eRewardType.Item: return "icon_piece";
+				default: return string.Empty;
+			}
+		}
+
+		/// <summary>
+		/// The large icon of a reward type, as the goods cards show it.
+		/// </summary>
+		public static string GetRewardIconName(eRewardType _type)
+		{
+			switch (_type)
+			{
+				case eRewardType.Coin: return "icon_big-coins";
+				case eRewardType.Gem: return "icon_big-gems";
+				case eRewardType.BP: return "icon_big-battle-points";
+				case eRewardType.LP: return "icon_big-leader-points";
+				case eRewardType.XP: return "icon_big-exp";
+				case eRewardType.Item: return "icon_piece";
+				default: return string.Empty;
+			}
+		}
+
+		/// <summary>
+		/// name@domain.tld: no spaces, one @, a dot in the domain.
+		/// </summary>
+		public static bool CheckEmail(string _email)
+		{
+			return _email != null && Regex.IsMatch(_email, @"^[A-Za-z0-9._%+-]+@[A-Za-z0-9-]+(\.[A-Za-z0-9-]+)*\.[A-Za-z]{2,}\z");
+		}
+
+		/// <summary>
+		/// 6 to 16 letters and digits.
+		/// </summary>
+		public static bool CheckPassword(string _password)
+		{
+			return _password != null && Regex.IsMatch(_password, @"^[A-Za-z0-9]{6,16}\z");
+		}
+
 		/// <summary>
 		/// String list: ids into RV3_StringTable. Members passed to GameManager.GetString are ids;
 		/// members the code uses as text read their row in the player's language on each use.

@@ -67,7 +67,7 @@ namespace Revolt3.Car
         void Start()
         {
             // 레이스 모드가 없으면 비활성화.
-            if (GameManager.Instance.CurrentRaceMode == PLAY_MODE.NONE)
+            if (GameManager.Instance.CurrentRaceMode == ePlayType.None)
             {
                 // Outside a race this component turns itself off, so Update never runs.
                 enabled = false;

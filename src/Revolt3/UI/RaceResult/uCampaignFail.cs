@@ -93,7 +93,7 @@ namespace Revolt3.UI.RaceResult
 
 																		if(GameManager.Instance.UserData.GetCampaignClearPlayCount(GameManager.Instance.CurrentStageID) < 1)
 																		{
-																					OpenSubUIValue value = new uTicketCharge.Value(eGameMode.LIMIT, GameManager.Instance.CurrentStageID);
+																					var value = new uTicketCharge.Value(eGameMode.LIMIT, GameManager.Instance.CurrentStageID);
 																					UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_TICKETS_REFRESH, value);
 																		}
 																		else
@@ -107,7 +107,7 @@ namespace Revolt3.UI.RaceResult
 																					}
 																					else
 																					{
-																								OpenSubUIValue value = new uTicketCharge.Value(eGameMode.LIMIT, 0);
+																								var value = new uTicketCharge.Value(eGameMode.LIMIT, 0);
 																								UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_TICKETS_REFRESH, value);
 																					}
 																		}

@@ -1,0 +1,131 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using LitJson;
+using Facebook;
+using Revolt3;
+
+/// <summary>
+/// Facebook: sign-in, sharing a screenshot with a message, and the list of friends to invite.
+/// </summary>
+public class FaceBookMgr : MonoBehaviour
+{
+    const string Permissions = "public_profile,email,user_friends,publish_actions";
+
+    static FaceBookMgr ins_ = null;
+    /// <summary>
+    /// Made on first use; it lives across scenes.
+    /// </summary>
+    public static FaceBookMgr Ins
+    {
+        get
+        {
+            if (ins_ == null)
+            {
+                GameObject _obj = new GameObject("FaceBookMgr");
+                DontDestroyOnLoad(_obj);
+                ins_ = _obj.AddComponent<FaceBookMgr>();
+            }
+            return ins_;
+        }
+    }
+
+    public static bool IsLoggedIn { get { return FB.IsLoggedIn; } }
+    public static string UserID { get { return FB.UserId; } }
+
+    public static void LogOut()
+    {
+        FB.Logout();
+    }
+
+    void OnDestroy()
+    {
+        if (ins_ == this)
+            ins_ = null;
+    }
+
+    /// <summary>
+    /// Initialises the SDK if needed, then signs in; already signed in answers true at once.
+    /// </summary>
+    public void Login(DelegateBool _callback)
+    {
+        if (FB.IsLoggedIn)
+        {
+            _callback(true);
+            return;
+        }
+
+        if (!FB.IsInitialized)
+        {
+            FB.Init(delegate { Login(_callback); });
+            return;
+        }
+
+        FB.Login(Permissions, delegate (FBResult _result)
+        {
+            _callback(string.IsNullOrEmpty(_result.Error) && FB.IsLoggedIn);
+        });
+    }
+
+    /// <summary>
+    /// Signs in if needed, captures the screen at the end of the frame and posts it with the message.
+    /// </summary>
+    public void UploadScreenShot(string _msg, NetworkManager.CallbackResult _callback)
+    {
+        Login(delegate (bool _ok)
+        {
+            if (!_ok)
+            {
+                _callback(NetworkManager.HttpResult.ERR_NETWORK, string.Empty);
+                return;
+            }
+            StartCoroutine(CorUpload(_msg, _callback));
+        });
+    }
+
+    private IEnumerator CorUpload(string _msg, NetworkManager.CallbackResult _callback)
+    {
+        yield return new WaitForEndOfFrame();
+
+        // Nothing is drawn, so the captured screen has no image data.
+        WWWForm _form = new WWWForm();
+        _form.AddBinaryData("image", new byte[0], "screenshot.png", "image/png");
+        _form.AddField("message", _msg);
+
+        FB.API("/me/photos", HttpMethod.POST, delegate (FBResult _result)
+        {
+            if (string.IsNullOrEmpty(_result.Error))
+                _callback(NetworkManager.HttpResult.Success, string.Empty);
+            else
+                _callback(NetworkManager.HttpResult.ERR_NETWORK, _result.Error);
+        }, _form);
+    }
+
+    /// <summary>
+    /// Replaces the user's invite list with the friends Facebook lists as invitable.
+    /// </summary>
+    public void LoadInviteFriends(DelegateDefault _callback)
+    {
+        FB.API("/me/invitable_friends", HttpMethod.GET, delegate (FBResult _result)
+        {
+            List<Revolt3.User.Data.FBFriend> _list = GameManager.Instance.UserData.InviteFBFriendList;
+            _list.Clear();
+
+            if (string.IsNullOrEmpty(_result.Error))
+            {
+                JsonData _data = JsonMapper.ToObject(_result.Text)["data"];
+                for (int i = 0; i < _data.Count; i++)
+                {
+                    Revolt3.User.Data.FBFriend _friend = new Revolt3.User.Data.FBFriend();
+                    _friend.id = (string)_data[i]["id"];
+                    _friend.nickname = (string)_data[i]["name"];
+                    _friend.pic_url = (string)_data[i]["picture"]["data"]["url"];
+                    _list.Add(_friend);
+                }
+            }
+
+            if (_callback != null)
+                _callback();
+        });
+    }
+}

@@ -1,0 +1,4 @@
+// The UI base classes import this namespace; none of the types they use lives in it.
+namespace SystemAccessSpace
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The currency of a reward amount.
+/// </summary>
+public enum eAssetType
+{
+    COIN = 0,
+    GEM,
+    BP,
+}
