@@ -13,8 +13,20 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
-		var dataPath = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "game-start");
-		FirstScene.Build(dataPath);
+		var dataPath = Path.Combine(Path.GetTempPath(), "game-start");
+		bool offline = false, skipTutorial = false;
+		foreach (var arg in args) {
+			if (arg == "--offline") {
+				offline = true;
+			}
+			else if (arg == "--skip-tutorial") {
+				skipTutorial = true;
+			}
+			else {
+				dataPath = arg;
+			}
+		}
+		FirstScene.Build(dataPath, offline, skipTutorial);
 		UIHost.Run(0.1f);
 		Console.WriteLine(Help);
 		Console.WriteLine(Print());
@@ -35,6 +47,7 @@ public static class Program
 				break;
 			}
 		}
+		FirstScene.Stop();
 		return 0;
 	}
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using MyData;
 using MyData.Data;
+using Revolt3;
 using Revolt3.UI.Multi;
 
 

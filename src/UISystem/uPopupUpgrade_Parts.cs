@@ -304,7 +304,7 @@ namespace UISystem
 
         private void Update()
         {
-            if (Input.GetKeyDown(KeyCode.F6))
+            if (UnityEngine.Input.GetKeyDown(KeyCode.F6))
             {
                 MyTweenAlpha.TotalReset();
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Revolt3;
 
 namespace UISystem
 {

@@ -143,7 +143,7 @@ namespace UISystem.Cargo
         /// <summary>
         /// 분류 타입 지정.
         /// </summary>
-        public void SetSort(eBodyType _type, bool _isGarage, float _enterRC = -1)
+        public void SetSort(eBodyType _type, bool _isGarage = true, float _enterRC = -1)
         {
             // Kept so that recycled items, filled later in OnInitializeItem, check against the
             // same RC value.
@@ -153,7 +153,7 @@ namespace UISystem.Cargo
             StartCoroutine(InitItem());
         }
 
-        public void SetLimitList(RV3_LimitGroupTable _table, bool _isGarage, float _enterRC = -1)
+        public void SetLimitList(RV3_LimitGroupTable _table, bool _isGarage = true, float _enterRC = -1)
         {
             enterRC_ = _enterRC;
 

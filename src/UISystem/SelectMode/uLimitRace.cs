@@ -14,7 +14,7 @@ namespace UISystem.SelectMode
         [SerializeField] private GameObject objOn_;
         [SerializeField] private GameObject objOff_;
 
-        [SerializeField] private uTimer timer_;
+        [SerializeField] private Revolt3.UI.uTimer timer_;
 
         [SerializeField] private UILabel openCondition;
 

@@ -14,7 +14,7 @@ namespace UISystem.Mode.Campaign
         [SerializeField]
         private GameObject objTutorialArrow_;
 
-        public void Set(RV3_CampaignModeTable _modeTable, bool _tutorial)
+        public void Set(RV3_CampaignModeTable _modeTable, bool _tutorial = false)
         {
             bonusMissionInfo_.Set(_modeTable);
             raceType_.SetType(GetType(_modeTable.DefaultRaceSelect));

@@ -12,9 +12,9 @@ namespace UISystem.Mode.GP
     public class uEndTimer : MonoBehaviour
     {
         [SerializeField]
-        private uTimer SeasonEndTime_;
+        private Revolt3.UI.uTimer SeasonEndTime_;
         [SerializeField]
-        private uTimer TodayEndTime_;
+        private Revolt3.UI.uTimer TodayEndTime_;
 
         public void Set(eGPType _mode)
         {
