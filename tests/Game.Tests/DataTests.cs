@@ -12,11 +12,24 @@ namespace Game.Tests
 	/// </summary>
 	public class DataTests
 	{
-		static DataTests()
+		public DataTests()
 		{
+			LoadData();
+		}
+
+		static bool loaded_;
+
+		/// <summary>Builds the database from the shipped data file and loads it, once.</summary>
+		public static void LoadData()
+		{
+			if (loaded_) {
+				return;
+			}
 			var db = Path.Combine(Path.GetTempPath(), "game-tests-data.db");
 			DataManager.BuildDatabase(Path.Combine(AppContext.BaseDirectory, "MyData", "Data", "GameData.sql"), db);
 			DataManager.LoadAll(db);
+			Revolt3.Constants.GlobalWeight_REAL.Init(); // as the download screen does after loading
+			loaded_ = true;
 		}
 
 		[Fact]

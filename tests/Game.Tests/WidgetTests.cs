@@ -16,7 +16,7 @@ namespace Game.Tests
 	{
 		static T Spawn<T>(string prefab) where T : Component
 		{
-			FirstScene.Build(Path.Combine(Path.GetTempPath(), "game-tests"));
+			FirstScene.Clear(Path.Combine(Path.GetTempPath(), "game-tests"));
 			var go = (GameObject)Object.Instantiate(Resources.Load("Test/" + prefab));
 			UIHost.Run(0.1f);
 			return go.GetComponent<T>();
