@@ -151,20 +151,21 @@ namespace Revolt3
 				return;
 
 			string name = BundleName(_path);
-			AssetBundle bundle;
-			if (ins_.bundles_.TryGetValue(name, out bundle))
-			{
-				ins_.bundles_.Remove(name);
-				ins_.StartCoroutine(ins_.UnloadAtEndOfFrame(bundle, _unloadAllLoadedObjects));
-			}
+			if (ins_.bundles_.ContainsKey(name))
+				ins_.StartCoroutine(ins_.UnloadAtEndOfFrame(name, _unloadAllLoadedObjects));
 		}
 
-		// The callers instantiate the asset right after unloading its bundle, so the bundle goes
-		// at the end of the frame.
-		IEnumerator UnloadAtEndOfFrame(AssetBundle _bundle, bool _unloadAllLoadedObjects)
+		// The callers instantiate the asset right after unloading its bundle, and may load it again
+		// in the same frame, so the bundle goes at the end of the frame.
+		IEnumerator UnloadAtEndOfFrame(string _name, bool _unloadAllLoadedObjects)
 		{
 			yield return new WaitForEndOfFrame();
-			_bundle.Unload(_unloadAllLoadedObjects);
+			AssetBundle bundle;
+			if (bundles_.TryGetValue(_name, out bundle))
+			{
+				bundles_.Remove(_name);
+				bundle.Unload(_unloadAllLoadedObjects);
+			}
 		}
 
 		public static void UnloadAssetBundleAll()
