@@ -11,7 +11,8 @@ using Revolt3;
 /// and the tests build it through this class. The UI root (camera, main, sub, tooltip and
 /// screen-out roots, fade, wait overlay, exit menu) is the prefab Resources/Scene/UIRoot, the
 /// billing manager the prefab Resources/Scene/IABMgr; the other managers carry no references and
-/// are added here. Online, the game-server stand-in runs on 127.0.0.1 and NetworkManager points at it.
+/// are added here. Online, the game-server stand-in runs on 127.0.0.1 and NetworkManager points at it;
+/// it keeps its players in the data folder and reads the device's date.
 /// </summary>
 public static class FirstScene
 {
@@ -36,7 +37,8 @@ public static class FirstScene
 		else
 		{
 			Server = new GameServer.Server(Path.Combine(AppContext.BaseDirectory, "MyData", "Data", "GameData.sql"),
-				Path.Combine(AppContext.BaseDirectory, "Bundles"));
+				Path.Combine(AppContext.BaseDirectory, "Bundles"), 0, Path.Combine(dataPath, "GameServer.json"));
+			Server.Clock = () => new DateTimeOffset(EngineHost.DeviceNow);
 			Server.Start();
 			serverUrl = Server.BaseUrl;
 		}

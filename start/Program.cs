@@ -9,7 +9,8 @@ using UnityEngine;
 public static class Program
 {
 	const string Help =
-		"commands: wait <seconds> | tap <name or path> | type <name or path> <text> | back | screen | help | quit";
+		"commands: wait <seconds> | tap <name or path> | type <name or path> <text> | press <name or path> | release <name or path>"
+		+ " | drag <name or path> <dx> <dy> | tilt <x> <y> <z> | pause | resume | back | screen | help | quit";
 
 	public static int Main(string[] args)
 	{
@@ -26,6 +27,7 @@ public static class Program
 				dataPath = arg;
 			}
 		}
+		EngineHost.DeviceEvent += what => Console.WriteLine("(device) " + what);
 		FirstScene.Build(dataPath, offline, skipTutorial);
 		UIHost.Run(0.1f);
 		Console.WriteLine(Help);
@@ -68,19 +70,55 @@ public static class Program
 			break;
 		case "tap":
 		case "type":
+		case "press":
+		case "release":
+		case "drag":
 			if (parts.Length < 2) {
 				return parts[0] + " needs the name or path of an object on screen";
 			}
-			var go = UIHost.FindActive(parts[1]);
+			// tap, press and release take the rest of the line as the name, drag all but its last two words.
+			var name = parts[1];
+			var rest = line.Substring(parts[0].Length).Trim();
+			if (parts[0] == "drag") {
+				var words = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				name = words.Length > 2 ? string.Join(" ", words, 0, words.Length - 2) : name;
+			}
+			else if (parts[0] != "type") {
+				name = rest;
+			}
+			var go = UIHost.FindActive(name);
 			if (go == null) {
-				return "nothing on screen is called " + parts[1];
+				return "nothing on screen is called " + name;
 			}
 			if (parts[0] == "tap") {
 				UIHost.Tap(go);
 			}
-			else {
+			else if (parts[0] == "type") {
 				UIHost.Type(go, parts.Length > 2 ? parts[2] : "");
 			}
+			else if (parts[0] == "drag") {
+				float[] delta;
+				if (parts.Length < 3 || (delta = Numbers(rest.Substring(name.Length), 2)) == null) {
+					return "drag needs a name and a distance: drag <name or path> <dx> <dy>";
+				}
+				UIHost.Drag(go, new Vector2(delta[0], delta[1]));
+			}
+			else {
+				UIHost.Press(go, parts[0] == "press");
+			}
+			UIHost.Run(0.1f);
+			break;
+		case "tilt":
+			float[] g = Numbers(line.Substring(4), 3);
+			if (g == null) {
+				return "tilt needs the device's acceleration: tilt <x> <y> <z>";
+			}
+			Input.SetAcceleration(new Vector3(g[0], g[1], g[2]));
+			UIHost.Run(0.1f);
+			break;
+		case "pause":
+		case "resume":
+			EngineHost.SendApplicationPause(parts[0] == "pause");
 			UIHost.Run(0.1f);
 			break;
 		case "back":
@@ -93,6 +131,22 @@ public static class Program
 			return Help;
 		}
 		return Print();
+	}
+
+	// count numbers separated by spaces, or null.
+	static float[] Numbers(string text, int count)
+	{
+		var words = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		var numbers = new float[count];
+		if (words.Length != count) {
+			return null;
+		}
+		for (int i = 0; i < count; i++) {
+			if (!float.TryParse(words[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out numbers[i])) {
+				return null;
+			}
+		}
+		return numbers;
 	}
 
 	static string Print()

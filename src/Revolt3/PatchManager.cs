@@ -156,11 +156,17 @@ namespace Revolt3
 		{
 			long currentSize = 0;
 
+			// The files download side by side; each is written in list order once all have answered.
+			List<WWW> requests = new List<WWW>();
+			foreach (JSONObject file in downloadList_)
+				requests.Add(new WWW(PatchUrl + "bundle/" + string.Join("/", System.Array.ConvertAll(file.GetString("name").Split('/'), System.Uri.EscapeDataString))));
+			while (requests.Exists(_www => !_www.isDone))
+				yield return null;
+
 			for (int i = 0; i < downloadList_.Count; i++)
 			{
 				string name = downloadList_[i].GetString("name");
-				WWW www = new WWW(PatchUrl + "bundle/" + string.Join("/", System.Array.ConvertAll(name.Split('/'), System.Uri.EscapeDataString)));
-				yield return www;
+				WWW www = requests[i];
 
 				if (!string.IsNullOrEmpty(www.error))
 				{

@@ -1,4 +1,4 @@
-// Stands in for the game's server: one player's state, kept in memory only.
+// Stands in for the game's server: one player's state, as the server keeps it (see Server.Save).
 using System.Collections.Generic;
 
 namespace GameServer

@@ -1,12 +1,15 @@
 // Stands in for the game's server and its patch server: one HttpListener on 127.0.0.1 that
-// answers the game client's JSON POSTs (the paths, keys and codes NetworkManager uses) from players kept in memory and the game's own data file, and serves the patch
-// version, the file list and the bundle files. A plain stand-in, not the real server's rules.
+// answers the game client's JSON POSTs (the paths, keys and codes NetworkManager uses) from players
+// kept in a file (or in memory only, without one) and the game's own data file, draws its chances
+// from a seeded generator, and serves the patch version, the file list and the bundle files. A plain
+// stand-in, not the real server's rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 
@@ -24,10 +27,14 @@ namespace GameServer
 		readonly HashSet<string> open_ = new HashSet<string> { "/connect", "/user/login", "/user/create", "/push/register" };
 		readonly Dictionary<long, Player> players_ = new Dictionary<long, Player>();
 		readonly HashSet<string> orders_ = new HashSet<string>();
-		readonly Random random_ = new Random();
+		readonly Random random_ = new Random(Seed);
 		readonly object lock_ = new object();
+		readonly string saveFile_;
 		HttpListener listener_;
 		long nextUuid_ = 1000001;
+
+		/// <summary>The seed of the server's chances, so that the same requests get the same draws.</summary>
+		public const int Seed = 3;
 
 		/// <summary>What the patch server announces (tests may change them).</summary>
 		public string AppVersion = "1.0.0";
@@ -45,12 +52,15 @@ namespace GameServer
 		/// <param name="_sqlPath">the game's data file (GameData.sql)</param>
 		/// <param name="_bundleDir">the shipped Bundles folder the patch server serves</param>
 		/// <param name="_port">0 = any free port</param>
-		public Server(string _sqlPath, string _bundleDir, int _port = 0)
+		/// <param name="_saveFile">the file the players are kept in (read here if it exists, written after each request); null keeps them in memory only</param>
+		public Server(string _sqlPath, string _bundleDir, int _port = 0, string _saveFile = null)
 		{
 			tables_ = new Tables(_sqlPath);
 			bundleDir_ = Path.GetFullPath(_bundleDir);
 			requestedPort_ = _port;
+			saveFile_ = _saveFile;
 			AddRoutes();
+			Load();
 		}
 
 		public void Start()
@@ -111,7 +121,10 @@ namespace GameServer
 
 			JsonObject reply;
 			lock (lock_)
+			{
 				reply = Dispatch(path, body);
+				Save();
+			}
 			Write(_ctx.Response, "application/json", Encoding.UTF8.GetBytes(reply.ToJsonString()));
 		}
 
@@ -197,6 +210,33 @@ namespace GameServer
 			{
 				_response.StatusCode = 404;
 			}
+		}
+		#endregion
+
+		#region Saved players
+		class Saved
+		{
+			public long NextUuid;
+			public List<Player> Players = new List<Player>();
+			public HashSet<string> Orders = new HashSet<string>();
+		}
+
+		static readonly JsonSerializerOptions SaveOptions = new JsonSerializerOptions { IncludeFields = true };
+
+		void Load()
+		{
+			if (saveFile_ == null || File.Exists(saveFile_) == false) return;
+			Saved saved = JsonSerializer.Deserialize<Saved>(File.ReadAllText(saveFile_), SaveOptions);
+			nextUuid_ = saved.NextUuid;
+			foreach (Player p in saved.Players) players_.Add(p.Uuid, p);
+			orders_.UnionWith(saved.Orders);
+		}
+
+		void Save()
+		{
+			if (saveFile_ == null) return;
+			Saved saved = new Saved { NextUuid = nextUuid_, Players = new List<Player>(players_.Values), Orders = orders_ };
+			File.WriteAllText(saveFile_, JsonSerializer.Serialize(saved, SaveOptions));
 		}
 		#endregion
 

@@ -17,27 +17,55 @@ public static class UIHost
 		EngineHost.Run(seconds, FrameTime);
 	}
 
-	/// <summary>The first active object whose name is nameOrPath or whose path ends with it ("Panel/Btn_OK").</summary>
+	/// <summary>
+	/// The active object whose name is nameOrPath or whose path ends with it ("Panel/Btn_OK"); a name
+	/// may carry its index among same-named siblings, as the screen print gives it ("Item(Clone)[2]").
+	/// Of several, the one drawn on top wins (the highest panel depth above it, as the camera's
+	/// raycast sorts its hits), then the first in hierarchy order.
+	/// </summary>
 	public static GameObject FindActive(string nameOrPath)
 	{
+		string[] parts = nameOrPath.Split('/');
+		GameObject best = null;
+		int bestDepth = int.MinValue;
 		foreach (Transform root in Roots())
-		{
-			GameObject found = Find(root, nameOrPath);
-			if (found != null) return found;
-		}
-		return null;
+			Find(root, parts, ref best, ref bestDepth);
+		return best;
 	}
 
-	static GameObject Find(Transform t, string nameOrPath)
+	static void Find(Transform t, string[] parts, ref GameObject best, ref int bestDepth)
 	{
-		if (!t.gameObject.activeInHierarchy) return null;
-		if (t.name == nameOrPath || Path(t).EndsWith("/" + nameOrPath, StringComparison.Ordinal)) return t.gameObject;
-		for (int i = 0; i < t.childCount; ++i)
+		if (!t.gameObject.activeInHierarchy) return;
+		if (Matches(t, parts))
 		{
-			GameObject found = Find(t.GetChild(i), nameOrPath);
-			if (found != null) return found;
+			int depth = Depth(t);
+			if (depth > bestDepth)
+			{
+				best = t.gameObject;
+				bestDepth = depth;
+			}
 		}
-		return null;
+		for (int i = 0; i < t.childCount; ++i)
+			Find(t.GetChild(i), parts, ref best, ref bestDepth);
+	}
+
+	static bool Matches(Transform t, string[] parts)
+	{
+		for (int i = parts.Length - 1; i >= 0; --i, t = t.parent)
+			if (t == null || (t.name != parts[i] && Segment(t) != parts[i])) return false;
+		return true;
+	}
+
+	// The highest panel depth on the way up: popups sit on sub roots above the main screen's root.
+	static int Depth(Transform t)
+	{
+		int depth = int.MinValue;
+		for (; t != null; t = t.parent)
+		{
+			UIPanel panel = t.GetComponent<UIPanel>();
+			if (panel != null && panel.depth > depth) depth = panel.depth;
+		}
+		return depth;
 	}
 
 	/// <summary>
@@ -157,7 +185,7 @@ public static class UIHost
 		}
 		foreach (Transform t in screen.GetComponentsInChildren<Transform>())
 		{
-			if (t != screen && t.gameObject.activeInHierarchy && Tappable(t.gameObject) && !InNestedScreen(screen, t, isScreen))
+			if (t != screen && t.gameObject.activeInHierarchy && Tappable(t.gameObject) && Reachable(t.gameObject) && !InNestedScreen(screen, t, isScreen))
 				sb.Append("  button ").Append(RelativePath(screen, t)).Append('\n');
 		}
 	}
@@ -186,11 +214,17 @@ public static class UIHost
 		return false;
 	}
 
+	// Whether the camera's raycast can hit go: it is active and its collider, if any, is on.
+	static bool Reachable(GameObject go)
+	{
+		Collider col = go != null ? go.GetComponent<Collider>() : null;
+		return go != null && go.activeInHierarchy && (col == null || col.enabled);
+	}
+
 	// Starts a touch on go if the camera could hit it; otherwise only the frame runs.
 	static bool Touch(GameObject go)
 	{
-		Collider col = go != null ? go.GetComponent<Collider>() : null;
-		if (go == null || !go.activeInHierarchy || (col != null && !col.enabled))
+		if (!Reachable(go))
 		{
 			EngineHost.Frame(FrameTime);
 			return false;
@@ -220,11 +254,26 @@ public static class UIHost
 
 	static string Path(Transform t)
 	{
-		return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+		return t.parent == null ? t.name : Path(t.parent) + "/" + Segment(t);
 	}
 
 	static string RelativePath(Transform screen, Transform t)
 	{
-		return t == screen ? "." : t.parent == screen ? t.name : RelativePath(screen, t.parent) + "/" + t.name;
+		return t == screen ? "." : t.parent == screen ? Segment(t) : RelativePath(screen, t.parent) + "/" + Segment(t);
+	}
+
+	// The name, with the index among the siblings of that name when it has any ("Item(Clone)[2]").
+	static string Segment(Transform t)
+	{
+		if (t.parent == null) return t.name;
+		int index = 0, count = 0;
+		for (int i = 0; i < t.parent.childCount; ++i)
+		{
+			Transform sibling = t.parent.GetChild(i);
+			if (sibling.name != t.name) continue;
+			if (sibling == t) index = count;
+			++count;
+		}
+		return count > 1 ? t.name + "[" + index + "]" : t.name;
 	}
 }

@@ -70,6 +70,7 @@ public sealed class AosBillingPlugin : IJavaStandIn
 				string productId = (string)args[0];
 				string payload = (string)args[1];
 				Purchases.Add(new Purchase { ProductId = productId, Payload = payload, Paid = PayPurchases });
+				EngineHost.Device("store purchase dialog: " + productId + ": " + (PayPurchases ? "paid" : "cancelled"));
 				if (!PayPurchases)
 				{
 					Send("BillingError", "BILLING_RESPONSE_RESULT_USER_CANCELED");

@@ -86,6 +86,7 @@ namespace Facebook
 			else if (method == HttpMethod.POST && query == "/me/photos")
 			{
 				Uploads.Add(new Upload { Query = query, Body = formData != null ? Encoding.UTF8.GetString(formData.data) : string.Empty });
+				EngineHost.Device("Facebook post: photo " + Uploads.Count);
 				result = new FBResult(JsonSerializer.Serialize(new Dictionary<string, object> { { "id", "photo_" + Uploads.Count } }), null);
 			}
 			else

@@ -1,7 +1,8 @@
 // Stand-in for the GCM push plug-in (Google Cloud Messaging for Unity, Android): registration with
 // the sender ID, the push callbacks, and the local notifications the game schedules. There is no
 // push service: registration is recorded and no callback is ever answered; scheduled notifications
-// are kept in a list (cleared by ClearAllNotifications) and never shown.
+// are kept in a list (cleared by ClearAllNotifications) and told to the host (EngineHost.Device),
+// never shown.
 using System;
 using System.Collections.Generic;
 
@@ -68,10 +69,13 @@ public static class GCM
 	{
 		Scheduled.RemoveAll(n => n.Id == id);
 		Scheduled.Add(new Notification { Id = id, Delay = delay, Title = title, Message = message });
+		UnityEngine.EngineHost.Device("notification in " + delay + " s: " + title + " (" + message + ")");
 	}
 
 	public static void ClearAllNotifications()
 	{
+		if (Scheduled.Count > 0)
+			UnityEngine.EngineHost.Device("notifications cancelled: " + Scheduled.Count);
 		Scheduled.Clear();
 	}
 }

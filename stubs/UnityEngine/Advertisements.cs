@@ -1,6 +1,7 @@
 // Stand-in for the engine's ads service (UnityEngine.Advertisements), used by src/AdsUnity.cs (compiled
 // only with LIVE defined): always initialized and ready; Show records the zone and answers the
-// callback at once with the result the host chose (Finished by default). Any reward comes from the
+// callback at once with the result the host chose (Finished by default), telling the host
+// (EngineHost.Device). Any reward comes from the
 // game's own server call that follows, not from here.
 using System;
 using System.Collections.Generic;
@@ -39,6 +40,7 @@ namespace UnityEngine.Advertisements
 		public static void Show(string zoneId, ShowOptions options)
 		{
 			Shown.Add(zoneId);
+			EngineHost.Device("ad shown in zone " + zoneId + ": " + NextResult);
 			options?.resultCallback?.Invoke(NextResult);
 		}
 	}

@@ -79,7 +79,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A yield instruction that waits while keepWaiting is true (checked each frame after Update).</summary>
+	/// <summary>A yield instruction that waits while keepWaiting is true (checked after Update, from the next frame on).</summary>
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -218,9 +218,10 @@ namespace UnityEngine
 				case AsyncOperation _:
 					co.m_Wait = Wait.Async;
 					return false;
-				case CustomYieldInstruction custom:
+				case CustomYieldInstruction _:
 					co.m_Wait = Wait.Custom;
-					return !custom.keepWaiting;
+					co.m_Mark = Time.frameCount;
+					return false;
 				case IEnumerator nested:
 					Coroutine inner = new Coroutine { m_Owner = co.m_Owner, m_Routine = nested };
 					s_Running.Add(inner);
@@ -303,7 +304,7 @@ namespace UnityEngine
 					case Wait.Custom:
 						try
 						{
-							go = !((CustomYieldInstruction)co.m_On).keepWaiting;
+							go = Time.frameCount > co.m_Mark && !((CustomYieldInstruction)co.m_On).keepWaiting;
 						}
 						catch (Exception e)
 						{

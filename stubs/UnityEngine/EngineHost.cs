@@ -19,6 +19,27 @@ namespace UnityEngine
 		/// <summary>Raised at the end of each frame, after the end-of-frame coroutines.</summary>
 		public static event Action FrameEnd;
 
+		/// <summary>
+		/// What the device shows outside the game (an ad, a notification, a store dialog...): the
+		/// stand-ins tell it here as it happens; the host prints it.
+		/// </summary>
+		public static event Action<string> DeviceEvent;
+
+		/// <summary>The device's date when the clock was at 0 (UTC); Reset sets it to now, tests may set it.</summary>
+		public static DateTime DeviceStart { get; set; } = DateTime.UtcNow;
+
+		/// <summary>The device's date: DeviceStart plus the simulated real time since.</summary>
+		public static DateTime DeviceNow
+		{
+			get { return DeviceStart.AddSeconds(Time.s_UnscaledTime); }
+		}
+
+		/// <summary>A stand-in tells what the device shows.</summary>
+		public static void Device(string what)
+		{
+			DeviceEvent?.Invoke(what);
+		}
+
 		/// <summary>Folder the prefab descriptions are read from; null means "Resources" beside the program.</summary>
 		public static string ResourcesRoot { get; set; }
 
@@ -37,6 +58,7 @@ namespace UnityEngine
 			Resources.Clear();
 			AssetBundle.Clear();
 			Time.Reset();
+			DeviceStart = DateTime.UtcNow;
 			Exceptions.Clear();
 		}
 
@@ -529,7 +551,7 @@ namespace UnityEngine
 			{
 				if (!(c is MonoBehaviour mb) || mb.m_Destroyed)
 					continue;
-				MethodInfo m = FindMethod(mb.GetType(), name, hasValue ? 1 : 0) ?? (hasValue ? null : FindMethod(mb.GetType(), name, 1));
+				MethodInfo m = FindMethod(mb.GetType(), name, hasValue ? 1 : 0);
 				if (m == null)
 					continue;
 				ParameterInfo[] ps = m.GetParameters();

@@ -85,12 +85,14 @@ namespace UnityEngine.SocialPlatforms
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
 			Progress[achievementID] = progress;
+			EngineHost.Device("achievement " + achievementID + ": " + progress + "%");
 			callback?.Invoke(true);
 		}
 
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
 			Scores[board] = score;
+			EngineHost.Device("score " + score + " to leaderboard " + board);
 			callback?.Invoke(true);
 		}
 

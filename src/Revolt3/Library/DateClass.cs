@@ -2,13 +2,13 @@ using System;
 
 /// <summary>
 /// The game's clock and time conversions. Times are UTC: the server sends its times as Unix
-/// seconds, and Now is compared against them.
+/// seconds, and Now (the device's date) is compared against them.
 /// </summary>
 public static class DateClass
 {
 	public static DateTime Now
 	{
-		get { return DateTime.UtcNow; }
+		get { return UnityEngine.EngineHost.DeviceNow; }
 	}
 
 	/// <summary>A server time in Unix seconds as a UTC date.</summary>
