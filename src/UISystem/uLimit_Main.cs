@@ -130,7 +130,7 @@ namespace UISystem
 					Constants.STR.LimitMode_ChangeCarErr_Msg,
 					() =>
 					{
-						Invoke("SelectLimitCar", 0.2f);
+						Invoke("OnClick_CarSelect", 0.2f);
 					}
 				);
 				UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_OK, value);

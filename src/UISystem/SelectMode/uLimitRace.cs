@@ -53,7 +53,7 @@ namespace UISystem.SelectMode
 
             EndDate = new System.DateTime(EndDate.Year, EndDate.Month, EndDate.Day, 0, 0, 0);
             long lbettime = EndDate.Ticks - dateTime.Ticks;
-            timer_.SetEndTime(lbettime);
+            timer_.SetEndTime(Time.realtimeSinceStartup + lbettime / 1e7f);
         }
 
         public void OnClick_Mode()

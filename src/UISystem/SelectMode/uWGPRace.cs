@@ -76,7 +76,7 @@ namespace UISystem.SelectMode
 		private void SetInfo()
 		{
             SetActive(true);
-            timer_.SetEndTime(Revolt3.Library.Singleton<Revolt3.Mode.GPMgr>.Instance.WGPInfo_.GetSecUntilSeasonsEnd());
+            timer_.SetEndTime(Time.realtimeSinceStartup + Revolt3.Library.Singleton<Revolt3.Mode.GPMgr>.Instance.WGPInfo_.GetSecUntilSeasonsEnd());
         }
 
 		// 모드 선택

@@ -30,10 +30,10 @@ namespace UISystem.Mode.GP
             }
             else if (_mode == eGPType.WGP) {
                 if (SeasonEndTime_ != null) {
-                    SeasonEndTime_.SetEndTime(Singleton<GPMgr>.Instance.WGPInfo_.GetSecUntilSeasonsEnd());
+                    SeasonEndTime_.SetEndTime(Time.realtimeSinceStartup + Singleton<GPMgr>.Instance.WGPInfo_.GetSecUntilSeasonsEnd());
                 }
                 if (TodayEndTime_ != null) {
-                    TodayEndTime_.SetEndTime(Singleton<GPMgr>.Instance.WGPInfo_.GetSecUntilTodaysEnd());
+                    TodayEndTime_.SetEndTime(Time.realtimeSinceStartup + Singleton<GPMgr>.Instance.WGPInfo_.GetSecUntilTodaysEnd());
                 }
             }
         }
