@@ -322,8 +322,13 @@ namespace Revolt3
 			});
 		}
 
+		/// <summary>
+		/// A forced request is the Top-100 list: Top sends its current sub-type with the force flag and
+		/// takes the sub-type it is called back with.
+		/// </summary>
 		public void SendRankingList(eTAB_TYPE _tab, eRANK_TYPE _type, bool _force, onRankingCallBack _callback)
 		{
+			if (_force) _type = eRANK_TYPE.Top;
 			JSONObject body = new JSONObject();
 			body.Add("tab", (int)_tab);
 			body.Add("type", (int)_type);

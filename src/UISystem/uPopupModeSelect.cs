@@ -85,6 +85,11 @@ namespace UISystem
 			return null;
 		}
 
+		public void OnClick_IGP()
+		{
+			UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_MODE_IGP);
+		}
+
 		public void OnClick_Back()
 		{
 			OnBtnClose();

@@ -42,6 +42,7 @@ namespace UISystem
 		eTicketType ticketType;
 
 		private bool IsRaceStart_;
+		private bool IsSendInfo_;
 		/// <summary>
 		/// コンストラクタ
 		/// </summary>
@@ -97,7 +98,18 @@ namespace UISystem
 
 		private void SetInfo()
 		{
+			labValueNo_.text = GPMgr.Instance.IGPInfo_.TrackNum.ToString("N0");
 
+			seasonInfo_.Set(eGPType.DGP);
+			todayInfo_.Set(eGPType.DGP);
+			seasonEndTimer_.Set(eGPType.DGP);
+			rewardInfo_.Set(eGPType.DGP);
+			// The popup opens before the first info arrives, with no track yet.
+			RV3_TrackTable track = DataManager.GetRV3_TrackTable(GPMgr.Instance.IGPInfo_.TrackID);
+			if (track != null)
+			{
+				trackInfo_.Set(track, GPMgr.Instance.IGPInfo_.Lap, false);
+			}
 		}
 
 		void OnDestroy()
@@ -169,10 +181,10 @@ namespace UISystem
 
 		void Update()
 		{
-			// When the day end time has passed, a new info request is sent. The check runs every
-			// frame and nothing marks a request in flight, so requests repeat until the reply
-			// moves the end time forward.
-			if (GPMgr.Instance.IGPInfo_.ToDayEndTime < Time.realtimeSinceStartup) {
+			// When the day end time has passed, a new info request is sent, one at a time; a
+			// failed one is not sent again while the popup stays open.
+			if (IsSendInfo_ == false && GPMgr.Instance.IGPInfo_.ToDayEndTime < Time.realtimeSinceStartup) {
+				IsSendInfo_ = true;
 				GPMgr.Instance.SendIGPInfo(ReceiveIGPInfo);
 			}
 		}
@@ -180,6 +192,7 @@ namespace UISystem
 		private void ReceiveIGPInfo(NetworkManager.HttpResult _err, JSONObject _json) {
 			if (_err == NetworkManager.HttpResult.OK) {
 				GPMgr.Instance.IGPInfo_.FromJsonObject(_json);
+				IsSendInfo_ = false;
 				SetInfo();
 			} else {
 				UIManager.OpenErrorPopup(_err);

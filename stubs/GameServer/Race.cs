@@ -209,14 +209,15 @@ namespace GameServer
 			return Current(record);
 		}
 
-		/// <summary>1-based place of _p among the players with a record (0 = none): by today's best
-		/// time, or by season points.</summary>
+		/// <summary>1-based place of _p among the players with a record (-1 = none, which the client
+		/// shows as "-"): by today's best time, or by season points.</summary>
 		int Place(Player _p, Func<Player, GpRecord> _record, bool _today)
 		{
 			List<Player> ranked = _today
 				? players_.Values.Where(_x => _record(_x).TodayBest > 0).OrderBy(_x => _record(_x).TodayBest).ThenBy(_x => _x.Uuid).ToList()
 				: players_.Values.Where(_x => _record(_x).SeasonPoint > 0).OrderByDescending(_x => _record(_x).SeasonPoint).ThenBy(_x => _x.Uuid).ToList();
-			return ranked.IndexOf(_p) + 1;
+			int place = ranked.IndexOf(_p);
+			return place < 0 ? -1 : place + 1;
 		}
 
 		JsonArray PlayRank(Func<Player, GpRecord> _record)
