@@ -54,7 +54,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ChapterSelect_PagesToTheClosedPageAndACleardStageGivesItsMessage()
+		public void ChapterSelect_PagesToTheClosedPageAndAClearedStageGivesItsMessage()
 		{
 			using (var scene = new Scene()) {
 				scene.ToLobby();
