@@ -240,6 +240,7 @@ namespace Revolt3
 			body.Add("nickname", _nickname);
 			body.Add("nation", _nation);
 			body.Add("email", _email);
+			body.Add("device", SystemInfo.deviceUniqueIdentifier);
 
 			Send("/user/create", body, (_err, _json) =>
 			{

@@ -121,6 +121,11 @@ namespace UISystem
 			// Index 3 is the help page in the inspector arrays.
 			SetButton(3);
 		}
+
+		public void	OnClick_Logout()
+		{
+			GameManager.Instance.UserLogout();
+		}
 		#endregion
 		void OnDestroy()
 		{

@@ -9,7 +9,7 @@ namespace GameServer
 {
 	public partial class Server
 	{
-		const string Guest = "guest", Wegoi = "wegoi";
+		const string Guest = "guest", Wegoi = "wegoi", Facebook = "facebook";
 		const int FriendPage = 20;
 
 		/// <summary>Daily missions by RV3_DailyChallangeTable row (ID 1 = first): what is counted
@@ -62,6 +62,13 @@ namespace GameServer
 			return players_.Values.FirstOrDefault(_x => _x.Pid == _pid && _x.Id == _id);
 		}
 
+		/// <summary>The account a registration keys by this id: a Facebook account by its Facebook id,
+		/// every other one (guest or email) by its email.</summary>
+		Player Registered(string _pid, string _id)
+		{
+			return players_.Values.FirstOrDefault(_x => _x.Id == _id && (_x.Pid == Facebook) == (_pid == Facebook));
+		}
+
 		bool NicknameTaken(string _nickname, Player _except)
 		{
 			return players_.Values.Any(_x => _x != _except && string.Equals(_x.Nickname, _nickname, StringComparison.OrdinalIgnoreCase));
@@ -69,8 +76,9 @@ namespace GameServer
 
 		JsonObject Login(Player _none, Req _req)
 		{
-			string pid = _req.Str("pid");
-			Player p = FindAccount(pid, _req.Str("id"));
+			string pid = _req.Str("pid"), id = _req.Str("id");
+			// A guest login sends its device: the guest registered on it.
+			Player p = pid == Guest ? players_.Values.FirstOrDefault(_x => _x.Pid == Guest && _x.Device == id) : Registered(pid, id);
 			if (p == null) throw new Refusal(Result.ERR_NOT_FOUND_USER);
 			if (pid == Wegoi && p.Password != _req.Str("password")) throw new Refusal(Result.ERR_PASSWORD_FAIL);
 
@@ -84,10 +92,11 @@ namespace GameServer
 		{
 			string pid = _req.Str("pid"), id = _req.Str("id"), nickname = _req.Str("nickname").Trim();
 			if (nickname.Length == 0 || id.Length == 0) throw new Refusal(Result.ERR_INVALID_REQUEST);
-			if (FindAccount(pid, id) != null) throw new Refusal(Result.ERR_DUPLICATED_ID);
+			if (Registered(pid, id) != null) throw new Refusal(Result.ERR_DUPLICATED_ID);
 			if (NicknameTaken(nickname, null)) throw new Refusal(Result.ERR_DUPLICATED_NICKNAME);
 
 			Player p = NewPlayer(pid, id, _req.Str("password"), nickname, _req.Str("nation"), _req.Str("email"));
+			p.Device = _req.Str("device");
 			Attend(p);
 			return LoginReply(p);
 		}

@@ -56,7 +56,7 @@ namespace GameServer
 	internal class Player
 	{
 		public long Uuid;
-		public string Pid, Id, Password, Email, Nickname, Nation;
+		public string Pid, Id, Password, Email, Nickname, Nation, Device;
 		public int Level = 1, Exp, VipLevel, VipExp, Coin, Gem, Bp, Lp;
 		public int ProgressChapter = 1, ProgressStage;
 		public long MonthlyDate;

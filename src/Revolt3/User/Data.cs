@@ -324,7 +324,7 @@ namespace Revolt3.User
 			RaceItemGroupLevel = new int[ 3 ];
 			selectedMyCarJoint_ = 0;
 
-			exclusiveItemInfo_ = null;
+			exclusiveItemInfo_ = new ExclusiveItemInfo( );
 			AttendenceInfo_ = null;
 
 			shopCoinList_ = new ShopCoinItem[ 0 ];
