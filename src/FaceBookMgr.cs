@@ -32,6 +32,8 @@ public class FaceBookMgr : MonoBehaviour
 
     public static bool IsLoggedIn { get { return FB.IsLoggedIn; } }
     public static string UserID { get { return FB.UserId; } }
+    public static string UserName { get; private set; }
+    public static string UserEmail { get; private set; }
 
     public static void LogOut()
     {
@@ -99,6 +101,28 @@ public class FaceBookMgr : MonoBehaviour
             else
                 _callback(NetworkManager.HttpResult.ERR_NETWORK, _result.Error);
         }, _form);
+    }
+
+    /// <summary>
+    /// Reads the signed-in user's name and email from the profile query; both are empty when it fails.
+    /// </summary>
+    public void LoadProfile(DelegateDefault _callback)
+    {
+        FB.API("/me?fields=id,name,email", HttpMethod.GET, delegate (FBResult _result)
+        {
+            UserName = string.Empty;
+            UserEmail = string.Empty;
+
+            if (string.IsNullOrEmpty(_result.Error))
+            {
+                JsonData _data = JsonMapper.ToObject(_result.Text);
+                UserName = (string)_data["name"];
+                if (_data.ContainsKey("email"))
+                    UserEmail = (string)_data["email"];
+            }
+
+            _callback();
+        });
     }
 
     /// <summary>

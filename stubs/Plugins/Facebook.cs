@@ -1,7 +1,8 @@
 // Stand-in for the Facebook SDK for Unity (namespace Facebook: FB, FBResult, HttpMethod): Init and
 // Login succeed at once and let a local user in; Graph API calls are answered from here:
-// "/me/invitable_friends" lists Friends (empty unless the host adds some), a POST to "/me/photos" is
-// recorded in Uploads and answered with a photo id. Any other query answers an error. Nothing is sent.
+// "/me?fields=id,name,email" answers the user's profile (UserName, UserEmail), "/me/invitable_friends"
+// lists Friends (empty unless the host adds some), a POST to "/me/photos" is recorded in Uploads and
+// answered with a photo id. Any other query answers an error. Nothing is sent.
 using System.Collections.Generic;
 using System.Text;
 using System.Text.Json;
@@ -56,6 +57,9 @@ namespace Facebook
 		public static bool IsInitialized { get; private set; }
 		public static bool IsLoggedIn { get; private set; }
 		public static string UserId { get; private set; } = string.Empty;
+		/// <summary>The logged-in user's profile name and email (the host may change them).</summary>
+		public static string UserName = "Sam Lee";
+		public static string UserEmail = "sam.lee@example.com";
 
 		public static void Init(InitDelegate onInitComplete)
 		{
@@ -81,6 +85,8 @@ namespace Facebook
 			FBResult result;
 			if (!IsLoggedIn)
 				result = new FBResult(string.Empty, "An active access token must be used to query information about the current user.");
+			else if (method == HttpMethod.GET && query == "/me?fields=id,name,email")
+				result = new FBResult(JsonSerializer.Serialize(new Dictionary<string, object> { { "id", UserId }, { "name", UserName }, { "email", UserEmail } }), null);
 			else if (method == HttpMethod.GET && query == "/me/invitable_friends")
 				result = new FBResult(FriendsJson(), null);
 			else if (method == HttpMethod.POST && query == "/me/photos")

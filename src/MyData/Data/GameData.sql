@@ -21,6 +21,28 @@ INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_BP', 'You do not have en
 INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_BATTERY', 'You do not have enough battery.');
 INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_VEHICLE_CONDITION_TO_CAMPAIGN', 'Your car does not meet the condition of this stage.');
 INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENTER_CAMPAING_LEVEL', 'Your level is too low for this stage.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_NETWORK', 'Could not reach the server. Please check your connection.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_INVALID_REQUEST', 'The request could not be processed.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_FOUND_USER', 'No account was found.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_PASSWORD_FAIL', 'The password is not valid.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_DUPLICATED_ID', 'This account is already registered.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_DUPLICATED_NICKNAME', 'This name is already taken.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_GOLD', 'You do not have enough coins.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_GEM', 'You do not have enough gems.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_TICKET', 'You do not have enough tickets.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_MATERIAL', 'You do not have enough materials.');
+INSERT INTO RV3_StringEnumTable VALUES ('HTTP_RESULT_DUPLICATED_ORDER_ID', 'This purchase has already been processed.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_INVALID_TOKEN', 'The purchase could not be verified.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_SOLD_OUT', 'This item is sold out.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_REFRESH', 'You have no refreshes left today.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_OPEN_STAGE', 'This stage is not open yet.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_MAX_LEVEL', 'This is already at the maximum level.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_HAVE_CAR', 'You do not own this car.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_ALREADY_HAVE_CAR', 'You already own this car.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_INVALID_COUPON', 'This coupon code is not valid.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_USED_COUPON', 'This coupon has already been used.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_ALREADY_BIND', 'This account is already linked.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_FREE_DRAW_NOT_READY', 'The free draw is not ready yet.');
 -- eMapNameType and eDirectionType (RV3_TrackTable.MapName / Direction)
 INSERT INTO RV3_StringEnumTable VALUES ('TownAlley', 'Town Alley');
 INSERT INTO RV3_StringEnumTable VALUES ('TownAlleySunset', 'Town Alley Sunset');

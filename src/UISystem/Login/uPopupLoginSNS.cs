@@ -115,11 +115,14 @@ namespace UISystem.Login
                 else if (_err == NetworkManager.HttpResult.ERR_NOT_FOUND_USER)
                 {
                     // A new player: the registration popup creates the account and loads the lobby.
+                    // A Facebook player registers with the name and email of the Facebook profile.
                     GameManager.Instance.ShowLoading(false);
                     isLogin_ = false;
 
-                    uPopupProfileRegistration.Value value = new uPopupProfileRegistration.Value(_pid, _id, _email, string.Empty);
-                    UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_PROFILE_REGISTRATION, value);
+                    if (_pid == Constants.facebook)
+                        FaceBookMgr.Ins.LoadProfile(delegate { OpenRegistration(_pid, _id, FaceBookMgr.UserEmail, FaceBookMgr.UserName); });
+                    else
+                        OpenRegistration(_pid, _id, _email, string.Empty);
                 }
                 else
                 {
@@ -128,6 +131,12 @@ namespace UISystem.Login
                     UIManager.OpenErrorPopup(_err);
                 }
             });
+        }
+
+        void OpenRegistration(string _pid, string _id, string _email, string _nickname)
+        {
+            uPopupProfileRegistration.Value value = new uPopupProfileRegistration.Value(_pid, _id, _email, _nickname);
+            UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_PROFILE_REGISTRATION, value);
         }
         #endregion
     }
