@@ -121,9 +121,13 @@ namespace MyData.Data
 				table.Load(_dbPath);
 		}
 
+		// Sets and saves the player's language; one without a language row (a device's other language) is English.
 		public static void SetMyLanguage(SystemLanguage _language)
 		{
+			if (language_.Get((int)_language) == null)
+				_language = SystemLanguage.English;
 			myLanguage_ = (int)_language;
+			PlayerPrefs.SetInt(Revolt3.Constants.PlayerPrefs.MyLanguage, myLanguage_);
 		}
 
 		// The string in the player's language, else the English one, else null.
