@@ -31,10 +31,11 @@ namespace UnityEngine
 			get { return persistentDataPath_; }
 		}
 
-		/// <summary>Host: where PlayerPrefs and the game's saved files live.</summary>
+		/// <summary>Host: where PlayerPrefs and the game's saved files live (PlayerPrefs read from there again).</summary>
 		public static void SetPersistentDataPath(string path)
 		{
 			persistentDataPath_ = path;
+			PlayerPrefs.Forget();
 		}
 
 		public static bool isPlaying

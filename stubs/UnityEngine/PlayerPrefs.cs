@@ -1,6 +1,6 @@
 // Stand-in for the engine's PlayerPrefs: typed key/value settings kept as JSON in
-// <Application.persistentDataPath>/PlayerPrefs.json. Read lazily on first use (again if the host
-// changes the data path); every change is written at once, so nothing is lost if the run stops.
+// <Application.persistentDataPath>/PlayerPrefs.json. Read lazily on first use (again after the host
+// sets the data path); every change is written at once, so nothing is lost if the run stops.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -37,6 +37,12 @@ namespace UnityEngine
 				}
 				return store_;
 			}
+		}
+
+		/// <summary>The settings are read from the file again at their next use.</summary>
+		internal static void Forget()
+		{
+			store_ = null;
 		}
 
 		static void Put<T>(Dictionary<string, T> map, string key, T value)

@@ -1,6 +1,7 @@
 namespace MyData.Data
 {
-	// Every country a device reports (ISO 3166-1 alpha-3, and Kosovo): the ten nations of RV3_NationTable first, the rest by their eNationType2 code.
+	// Every country a device reports (getISO3Country): the ten nations of RV3_NationTable first, the
+	// rest of ISO 3166-1 by alpha-2 code, then Kosovo, Diego Garcia, Ceuta and Melilla, Canary Islands.
 	public enum eNationType
 	{
 		KOR = 0,
@@ -252,6 +253,9 @@ namespace MyData.Data
 		ZAF,
 		ZMB,
 		ZWE,
-		XKK
+		XKK,
+		DGA,
+		XEA,
+		XIC
 	}
 }

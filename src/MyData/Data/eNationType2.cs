@@ -1,6 +1,6 @@
 namespace MyData.Data
 {
-	// The same countries by their alpha-2 codes, in eNationType's order.
+	// The same countries by their alpha-2 codes (the iOS locale), in eNationType's order.
 	public enum eNationType2
 	{
 		KR = 0,
@@ -252,6 +252,9 @@ namespace MyData.Data
 		ZA,
 		ZM,
 		ZW,
-		XK
+		XK,
+		DG,
+		EA,
+		IC
 	}
 }
