@@ -79,7 +79,7 @@ namespace Game.Tests
 				FirstScene.Build(scene.Dir, skipTutorial: true);
 				UIHost.Run(0.1f);
 				var result = HttpResult.ERR_INVALID_REQUEST;
-				NetworkManager.Instance.Login("guest", "racer@example.com", "secret1", err => result = err);
+				NetworkManager.Instance.Login("guest", SystemInfo.deviceUniqueIdentifier, "", err => result = err);
 				Assert.Equal(HttpResult.ERR_INVALID_REQUEST, result); // the answer waits for the next frame
 				UIHost.Run(0.1f);
 				Assert.Equal(HttpResult.Success, result);
