@@ -28,9 +28,9 @@ namespace UISystem
 			if (result == Revolt3.NetworkManager.HttpResult.OK) {
 				Debug.Log("OnSuccessEventCoupon()");
 
-				OnBtnClose();
+				UIManager.Instance.CloseSubUI(() =>
 
-				UIManager.OpenPopup("success", "coupon input success");
+					UIManager.OpenPopup("success", "coupon input success"));
 			} else {
 				// This assumes json is non-null whenever the result is not OK.
 				UIManager.OpenPopup(result.ToString(), json.ToString());

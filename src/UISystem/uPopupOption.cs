@@ -121,6 +121,12 @@ namespace UISystem
 			// Index 3 is the help page in the inspector arrays.
 			SetButton(3);
 		}
+
+		public void	OnClick_Coupon()		{ UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_COUPON); }
+
+		public void	OnClick_NameSetting()	{ UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_NAMESETTING); }
+
+		public void	OnClick_Bind()			{ UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_PROFILE_REGISTRATION, new uPopupProfileRegistration.Value(Constants.wegoi, string.Empty, string.Empty, GameManager.Instance.UserData.Nickname, true)); }
 		#endregion
 		void OnDestroy()
 		{

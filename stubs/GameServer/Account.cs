@@ -1,5 +1,5 @@
 // Stands in for the game's server: connection, accounts, lobby requests (mail, friends, daily
-// missions, coupons, rankings) and the multiplayer room tickets.
+// and event missions, coupons, rankings) and the multiplayer room tickets.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -158,7 +158,8 @@ namespace GameServer
 			return new JsonObject { ["friend"] = list };
 		}
 
-		/// <summary>Counts a daily-mission event; missions it completes grant their reward.</summary>
+		/// <summary>Counts a mission event, today's for the daily missions and the running count for
+		/// the event missions (RV3_EventMissionTable); missions it completes grant their reward.</summary>
 		void MissionEvent(Player _p, string _kind)
 		{
 			int count;
@@ -169,6 +170,29 @@ namespace GameServer
 				Mission mission = Missions[(row.I("ID") - 1) % Missions.Length];
 				if (mission.Kind == _kind && count >= mission.Goal && _p.MissionDone.Add(row.I("ID")))
 					Grant(_p, row.I("RewardType1"), 0, row.I("RewardCount1"));
+			}
+
+			_p.EventCount.TryGetValue(_kind, out count);
+			_p.EventCount[_kind] = ++count;
+			foreach (Row row in tables_.Query("SELECT * FROM RV3_EventMissionTable WHERE Kind = $0 AND Goal <= $1 ORDER BY ID", _kind, count))
+			{
+				if (_p.EventDone.Add(row.I("ID"))) Grant(_p, row.I("RewardType1"), 0, row.I("RewardCount1"));
+			}
+		}
+
+		/// <summary>Adds the event missions to a mission block.</summary>
+		void EventMissions(Player _p, JsonArray _list)
+		{
+			foreach (Row row in tables_.Query("SELECT * FROM RV3_EventMissionTable ORDER BY ID"))
+			{
+				int count;
+				_p.EventCount.TryGetValue(row.S("Kind"), out count);
+				_list.Add(new JsonObject
+				{
+					["id"] = row.I("ID"), ["type"] = "Event", ["desc"] = row.S("Desc"), ["goal"] = row.I("Goal"),
+					["count"] = Math.Min(count, row.I("Goal")), ["clear"] = _p.EventDone.Contains(row.I("ID")),
+					["reward_type"] = Names.RewardType[row.I("RewardType1")], ["reward_value"] = row.I("RewardCount1"),
+				});
 			}
 		}
 

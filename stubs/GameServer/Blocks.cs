@@ -204,6 +204,7 @@ namespace GameServer
 					["reward_type"] = Names.RewardType[row.I("RewardType1")], ["reward_value"] = row.I("RewardCount1"),
 				});
 			}
+			EventMissions(_p, list);
 			return list;
 		}
 

@@ -82,6 +82,8 @@ namespace GameServer
 		public bool GpStarted, IgpStarted;
 		public Dictionary<string, int> MissionCount = new Dictionary<string, int>();
 		public HashSet<int> MissionDone = new HashSet<int>();
+		public Dictionary<string, int> EventCount = new Dictionary<string, int>();	// never reset, for the event missions
+		public HashSet<int> EventDone = new HashSet<int>();
 		public int UnreadMail;
 		public long Day;							// UTC day of the last daily reset
 

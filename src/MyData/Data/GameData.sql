@@ -21,6 +21,7 @@ INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_BP', 'You do not have en
 INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_BATTERY', 'You do not have enough battery.');
 INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_VEHICLE_CONDITION_TO_CAMPAIGN', 'Your car does not meet the condition of this stage.');
 INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENTER_CAMPAING_LEVEL', 'Your level is too low for this stage.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_ALREADY_BIND', 'This account is already linked.');
 -- eMapNameType and eDirectionType (RV3_TrackTable.MapName / Direction)
 INSERT INTO RV3_StringEnumTable VALUES ('TownAlley', 'Town Alley');
 INSERT INTO RV3_StringEnumTable VALUES ('TownAlleySunset', 'Town Alley Sunset');
@@ -426,6 +427,13 @@ INSERT INTO RV3_DailyChallangeTable VALUES (1, 1, 2000);
 INSERT INTO RV3_DailyChallangeTable VALUES (2, 3, 30);
 INSERT INTO RV3_DailyChallangeTable VALUES (3, 2, 30);
 INSERT INTO RV3_DailyChallangeTable VALUES (4, 1, 5000);
+
+-- Event missions (the mission popup's event tab; only the server reads them): Kind is what it counts (race, win,
+-- draw), Goal the count over the event that completes one, RewardType1 eRewardType (1 Coin, 2 Gem, 3 BP).
+CREATE TABLE RV3_EventMissionTable (ID INTEGER, Kind TEXT, Goal INTEGER, Desc TEXT, RewardType1 INTEGER, RewardCount1 INTEGER);
+INSERT INTO RV3_EventMissionTable VALUES (101, 'race', 5, 'Event: finish 5 races', 2, 50);
+INSERT INTO RV3_EventMissionTable VALUES (102, 'win', 3, 'Event: win 3 races', 3, 100);
+INSERT INTO RV3_EventMissionTable VALUES (103, 'draw', 2, 'Event: draw 2 exclusive items', 1, 10000);
 
 -- User level-ups: ID = level; NextEXP = exp from this level to the next; TotalEXP = exp summed up to the next level;
 -- OpenSystem eOpenSystem (1 Customize, 2 LimitMode, 3 WGP, 4 Multiplay), OpenChapter, reward on reaching the level.

@@ -157,7 +157,7 @@ namespace UISystem.Lobby
             }
             else
             {
-                objMenu_.SetActive(true);
+                objMenu_.SetActive(false);
                 arrow_.localEulerAngles = arrowDown;
             }
         }
