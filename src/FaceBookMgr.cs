@@ -1,12 +1,10 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
-using LitJson;
 using Facebook;
 using Revolt3;
 
 /// <summary>
-/// Facebook: sign-in, sharing a screenshot with a message, and the list of friends to invite.
+/// Facebook: sign-in and sharing a screenshot with a message.
 /// </summary>
 public class FaceBookMgr : MonoBehaviour
 {
@@ -99,33 +97,5 @@ public class FaceBookMgr : MonoBehaviour
             else
                 _callback(NetworkManager.HttpResult.ERR_NETWORK, _result.Error);
         }, _form);
-    }
-
-    /// <summary>
-    /// Replaces the user's invite list with the friends Facebook lists as invitable.
-    /// </summary>
-    public void LoadInviteFriends(DelegateDefault _callback)
-    {
-        FB.API("/me/invitable_friends", HttpMethod.GET, delegate (FBResult _result)
-        {
-            List<Revolt3.User.Data.FBFriend> _list = GameManager.Instance.UserData.InviteFBFriendList;
-            _list.Clear();
-
-            if (string.IsNullOrEmpty(_result.Error))
-            {
-                JsonData _data = JsonMapper.ToObject(_result.Text)["data"];
-                for (int i = 0; i < _data.Count; i++)
-                {
-                    Revolt3.User.Data.FBFriend _friend = new Revolt3.User.Data.FBFriend();
-                    _friend.id = (string)_data[i]["id"];
-                    _friend.nickname = (string)_data[i]["name"];
-                    _friend.pic_url = (string)_data[i]["picture"]["data"]["url"];
-                    _list.Add(_friend);
-                }
-            }
-
-            if (_callback != null)
-                _callback();
-        });
     }
 }

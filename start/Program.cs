@@ -10,7 +10,7 @@ public static class Program
 {
 	const string Help =
 		"commands: wait <seconds> | tap <name or path> | type <name or path> <text> | press <name or path> | release <name or path>"
-		+ " | drag <name or path> <dx> <dy> | tilt <x> <y> <z> | pause | resume | back | screen | help | quit";
+		+ " | drag <name or path> <dx> <dy> | tilt <x> <y> <z> | pause | resume | tool <method> [search] | back | screen | help | quit";
 
 	public static int Main(string[] args)
 	{
@@ -119,6 +119,13 @@ public static class Program
 		case "pause":
 		case "resume":
 			EngineHost.SendApplicationPause(parts[0] == "pause");
+			UIHost.Run(0.1f);
+			break;
+		case "tool":
+			// The editor's inspector: presses a public method of the CarCaptureTool on a scene object, with its search text.
+			var tool = UnityEngine.Object.FindObjectOfType<CarCaptureTool>() ?? new GameObject("CarCaptureTool").AddComponent<CarCaptureTool>();
+			tool.search = parts.Length > 2 ? parts[2] : "";
+			typeof(CarCaptureTool).GetMethod(parts.Length > 1 ? parts[1] : "")?.Invoke(tool, null);
 			UIHost.Run(0.1f);
 			break;
 		case "back":

@@ -35,6 +35,7 @@ namespace GameServer
 			{ "WELCOME", new[] { new[] { Names.Gem, 0, 100 }, new[] { Names.Coin, 0, 10000 } } },
 			{ "REVOLT3", new[] { new[] { Names.Item, 5001, 5 }, new[] { Names.Item, 5004, 5 } } },
 			{ "RACER", new[] { new[] { Names.BP, 0, 300 } } },
+			{ "GARAGE", new[] { new[] { Names.Item, 5102, 20 }, new[] { Names.Item, 5105, 20 } } },
 		};
 
 		void AddRoutes()
@@ -156,6 +157,12 @@ namespace GameServer
 			foreach (Player other in players_.Values.Where(_x => _x != _p).OrderBy(_x => _x.Uuid).Skip(page * FriendPage).Take(FriendPage))
 				list.Add(new JsonObject { ["uuid"] = other.Uuid, ["nickname"] = other.Nickname, ["country"] = other.Nation ?? "", ["level"] = other.Level });
 			return new JsonObject { ["friend"] = list };
+		}
+
+		/// <summary>Adds exp to a player, with its level-ups, as a race end would (tests may use it).</summary>
+		public void AddExp(long _uuid, int _exp)
+		{
+			lock (lock_) AddExp(players_[_uuid], _exp);
 		}
 
 		/// <summary>Counts a mission event, today's for the daily missions and the running count for
