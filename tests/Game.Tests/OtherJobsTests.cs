@@ -232,7 +232,7 @@ namespace Game.Tests
 				GameManager.Instance.IsAutoRace = true;
 				Scene.StartCampaignRace(1, 1);
 				Assert.True(Scene.RunUntil(() => Scene.Sub == eSubUI.SU_RACE_RESULT_POTENTIAL_REWARDS, 90f));
-				// Its Continue button stays hidden for now; it does this.
+				// What its Continue does (the button does not show yet: the result screens wait on the race's own fix).
 				((uRaceRsult_Potential_Rewards)UIManager.Instance.GetCurSubUI()).OnClick_Continue();
 				Assert.True(Scene.RunUntil(() => Scene.Sub == eSubUI.SU_EFFECT_LEVELUP, 5f));
 				Assert.Equal(5, GameManager.Instance.UserData.Level);
