@@ -1,5 +1,5 @@
 // Stands in for the game's server: connection, accounts, lobby requests (mail, friends, daily
-// missions, coupons, rankings) and the multiplayer room tickets.
+// and event missions, coupons, rankings) and the multiplayer room tickets.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +35,7 @@ namespace GameServer
 			{ "WELCOME", new[] { new[] { Names.Gem, 0, 100 }, new[] { Names.Coin, 0, 10000 } } },
 			{ "REVOLT3", new[] { new[] { Names.Item, 5001, 5 }, new[] { Names.Item, 5004, 5 } } },
 			{ "RACER", new[] { new[] { Names.BP, 0, 300 } } },
+			{ "GARAGE", new[] { new[] { Names.Item, 5102, 20 }, new[] { Names.Item, 5105, 20 } } },
 		};
 
 		void AddRoutes()
@@ -167,7 +168,14 @@ namespace GameServer
 			return new JsonObject { ["friend"] = list };
 		}
 
-		/// <summary>Counts a daily-mission event; missions it completes grant their reward.</summary>
+		/// <summary>Adds exp to a player, with its level-ups, as a race end would (tests may use it).</summary>
+		public void AddExp(long _uuid, int _exp)
+		{
+			lock (lock_) AddExp(players_[_uuid], _exp);
+		}
+
+		/// <summary>Counts a mission event, today's for the daily missions and the running count for
+		/// the event missions (RV3_EventMissionTable); missions it completes grant their reward.</summary>
 		void MissionEvent(Player _p, string _kind)
 		{
 			int count;
@@ -178,6 +186,29 @@ namespace GameServer
 				Mission mission = Missions[(row.I("ID") - 1) % Missions.Length];
 				if (mission.Kind == _kind && count >= mission.Goal && _p.MissionDone.Add(row.I("ID")))
 					Grant(_p, row.I("RewardType1"), 0, row.I("RewardCount1"));
+			}
+
+			_p.EventCount.TryGetValue(_kind, out count);
+			_p.EventCount[_kind] = ++count;
+			foreach (Row row in tables_.Query("SELECT * FROM RV3_EventMissionTable WHERE Kind = $0 AND Goal <= $1 ORDER BY ID", _kind, count))
+			{
+				if (_p.EventDone.Add(row.I("ID"))) Grant(_p, row.I("RewardType1"), 0, row.I("RewardCount1"));
+			}
+		}
+
+		/// <summary>Adds the event missions to a mission block.</summary>
+		void EventMissions(Player _p, JsonArray _list)
+		{
+			foreach (Row row in tables_.Query("SELECT * FROM RV3_EventMissionTable ORDER BY ID"))
+			{
+				int count;
+				_p.EventCount.TryGetValue(row.S("Kind"), out count);
+				_list.Add(new JsonObject
+				{
+					["id"] = row.I("ID"), ["type"] = "Event", ["desc"] = row.S("Desc"), ["goal"] = row.I("Goal"),
+					["count"] = Math.Min(count, row.I("Goal")), ["clear"] = _p.EventDone.Contains(row.I("ID")),
+					["reward_type"] = Names.RewardType[row.I("RewardType1")], ["reward_value"] = row.I("RewardCount1"),
+				});
 			}
 		}
 

@@ -449,6 +449,13 @@ INSERT INTO RV3_DailyChallangeTable VALUES (2, 3, 30);
 INSERT INTO RV3_DailyChallangeTable VALUES (3, 2, 30);
 INSERT INTO RV3_DailyChallangeTable VALUES (4, 1, 5000);
 
+-- Event missions (the mission popup's event tab; only the server reads them): Kind is what it counts (race, win,
+-- draw), Goal the count over the event that completes one, RewardType1 eRewardType (1 Coin, 2 Gem, 3 BP).
+CREATE TABLE RV3_EventMissionTable (ID INTEGER, Kind TEXT, Goal INTEGER, Desc TEXT, RewardType1 INTEGER, RewardCount1 INTEGER);
+INSERT INTO RV3_EventMissionTable VALUES (101, 'race', 5, 'Event: finish 5 races', 2, 50);
+INSERT INTO RV3_EventMissionTable VALUES (102, 'win', 3, 'Event: win 3 races', 3, 100);
+INSERT INTO RV3_EventMissionTable VALUES (103, 'draw', 2, 'Event: draw 2 exclusive items', 1, 10000);
+
 -- User level-ups: ID = level; NextEXP = exp from this level to the next; TotalEXP = exp summed up to the next level;
 -- OpenSystem eOpenSystem (1 Customize, 2 LimitMode, 3 WGP, 4 Multiplay), OpenChapter, reward on reaching the level.
 CREATE TABLE RV3_UserLevelUpTable (ID INTEGER, NextEXP INTEGER, TotalEXP INTEGER, OpenSystem INTEGER, OpenChapter INTEGER, RewardType INTEGER, RewardValue INTEGER);
