@@ -74,8 +74,9 @@ namespace GameServer
 			{
 				if (laptime > 0 && (stage.BestTime == 0 || laptime < stage.BestTime)) stage.BestTime = laptime;
 				if (rank == 1) MissionEvent(_p, "win");
+				bool replay = stage.State == 1;
 				reply["reward"] = ClearStage(_p, row, stage);
-				reply["rndbox"] = NewLottery(_p, row);
+				if (replay && row.I("StageType") == 0) reply["rndbox"] = NewLottery(_p, row);
 			}
 
 			reply["race_best_time"] = new JsonObject { ["rank"] = rank, ["best_time"] = stage.BestTime, ["old_best_time"] = oldBest };
@@ -89,8 +90,10 @@ namespace GameServer
 		}
 
 		/// <summary>Marks the stage cleared, opens the next one, moves the campaign progress and grants
-		/// ClearRewardCoin, ClearRewardExp and the first-clear items (on a later clear, one of the
-		/// retry items).</summary>
+		/// ClearRewardCoin, ClearRewardExp (in the user block: the client reads the exp there) and the
+		/// items the stage popup shows: on the first clear every first-clear item (the box rewards), on
+		/// a later clear of a boss or middle-boss stage one of its retry items (the random reward); a
+		/// later clear of a normal stage gets the lottery instead (NewLottery).</summary>
 		JsonArray ClearStage(Player _p, Row _row, Stage _stage)
 		{
 			bool first = _stage.State != 1;
@@ -116,14 +119,17 @@ namespace GameServer
 			JsonArray rewards = new JsonArray();
 			_p.Coin += _row.I("ClearRewardCoin");
 			rewards.Add(new JsonObject { ["rewardtype"] = "mainreward", ["key"] = Names.RewardType[Names.Coin], ["value"] = _row.I("ClearRewardCoin") });
-			rewards.Add(new JsonObject { ["rewardtype"] = "mainreward", ["key"] = Names.RewardType[Names.XP], ["value"] = _row.I("ClearRewardExp") });
 
-			List<int> items = StageItems(_row, first ? "ClearRewardFirstIcon" : "ClearRewardRetryIcon");
-			if (first == false && items.Count > 1) items = new List<int> { items[random_.Next(items.Count)] };
+			List<int> items = first ? StageItems(_row, "ClearRewardFirstIcon") : new List<int>();
+			if (first == false && _row.I("StageType") != 0)
+			{
+				List<int> retry = StageItems(_row, "ClearRewardRetryIcon");
+				if (retry.Count > 0) items.Add(retry[random_.Next(retry.Count)]);
+			}
 			foreach (int item in items)
 			{
 				_p.AddItem(item, 1);
-				rewards.Add(new JsonObject { ["rewardtype"] = "rndItem", ["key"] = Names.RewardType[Names.Item], ["value"] = 1, ["id"] = item });
+				rewards.Add(new JsonObject { ["rewardtype"] = first ? "rndbox" : "rndItem", ["key"] = Names.RewardType[Names.Item], ["value"] = 1, ["id"] = item });
 			}
 			AddExp(_p, _row.I("ClearRewardExp"));
 			return rewards;
@@ -139,17 +145,17 @@ namespace GameServer
 			return items;
 		}
 
-		/// <summary>Three cards from the stage's items and coins; the first (the free pick) is granted
-		/// now, the others by the paid picks.</summary>
+		/// <summary>Three cards, the stage's retry columns (an item, or coins for 0) in a random order;
+		/// the first (the free pick) is granted now, the others by the paid picks.</summary>
 		JsonObject NewLottery(Player _p, Row _row)
 		{
-			List<int> items = StageItems(_row, "ClearRewardFirstIcon").Concat(StageItems(_row, "ClearRewardRetryIcon")).ToList();
+			List<int> columns = Enumerable.Range(1, 3).Select(_i => _row.I("ClearRewardRetryIcon" + _i)).OrderBy(_i => random_.Next()).ToList();
 			Lottery lottery = new Lottery { Id = random_.Next(1, int.MaxValue), GroupNum = _row.I("ID") };
 			JsonObject box = new JsonObject { ["id"] = lottery.Id, ["groupNum"] = lottery.GroupNum };
 			for (int i = 0; i < 3; i++)
 			{
-				lottery.Cards[i] = items.Count > 0 && random_.Next(2) == 0
-					? new[] { Names.Item, items[random_.Next(items.Count)], random_.Next(1, 4) }
+				lottery.Cards[i] = columns[i] > 0
+					? new[] { Names.Item, columns[i], random_.Next(1, 4) }
 					: new[] { Names.Coin, 0, Math.Max(100, _row.I("ClearRewardCoin") / 2) * random_.Next(1, 3) };
 				box["RewardType" + (i + 1)] = Names.RewardType[lottery.Cards[i][0]];
 				box["RewardID" + (i + 1)] = lottery.Cards[i][1];
