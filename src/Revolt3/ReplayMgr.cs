@@ -24,6 +24,7 @@ namespace Revolt3
 		List<ReplaySet> setList_ = new List<ReplaySet>();
 		List<CarController> carList_ = new List<CarController>();
 		int playFrame_;
+		bool recordedRetire_;
 
 		void Awake()
 		{
@@ -108,6 +109,8 @@ namespace Revolt3
 				yield return null;
 			}
 
+			// The race replayed ends as it did when recorded.
+			recordedRetire_ = GameManager.Instance.RaceManager.IsRetire();
 			IsReplayMode_ = true;
 
 			MapManager.Instance.InitMapObject();
@@ -128,12 +131,20 @@ namespace Revolt3
 
 			if (IsReplayMode_)
 			{
+				bool playing = false;
 				for (int i = 0; i < carList_.Count; ++i)
 				{
 					if (carList_[i] != null && carList_[i].replaySet_ != null)
+					{
 						carList_[i].replaySet_.Play(playFrame_, carList_[i]);
+						playing |= carList_[i].replaySet_.IsPlaying_;
+					}
 				}
 				++playFrame_;
+
+				// The recording is played out: the race ends, and the replay's result follows.
+				if (!playing)
+					GameManager.Instance.RaceManager.EndReplay(recordedRetire_);
 			}
 			else if (Recording_)
 			{

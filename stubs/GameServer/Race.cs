@@ -74,9 +74,9 @@ namespace GameServer
 			{
 				if (laptime > 0 && (stage.BestTime == 0 || laptime < stage.BestTime)) stage.BestTime = laptime;
 				if (rank == 1) MissionEvent(_p, "win");
-				bool replay = stage.State == 1;
+				string columns = stage.State == 1 ? "ClearRewardRetryIcon" : "ClearRewardFirstIcon";
 				reply["reward"] = ClearStage(_p, row, stage);
-				if (replay && row.I("StageType") == 0) reply["rndbox"] = NewLottery(_p, row);
+				if (row.I("StageType") == 0 && StageItems(row, columns).Count > 0) reply["rndbox"] = NewLottery(_p, row, columns);
 			}
 
 			reply["race_best_time"] = new JsonObject { ["rank"] = rank, ["best_time"] = stage.BestTime, ["old_best_time"] = oldBest };
@@ -90,10 +90,10 @@ namespace GameServer
 		}
 
 		/// <summary>Marks the stage cleared, opens the next one, moves the campaign progress and grants
-		/// ClearRewardCoin, ClearRewardExp (in the user block: the client reads the exp there) and the
-		/// items the stage popup shows: on the first clear every first-clear item (the box rewards), on
-		/// a later clear of a boss or middle-boss stage one of its retry items (the random reward); a
-		/// later clear of a normal stage gets the lottery instead (NewLottery).</summary>
+		/// ClearRewardCoin, ClearRewardExp (sent in the user block, where the client reads it) and, on a
+		/// boss or middle-boss stage, the items its stage popup shows: every first-clear item on the
+		/// first clear (the box rewards), one of the retry items later (the random reward). A normal
+		/// stage's items come by the lottery (NewLottery).</summary>
 		JsonArray ClearStage(Player _p, Row _row, Stage _stage)
 		{
 			bool first = _stage.State != 1;
@@ -120,12 +120,8 @@ namespace GameServer
 			_p.Coin += _row.I("ClearRewardCoin");
 			rewards.Add(new JsonObject { ["rewardtype"] = "mainreward", ["key"] = Names.RewardType[Names.Coin], ["value"] = _row.I("ClearRewardCoin") });
 
-			List<int> items = first ? StageItems(_row, "ClearRewardFirstIcon") : new List<int>();
-			if (first == false && _row.I("StageType") != 0)
-			{
-				List<int> retry = StageItems(_row, "ClearRewardRetryIcon");
-				if (retry.Count > 0) items.Add(retry[random_.Next(retry.Count)]);
-			}
+			List<int> items = _row.I("StageType") == 0 ? new List<int>() : StageItems(_row, first ? "ClearRewardFirstIcon" : "ClearRewardRetryIcon");
+			if (first == false && items.Count > 1) items = new List<int> { items[random_.Next(items.Count)] };
 			foreach (int item in items)
 			{
 				_p.AddItem(item, 1);
@@ -145,11 +141,11 @@ namespace GameServer
 			return items;
 		}
 
-		/// <summary>Three cards, the stage's retry columns (an item, or coins for 0) in a random order;
-		/// the first (the free pick) is granted now, the others by the paid picks.</summary>
-		JsonObject NewLottery(Player _p, Row _row)
+		/// <summary>Three cards, the stage popup's reward columns (_columns 1 to 3: an item, or coins for 0)
+		/// in a random order; the first (the free pick) is granted now, the others by the paid picks.</summary>
+		JsonObject NewLottery(Player _p, Row _row, string _columns)
 		{
-			List<int> columns = Enumerable.Range(1, 3).Select(_i => _row.I("ClearRewardRetryIcon" + _i)).OrderBy(_i => random_.Next()).ToList();
+			List<int> columns = Enumerable.Range(1, 3).Select(_i => _row.I(_columns + _i)).OrderBy(_i => random_.Next()).ToList();
 			Lottery lottery = new Lottery { Id = random_.Next(1, int.MaxValue), GroupNum = _row.I("ID") };
 			JsonObject box = new JsonObject { ["id"] = lottery.Id, ["groupNum"] = lottery.GroupNum };
 			for (int i = 0; i < 3; i++)

@@ -148,6 +148,29 @@ namespace Revolt3.Race
 			EndRace();
 		}
 
+		/// <summary>
+		/// A replay has played out its recording: the race ends as the recorded one did, by the
+		/// player's give-up or finish.
+		/// </summary>
+		public void EndReplay(bool _retire)
+		{
+			if (isRaceFinished_ || LocalRaceInfo == null)
+			{
+				return;
+			}
+
+			if (_retire)
+			{
+				Retire();
+				return;
+			}
+
+			LocalRaceInfo.IsFinish = true;
+			LocalRaceInfo.FinishOrder = ++finishCount_;
+			LocalRaceInfo.FinishLapTime = RaceTime;
+			EndRace();
+		}
+
 		public void Update()
 		{
 			switch (CurState)
