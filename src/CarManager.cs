@@ -347,7 +347,7 @@ public class CarManager : MonoBehaviour
     {
         m_CarConList.Clear();
 
-        int iCarGroupID = GPMgr.Instance.WGPInfo_.AICarGroupID;
+        int iCarGroupID = (GameManager.Instance.CurrentGameMode == eGameMode.IGP ? GPMgr.Instance.IGPInfo_ : GPMgr.Instance.WGPInfo_).AICarGroupID;
         Data.RV3_AICarGroupTable cCarGroupTable = Data.DataManager.GetRV3_AICarGroupTable(iCarGroupID);
         // This dereferences the table before the null check further down.
         Debug.Log("iCarGroupID: " + iCarGroupID + ", AICarCount: " + cCarGroupTable.AICarCount);

@@ -173,6 +173,7 @@ public override IEnumerator OnOpen(UIValueBase _value)
             yield return StartCoroutine( CarManager.Instance.LoadMultiCar());
             break;
 
+        case eGameMode.IGP:
         case eGameMode.WGP:
             yield return StartCoroutine(CarManager.Instance.LoadGPCar());
             break;

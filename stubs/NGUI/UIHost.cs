@@ -82,10 +82,15 @@ public static class UIHost
 		return Done();
 	}
 
+	// What a Press(true) holds down until its Press(false).
+	static readonly HashSet<GameObject> held_ = new HashSet<GameObject>();
+
 	/// <summary>A press (true) or release (false) on go; then one frame.</summary>
 	public static bool Press(GameObject go, bool pressed)
 	{
 		if (!Touch(go)) return false;
+		if (pressed) held_.Add(go);
+		else held_.Remove(go);
 		Send(go, "OnPress", pressed);
 		return Done();
 	}
@@ -93,10 +98,18 @@ public static class UIHost
 	/// <summary>
 	/// A drag by delta (UI units) that starts on go: press, OnDragStart, OnDrag(delta), OnDragEnd,
 	/// release (no click). A scroll view above go is dragged with it, as its drag component would.
+	/// On an object a Press holds down, the held touch moves: only OnDrag(delta), and it stays down.
 	/// </summary>
 	public static bool Drag(GameObject go, Vector2 delta)
 	{
 		if (!Touch(go)) return false;
+		if (held_.Contains(go))
+		{
+			UICamera.currentTouch.dragStarted = true;
+			UICamera.currentTouch.delta = delta;
+			Send(go, "OnDrag", delta);
+			return Done();
+		}
 		UIScrollView sv = NGUITools.FindInParents<UIScrollView>(go);
 		Send(go, "OnPress", true);
 		if (sv != null) sv.Press(true);

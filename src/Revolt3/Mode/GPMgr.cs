@@ -62,6 +62,7 @@ namespace Revolt3.Mode
 					TrackID = ( int )igpinfo.GetNumber( "track" );
 					Lap = ( int )igpinfo.GetNumber( "lap" );
 					SeasonId = ( int )igpinfo.GetNumber( "seasonId" );
+					AICarGroupID = ( int )igpinfo.GetNumber( "aICarGroupID" );
 				}
 
 				if ( json.ContainsKey( "igp_info" ) )
