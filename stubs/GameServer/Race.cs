@@ -337,6 +337,8 @@ namespace GameServer
 					["today_rank"] = Place(_p, IgpRecord, true), ["besttime"] = record.TodayBest,
 					["today_end_time"] = Math.Max(1, (long)(tomorrow - now).TotalSeconds),
 					["trackNum"] = trackNum, ["track"] = track.I("ID"), ["lap"] = IgpLaps, ["seasonId"] = SeasonId,
+					// The AI cars of the first WGP row race the IGP too (the data has no IGP table).
+					["aICarGroupID"] = tables_.One("SELECT * FROM RV3_WGPTable ORDER BY ID").I("AICarGroupID"),
 				},
 			};
 		}

@@ -231,9 +231,11 @@ namespace Game.Tests
 				FirstScene.Server.AddExp((long)GameManager.Instance.UserData.UUID, 699); // 1 short of level 5
 				GameManager.Instance.IsAutoRace = true;
 				Scene.StartCampaignRace(1, 1);
-				Assert.True(Scene.RunUntil(() => Scene.Sub == eSubUI.SU_RACE_RESULT_POTENTIAL_REWARDS, 90f));
-				// What its Continue does (the button does not show yet: the result screens wait on the race's own fix).
-				((uRaceRsult_Potential_Rewards)UIManager.Instance.GetCurSubUI()).OnClick_Continue();
+				// The lottery's free pick, then on to the level rewards.
+				Assert.True(Scene.RunUntil(() => UIHost.FindActive("Card_2/Btn_Card2")?.GetComponent<MyUIButton>().enabled == true, 90f));
+				Scene.Tap("Card_2/Btn_Card2");
+				Assert.True(Scene.RunUntil(() => UIHost.FindActive("SU_RACE_RESULT_POTENTIAL_REWARDS2(Clone)/Btn_Continue") != null, 3f));
+				Scene.Tap("SU_RACE_RESULT_POTENTIAL_REWARDS2(Clone)/Btn_Continue");
 				Assert.True(Scene.RunUntil(() => Scene.Sub == eSubUI.SU_EFFECT_LEVELUP, 5f));
 				Assert.Equal(5, GameManager.Instance.UserData.Level);
 				Assert.Equal(new[] { "achievement_level_5" }, PlayGamesPlatform.Instance.Record.Progress.Keys);
