@@ -282,12 +282,14 @@ namespace UnityEngine
 					Resume(co);
 		}
 
-		/// <summary>After Update: yield null, WaitForSeconds, AsyncOperation and custom instructions.</summary>
+		/// <summary>After Update: yield null, WaitForSeconds and AsyncOperation, then custom instructions
+		/// (a finished WWW goes on after the frame's yield null, in the engine's order).</summary>
 		internal static void UpdatePhase()
 		{
+			for (int pass = 0; pass < 2; pass++)
 			foreach (Coroutine co in s_Running.ToArray())
 			{
-				if (co.m_Done)
+				if (co.m_Done || (co.m_Wait == Wait.Custom) != (pass == 1))
 					continue;
 				bool go;
 				switch (co.m_Wait)
