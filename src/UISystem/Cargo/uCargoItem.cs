@@ -54,9 +54,9 @@ namespace UISystem.Cargo
             index_ = _index;
             carTable_ = _table;
 
-            SetSelect(_select);
-
             Set(_index);
+
+            SetSelect(_select);
         }
 
         private void Set(int _index)
@@ -69,7 +69,6 @@ namespace UISystem.Cargo
             if (carTable_.NewCar_)
             {
                 objNew_.SetActive(true);
-                // Also clears any selection that SetSelect turned on before Set ran.
                 objSelect_.SetActive(false);
             }
             else
