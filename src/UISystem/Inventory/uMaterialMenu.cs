@@ -49,8 +49,13 @@ namespace UISystem.Inventory
             {
                 totalCount += Revolt3.GameManager.Instance.UserData.GetInvenCount(_tables[i].ID);
                 // items_ needs at least _tables.Count slots or this throws. Slots beyond that are
-                // left untouched.
+                // hidden below.
+                items_[i].gameObject.SetActive(true);
                 items_[i].Set(_tables[i]);
+            }
+            for(int i = _tables.Count; i < items_.Length; i++)
+            {
+                items_[i].gameObject.SetActive(false);
             }
         }
         public void SetActive(bool _active)
