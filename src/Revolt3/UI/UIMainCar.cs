@@ -127,11 +127,14 @@ namespace Revolt3.UI
 		}
 
 		/// <summary>
-		/// Gives the shown car the selected car's current data (after a part step-up).
+		/// Gives the shown car the selected car's current data (after a part step-up) and refreshes
+		/// the car panels of the screen.
 		/// </summary>
 		public void UpdateCarTableData()
 		{
 			carTable_ = GameManager.Instance.UserData.SelectedCarTableData;
+			if (LobbyManager.Instance != null)
+				LobbyManager.Instance.SetCarInfo();
 			if (MyCar == null || carTable_ == null)
 				return;
 
