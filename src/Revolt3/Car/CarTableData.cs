@@ -65,6 +65,14 @@ namespace Revolt3.Car
 		/// </summary>
 		public CarTableData(CarParts _parts)
 		{
+			Set(_parts);
+		}
+
+		/// <summary>
+		/// Takes the server's copy of the car again (after a class up, a part or a decal).
+		/// </summary>
+		public void Set(CarParts _parts)
+		{
 			Set(DataManager.GetRV3_CarJointTable(_parts.jointid), _parts.OperationLV, _parts.ControlLV, _parts.TireLV, _parts.UpgradeLV);
 			operationStep = _parts.operationStep;
 			controlStep = _parts.controlStep;

@@ -660,14 +660,15 @@ namespace Revolt3.User
 
 		#region JSON intake
 		/// <summary>
-		/// Every block the reply carries (a login reply, or the saved copy).
+		/// Every block the reply carries (a login reply, or the saved copy). The cars come before the
+		/// inventory, so what the inventory's change refreshes shows the cars as they are now.
 		/// </summary>
 		public void FromJsonObject( JSONObject _json )
 		{
 			FromJsonObjectUserData( _json );
 			FromJsonObjectBattery( _json );
-			FromJsonObjectInven( _json );
 			FromJsonObjectCar( _json );
+			FromJsonObjectInven( _json );
 			FromJsonObjectSinglestage( _json );
 			FromJsonObjectExclusiveItem( _json );
 			FromJsonObjectAttendance( _json );
@@ -786,8 +787,9 @@ namespace Revolt3.User
 		}
 
 		/// <summary>
-		/// Adds or replaces each car listed. A car that comes after the first list is new to the
-		/// player and marked so until the garage is closed.
+		/// Adds each car listed, or updates the owned one in place (so the screens holding it see the
+		/// change). A car that comes after the first list is new to the player and marked so until
+		/// the garage is closed.
 		/// </summary>
 		public void FromJsonObjectCar( JSONObject _json )
 		{
@@ -797,18 +799,16 @@ namespace Revolt3.User
 			JSONArray list = _json.GetArray( "car" );
 			for ( int i = 0; i < list.Length; i++ )
 			{
-				CarTableData car = new CarTableData( ToCarParts( list[ i ].Obj ) );
+				CarParts parts = ToCarParts( list[ i ].Obj );
 
-				int index = CarTableDataList.FindIndex( _car => _car.CarJointID == car.CarJointID );
-				if ( index >= 0 )
+				CarTableData car = GetHaveCarTable( parts.jointid );
+				if ( car != null )
 				{
-					car.NewCar_ = CarTableDataList[ index ].NewCar_;
-					CarTableDataList[ index ] = car;
-					index = buyNewCarTableData.FindIndex( _car => _car.CarJointID == car.CarJointID );
-					if ( index >= 0 ) buyNewCarTableData[ index ] = car;
+					car.Set( parts );
 				}
 				else
 				{
+					car = new CarTableData( parts );
 					CarTableDataList.Add( car );
 					if ( first == false )
 					{
