@@ -200,9 +200,32 @@ namespace Revolt3
 				}
 				else
 				{
-					UIManager.OpenErrorPopup(_err);
+					OpenErrorPopup(_err);
 				}
 			};
+		}
+
+		/// <summary>
+		/// A popup's request that found the server unreachable opens the connection box; a refusal
+		/// opens the error popup.
+		/// </summary>
+		void OpenErrorPopup(HttpResult _err)
+		{
+			if (_err == HttpResult.ERR_NETWORK)
+				StartCoroutine(CorOpenConnectionError());
+			else
+				UIManager.OpenErrorPopup(_err);
+		}
+
+		/// <summary>
+		/// The box waits for the popup that sent to finish opening; its OK closes both.
+		/// </summary>
+		IEnumerator CorOpenConnectionError()
+		{
+			GameManager.Instance.ShowLoading(false);
+			while (UIManager.Instance.IsSubUILock)
+				yield return null;
+			UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_CONNECTION_ERROR);
 		}
 
 		void LoggedIn(string _pid, JSONObject _json)
@@ -382,7 +405,7 @@ namespace Revolt3
 				if (_err == HttpResult.Success)
 					_callback(_json.GetString("payload"));
 				else
-					UIManager.OpenErrorPopup(_err);
+					OpenErrorPopup(_err);
 			});
 		}
 
@@ -415,7 +438,7 @@ namespace Revolt3
 				}
 				else
 				{
-					UIManager.OpenErrorPopup(_err);
+					OpenErrorPopup(_err);
 				}
 			});
 		}
@@ -434,7 +457,7 @@ namespace Revolt3
 				}
 				else
 				{
-					UIManager.OpenErrorPopup(_err);
+					OpenErrorPopup(_err);
 				}
 				_callback(_err == HttpResult.Success);
 			});

@@ -4,13 +4,18 @@
 // Static methods, as IAB_Aos calls them:
 //   billingInit(objectName, publicKey)          -> OnInitBillingOK("OK")
 //   billingInventoryCheck(string[] productIds)  -> OnInventoryCheckOk([{"id":..,"price":..}, ...])
+//                                                  (the store's listing: each product at the dollar price
+//                                                  the game's goods table gives it)
 //   billingPurchaseConsume(productId, payload)  -> BillingError(reason), or BillingResult(purchase)
 // Answers go to the GameObject named in billingInit by UnitySendMessage, at the start of the next
 // frame, as the device delivers them. Every purchase is answered unpaid (BillingError) unless a test
 // has set PayPurchases.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Text.Json;
+using Microsoft.Data.Sqlite;
 using UnityEngine;
 
 public sealed class AosBillingPlugin : IJavaStandIn
@@ -38,15 +43,34 @@ public sealed class AosBillingPlugin : IJavaStandIn
 	static string objectName_;
 	static bool registered_;
 
-	/// <summary>Registers the Java class; answers still pending from an earlier scene are dropped.</summary>
+	/// <summary>Registers the Java class; answers still pending from an earlier scene are dropped.
+	/// The store lists each product of the shipped data file's goods table at its GoodsPrice dollars.</summary>
 	public static void Register()
 	{
 		AndroidJavaClass.Register(ClassName, new AosBillingPlugin());
 		pending_.Clear();
+		ListPrices(Path.Combine(AppContext.BaseDirectory, "MyData", "Data", "GameData.sql"));
 		if (!registered_)
 		{
 			registered_ = true;
 			EngineHost.FrameBegin += Deliver;
+		}
+	}
+
+	static void ListPrices(string sqlPath)
+	{
+		using (var db = new SqliteConnection("Data Source=:memory:"))
+		{
+			db.Open();
+			var cmd = db.CreateCommand();
+			cmd.CommandText = File.ReadAllText(sqlPath);
+			cmd.ExecuteNonQuery();
+			cmd.CommandText = "SELECT GoodsAndroidID, GoodsPrice FROM RV3_ShopGoodsTable WHERE GoodsAndroidID <> '0'";
+			using (var reader = cmd.ExecuteReader())
+			{
+				while (reader.Read())
+					Prices[reader.GetString(0)] = "$" + reader.GetInt32(1).ToString("0.00", CultureInfo.InvariantCulture);
+			}
 		}
 	}
 

@@ -826,7 +826,7 @@ INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (10061, 10, 'rd'); -- ST
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (10062, 10, 'REWARDS'); -- STR.REWARDS
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (10063, 10, 'RACE'); -- STR.Race
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (10064, 10, 'Total {0}'); -- STR.Receipt_Total
-INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (10065, 10, 'Refresh the list? Refreshes used today: {0}/{1}'); -- STR.RefreshMsg
+INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (10065, 10, 'Refresh the list? Refreshes left today: {0}/{1}'); -- STR.RefreshMsg
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (10066, 10, 'st'); -- STR.ST
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (10067, 10, 'Sliding'); -- STR.Sliding
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (10068, 10, 'TODAY REWARD'); -- STR.TODAYREWARD

@@ -683,6 +683,7 @@ namespace Revolt3.User
 			JSONObject user = _json.GetObject( "user" );
 			ulong uuid = ( ulong )user.GetNumber( "uuid" );
 			int oldLevel = MyInfo.level;
+			int oldVipLevel = MyInfo.vip_level;
 
 			MyInfo.nickname = user.GetString( "nickname" );
 			MyInfo.level = ( int )user.GetNumber( "level" );
@@ -712,6 +713,12 @@ namespace Revolt3.User
 			if ( uuid == MyInfo.uuid && oldLevel > 0 && MyInfo.level > oldLevel )
 			{
 				MyInfo.isLevelUp = true;
+			}
+
+			// A VIP level reached in a server answer opens the level-up box.
+			if ( uuid == MyInfo.uuid && MyInfo.vip_level > oldVipLevel )
+			{
+				UISystem.UIManager.Instance.OpenSubUI( eSubUI.SU_MSGBOX_VIP_LEVELUP, new UISystem.uMsgBox_VipLevelUp.Value( oldVipLevel, MyInfo.vip_level ) );
 			}
 
 			if ( uuid != MyInfo.uuid )
@@ -892,8 +899,8 @@ namespace Revolt3.User
 
 			if ( _json.ContainsKey( "shop_gem" ) ) shopGemList_ = GemItems( _json.GetArray( "shop_gem" ) );
 			if ( _json.ContainsKey( "shop_monthly" ) ) shopMonthlyList_ = GemItems( _json.GetArray( "shop_monthly" ) );
-			if ( _json.ContainsKey( "shop_bp" ) ) shopBpList_ = RandomItems( _json.GetArray( "shop_bp" ) );
-			if ( _json.ContainsKey( "shop_after" ) ) shopAfterList_ = RandomItems( _json.GetArray( "shop_after" ) );
+			if ( _json.ContainsKey( "shop_bp" ) ) RandomItems( _json.GetArray( "shop_bp" ), shopBpList_ );
+			if ( _json.ContainsKey( "shop_after" ) ) RandomItems( _json.GetArray( "shop_after" ), shopAfterList_ );
 			if ( _json.ContainsKey( "shop_bp_set" ) ) shopBpSet_ = RandomSet( _json.GetObject( "shop_bp_set" ) );
 			if ( _json.ContainsKey( "shop_after_set" ) ) shopAfterSet_ = RandomSet( _json.GetObject( "shop_after_set" ) );
 		}
@@ -983,9 +990,12 @@ namespace Revolt3.User
 			return items;
 		}
 
-		private static List< ShopRandomItem > RandomItems( JSONArray _list )
+		/// <summary>
+		/// Refills the list in place: the BP and aftermarket tabs keep the list they read at Init.
+		/// </summary>
+		private static void RandomItems( JSONArray _list, List< ShopRandomItem > _items )
 		{
-			List< ShopRandomItem > items = new List< ShopRandomItem >( );
+			_items.Clear( );
 			for ( int i = 0; i < _list.Length; i++ )
 			{
 				JSONObject item = _list[ i ].Obj;
@@ -996,9 +1006,8 @@ namespace Revolt3.User
 				slot.priceType_ = ParseEnum< eCostType >( item, "price_type" );
 				slot.price_ = ( int )item.GetNumber( "price" );
 				slot.sold_ = item.GetBoolean( "sold" );
-				items.Add( slot );
+				_items.Add( slot );
 			}
-			return items;
 		}
 
 		private static ShopRandomSet RandomSet( JSONObject _json )
