@@ -3,6 +3,7 @@
 // exclusive-item draws of RV3_DrawingTable.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -18,6 +19,8 @@ namespace GameServer
 			routes_["/shop/payload"] = Payload;
 			routes_["/shop/buy_inapp"] = ShopBuyInApp;
 			routes_["/gacha/draw"] = Draw;
+			// The client sends an unconfirmed purchase again at its next billing init, before its login.
+			open_.Add("/shop/buy_inapp");
 		}
 
 		JsonObject ShopList(Player _p, Req _req)
@@ -107,7 +110,8 @@ namespace GameServer
 		}
 
 		/// <summary>The token is the billing plug-in's purchase JSON: its product must be
-		/// the goods' store id, its payload one this server gave the player, its order new.</summary>
+		/// the goods' store id, its payload one this server gave the player, its order new.
+		/// Before a login the payload names the player.</summary>
 		JsonObject ShopBuyInApp(Player _p, Req _req)
 		{
 			int shopType = Names.Of(Names.ShopType, _req.Str("shoptype"));
@@ -129,7 +133,8 @@ namespace GameServer
 				throw new Refusal(Result.ERR_INVALID_TOKEN);
 			}
 			if (orders_.Contains(orderId)) throw new Refusal(Result.HTTP_RESULT_DUPLICATED_ORDER_ID);
-			if (productId != goods.S("GoodsAndroidID") || _p.Payloads.Contains(payload) == false) throw new Refusal(Result.ERR_INVALID_TOKEN);
+			if (_p == null) _p = players_.Values.FirstOrDefault(_x => _x.Payloads.Contains(payload));
+			if (_p == null || productId != goods.S("GoodsAndroidID") || _p.Payloads.Contains(payload) == false) throw new Refusal(Result.ERR_INVALID_TOKEN);
 
 			orders_.Add(orderId);
 			_p.Payloads.Remove(payload);
