@@ -31,8 +31,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Packages of the shop's package page (1: the starter's 20 Flash kits, materials and coins;
-		/// 3: the champion's 60 Zenith and 60 Scorpion kits), paid by the test; closing the shop
-		/// brings the lobby back.
+		/// 3: the champion's 60 Zenith and 60 Scorpion kits), paid by the test; closing the VIP level-up
+		/// box if their VIP exp raised the level, and the shop, brings the lobby back.
 		/// </summary>
 		static void BuyPackages(int package, int count)
 		{
@@ -46,6 +46,9 @@ namespace Game.Tests
 			}
 			finally {
 				AosBillingPlugin.PayPurchases = false;
+			}
+			if (Scene.Sub == eSubUI.SU_MSGBOX_VIP_LEVELUP) { // the packages' VIP exp raised the level
+				Scene.Tap("SU_MSGBOX_VIP_LEVELUP(Clone)/Btn_Close");
 			}
 			Scene.Tap("SU_POPUP_SHOP_MAIN(Clone)/Btn_Close", 1f);
 		}
