@@ -55,6 +55,12 @@ public class uRaceToLobby : MainUIBase
 		GameManager.Instance.IsAutoRace = false;
 		ReplayMgr.Ins.IsReplayMode_ = false;
 
+		// A multiplayer race left before its end leaves its room.
+		if (GameManager.Instance.CurrentGameMode == eGameMode.MULTIPLAY)
+		{
+			Revolt3.Mode.MultiMgr.Instance.ExitRoom();
+		}
+
 		bar_.SetPercent(0.1f);
 		yield return new WaitForEndOfFrame();
 

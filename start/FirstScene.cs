@@ -22,19 +22,20 @@ public static class FirstScene
 	/// <summary>
 	/// Clears the engine, starts the server (unless offline: then the address answers nothing) and
 	/// builds the scene; its Start messages run with the first frame. skipTutorial is the game
-	/// manager's own switch that marks the tutorial cleared.
+	/// manager's own switch that marks the tutorial cleared. Given another start's server address
+	/// ("http://127.0.0.1:PORT/"), the game uses that server and none is started.
 	/// </summary>
-	public static void Build(string dataPath, bool offline = false, bool skipTutorial = false)
+	public static void Build(string dataPath, bool offline = false, bool skipTutorial = false, string server = null)
 	{
 		Clear(dataPath);
 		AosBillingPlugin.Register();
 
-		string serverUrl;
+		string serverUrl = server;
 		if (offline)
 		{
 			serverUrl = "http://127.0.0.1:" + FreePort() + "/";
 		}
-		else
+		else if (server == null)
 		{
 			Server = new GameServer.Server(Path.Combine(AppContext.BaseDirectory, "MyData", "Data", "GameData.sql"),
 				Path.Combine(AppContext.BaseDirectory, "Bundles"), 0, Path.Combine(dataPath, "GameServer.json"));

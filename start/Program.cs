@@ -16,19 +16,27 @@ public static class Program
 	{
 		var dataPath = Path.Combine(Path.GetTempPath(), "game-start");
 		bool offline = false, skipTutorial = false;
-		foreach (var arg in args) {
+		string server = null;
+		for (int i = 0; i < args.Length; i++) {
+			var arg = args[i];
 			if (arg == "--offline") {
 				offline = true;
 			}
 			else if (arg == "--skip-tutorial") {
 				skipTutorial = true;
 			}
+			else if (arg == "--server" && i + 1 < args.Length) {
+				server = args[++i];
+			}
 			else {
 				dataPath = arg;
 			}
 		}
 		EngineHost.DeviceEvent += what => Console.WriteLine("(device) " + what);
-		FirstScene.Build(dataPath, offline, skipTutorial);
+		FirstScene.Build(dataPath, offline, skipTutorial, server);
+		if (FirstScene.Server != null) {
+			Console.Error.WriteLine("server: " + FirstScene.Server.BaseUrl);
+		}
 		UIHost.Run(0.1f);
 		Console.WriteLine(Help);
 		Console.WriteLine(Print());

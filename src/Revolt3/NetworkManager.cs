@@ -594,6 +594,14 @@ namespace Revolt3
 			_state.Add("room_key", _roomKey);
 			Send("/multi/relay", _state, _callback);
 		}
+
+		public void SendMultiRaceEnd(int _roomKey, int _lapTime, onCallBack _callback)
+		{
+			JSONObject body = new JSONObject();
+			body.Add("room_key", _roomKey);
+			body.Add("laptime", _lapTime);
+			Send("/multi/end", body, _callback);
+		}
 		#endregion
 	}
 }

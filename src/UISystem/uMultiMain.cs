@@ -82,12 +82,17 @@ namespace UISystem
 		}
 
 		/// <summary>
-		/// A match in progress cannot be left; the main page closes as usual.
+		/// The matching page is left for the main page, leaving the room; the main page closes as
+		/// usual.
 		/// </summary>
 		public override void OnBtnClose()
 		{
 			if (type_ == eTYPE.Matching)
+			{
+				MultiMgr.Instance.ExitRoom();
+				SetType(eTYPE.Main);
 				return;
+			}
 
 			base.OnBtnClose();
 		}

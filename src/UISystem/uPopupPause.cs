@@ -100,7 +100,7 @@ namespace UISystem
 
 						// In multiplayer the room is left before navigating away.
 						if(GameManager.Instance.CurrentGameMode == eGameMode.MULTIPLAY)
-							NetworkManager.Instance.SendMulti_ExitRoom();
+							Revolt3.Mode.MultiMgr.Instance.ExitRoom();
 
 						// Time is restored and any resume countdown cancelled before leaving,
 						// since the pause may have set timeScale to zero.

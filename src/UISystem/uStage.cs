@@ -59,6 +59,7 @@ namespace UISystem
 		[SerializeField] UILabel			labGPBestTime_		= null;
 		[SerializeField] UILabel			labGPRank_			= null;
 		[SerializeField] UILabel[]			labGPRankRows_		= null;
+		[SerializeField] UILabel			labMultiReward_		= null;
 		#endregion
 
 		public bool IsTutorial { get; private set; }
@@ -393,6 +394,10 @@ namespace UISystem
 					IGPResult();
 					break;
 
+				case eGameMode.MULTIPLAY:
+					MultiResult();
+					break;
+
 				default:
 					objControl_.SetActive(false);
 					UIManager.Instance.OpenSubUI(eSubUI.SU_RACE_RESULT_FINISH, new UIRaceRsultValue(GameManager.Instance.CurrentGameMode, CampaignMgr.Instance.IsMissionSuccess_));
@@ -427,21 +432,46 @@ namespace UISystem
 			labGPTime_.text = retire ? NoTime : FormatTime((int)(GPMgr.Instance.MyRaceInfo_.FinishLapTime * 1000));
 			labGPBestTime_.text = result.MyBestTime > 0 ? FormatTime(result.MyBestTime) : NoTime;
 			labGPRank_.text = result.MyRank.ToString();
+			SetRankRows(result);
+		}
 
+		void SetRankRows(GPMgr.ResultInfo _result)
+		{
 			for (int i = 0; i < labGPRankRows_.Length; ++i)
 			{
-				bool shown = i < result.RankList.Count;
+				bool shown = i < _result.RankList.Count;
 				labGPRankRows_[i].gameObject.SetActive(shown);
 				if (shown)
 				{
-					GPMgr.ResultRank rank = result.RankList[i];
+					GPMgr.ResultRank rank = _result.RankList[i];
 					labGPRankRows_[i].text = string.Format("{0}. {1}  {2}", rank.rank, rank.nickname, FormatTime(rank.laptime));
 				}
 			}
 		}
 
 		/// <summary>
-		/// Back to the lobby with the grand prix popups reopened.
+		/// Multiplayer, on the grand prix panel: the race time and best lap, the place in the room's
+		/// finish order with the LP and BP it won (none when retired), and the room's finishers so far.
+		/// </summary>
+		public void MultiResult()
+		{
+			MultiMgr multi = MultiMgr.Instance;
+
+			objControl_.SetActive(false);
+			objGPResult_.SetActive(true);
+
+			labGPTitle_.text = GameManager.GetString(Constants.STR.MULTIPLAYRACE);
+
+			bool retire = GameManager.Instance.RaceManager.IsRetire();
+			labGPTime_.text = retire ? NoTime : FormatTime((int)(multi.MyRaceInfo_.FinishLapTime * 1000));
+			labGPBestTime_.text = retire ? NoTime : FormatTime((int)(multi.MyRaceInfo_.BestLapTime * 1000));
+			labGPRank_.text = retire ? "-" : multi.Result_.MyRank.ToString();
+			labMultiReward_.text = string.Format("LP +{0}  BP +{1}", multi.ResultLP, multi.ResultBP);
+			SetRankRows(multi.Result_);
+		}
+
+		/// <summary>
+		/// Back to the lobby with the grand prix (or multiplayer) popups reopened.
 		/// </summary>
 		public void OnClick_GPLobby()
 		{
@@ -452,6 +482,11 @@ namespace UISystem
 				value = new uRaceToLobby.Value(selectMode,
 					new OpenSubUIValue(eSubUI.SU_POPUP_SELECT_WGP_RANK),
 					new OpenSubUIValue(eSubUI.SU_POPUP_MODE_WGP, new uPopupMode_Wgp.Value(true)));
+			}
+			else if (GameManager.Instance.CurrentGameMode == eGameMode.MULTIPLAY)
+			{
+				value = new uRaceToLobby.Value(new OpenSubUIValue(eSubUI.SU_POPUP_SELECT_MODE, new uPopupModeSelect.Value(eGameMode.MULTIPLAY)),
+					new OpenSubUIValue(eSubUI.SU_POPUP_MULTI_MAIN, new uMultiMain.Value(uMultiMain.eTYPE.Main)));
 			}
 			else
 			{

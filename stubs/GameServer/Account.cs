@@ -1,5 +1,5 @@
 // Stands in for the game's server: connection, accounts, lobby requests (mail, friends, daily
-// missions, coupons, rankings) and the multiplayer room tickets.
+// missions, coupons, rankings).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,11 +50,10 @@ namespace GameServer
 			routes_["/mission/list"] = (p, req) => new JsonObject { ["mission"] = MissionBlock(p) };
 			routes_["/coupon/use"] = UseCoupon;
 			routes_["/ranking/list"] = RankingList;
-			routes_["/multi/join"] = MultiJoin;
-			routes_["/multi/exit"] = (p, req) => new JsonObject();
 			AddShopRoutes();
 			AddGarageRoutes();
 			AddRaceRoutes();
+			AddMultiRoutes();
 		}
 
 		Player FindAccount(string _pid, string _id)
@@ -198,7 +197,7 @@ namespace GameServer
 			{
 				if (tab == 4)
 				{
-					rows.Add(new KeyValuePair<Player, int>(other, other.Lp));
+					rows.Add(new KeyValuePair<Player, int>(other, SeasonLp(other)));
 					continue;
 				}
 				GpRecord record = WgpRecord(other, 4 - tab);
@@ -219,15 +218,6 @@ namespace GameServer
 				});
 			}
 			return new JsonObject { ["rank"] = list };
-		}
-
-		/// <summary>A multiplayer room costs the ticket of RV3_ModeTable row 5 (MULTIPLAY).</summary>
-		JsonObject MultiJoin(Player _p, Req _req)
-		{
-			SpendTicket(_p, tables_.ById("RV3_ModeTable", 5).I("ERType"), 1);
-			_p.RoomKey = random_.Next(1, int.MaxValue);
-			_p.RoomStage = 0;
-			return new JsonObject { ["battery"] = BatteryBlock(_p), ["room_key"] = _p.RoomKey };
 		}
 	}
 }

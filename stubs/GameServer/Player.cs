@@ -53,6 +53,15 @@ namespace GameServer
 		public int SeasonPoint;
 	}
 
+	/// <summary>A player's multiplayer season (its LP is Player.Lp) and day.</summary>
+	internal class MultiRecord
+	{
+		public int SeasonId;
+		public int Bp, Races;						// BP won by LP tiers and races finished this season
+		public long Day;							// UTC day of the today values
+		public int TodayLp, TodayBp;
+	}
+
 	internal class Player
 	{
 		public long Uuid;
@@ -77,6 +86,7 @@ namespace GameServer
 		public Lottery Lottery;
 		public Dictionary<int, GpRecord> Wgp = new Dictionary<int, GpRecord>();	// by eCarRankType
 		public GpRecord Igp = new GpRecord();
+		public MultiRecord Multi = new MultiRecord();
 		public string GpKey = string.Empty;
 		public int GpId;
 		public bool GpStarted, IgpStarted;

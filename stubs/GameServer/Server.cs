@@ -263,6 +263,9 @@ namespace GameServer
 			catch (Exception) { throw new Refusal(Result.ERR_INVALID_REQUEST); }
 		}
 
+		/// <summary>The body as sent.</summary>
+		public JsonObject Body { get { return json_; } }
+
 		JsonValue Value(string _key)
 		{
 			JsonValue value = json_[_key] as JsonValue;

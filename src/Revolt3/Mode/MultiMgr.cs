@@ -81,6 +81,15 @@ namespace Revolt3.Mode
 		public List< User >	UserList	= new List< User >( );
 		public eSTATE		State_		= eSTATE.None;
 
+		/// <summary>
+		/// The last race's end: the place in the room's finish order and its finishers so far, the LP
+		/// and BP it won.
+		/// </summary>
+		public Race.RaceInfo		MyRaceInfo_	= null;
+		public GPMgr.ResultInfo		Result_		= new GPMgr.ResultInfo( );
+		public int					ResultLP	= 0;
+		public int					ResultBP	= 0;
+
 		private StateObject	room_		= null;
 		private float		nextSend_	= 0f;
 		private bool		isWaiting_	= false;
@@ -153,8 +162,51 @@ namespace Revolt3.Mode
 			value.GameMode_ = eGameMode.MULTIPLAY;
 			value.raceMode_ = ePlayType.Speed;
 			value.trackID_ = Info_.TrackID;
-			value.LoadingType = uLobbyToRace.eTYPE.Base;
+			value.LoadingType = uLobbyToRace.eTYPE.Multi;
 			UIManager.Instance.OpenMainUI( eMainUI.MU_LOBBY_TO_RACE, value );
+		}
+
+		/// <summary>
+		/// The local player's race is over and relays stop: a finish goes to the server for its place
+		/// and rewards, a give-up leaves the room. Either way the result shows.
+		/// </summary>
+		public void SendRaceEnd( Race.RaceInfo _myRaceInfo )
+		{
+			MyRaceInfo_ = _myRaceInfo;
+			Result_.Release( );
+			ResultLP = 0;
+			ResultBP = 0;
+
+			if ( ReplayMgr.Ins.Recording_ )
+				ReplayMgr.Ins.SetRecording( false );
+
+			if ( GameManager.Instance.RaceManager.IsRetire( ) || room_ == null )
+			{
+				ExitRoom( );
+				if ( uStage.UI != null ) uStage.UI.MultiResult( );
+				return;
+			}
+
+			State_ = eSTATE.None;
+			NetworkManager.Instance.SendMultiRaceEnd( room_.RoomKey, ( int )( _myRaceInfo.FinishLapTime * 1000f ), ReceiveRaceEnd );
+		}
+
+		void ReceiveRaceEnd( NetworkManager.HttpResult _err, JSONObject _json )
+		{
+			room_ = null;
+			if ( _err == NetworkManager.HttpResult.Success )
+			{
+				Info_.FromJsonObject( _json );
+				GameManager.Instance.UserData.FromJsonObjectUserData( _json );
+
+				JSONObject result = _json.GetObject( "multi_result" );
+				Result_.MyRank = ( int )result.GetNumber( "rank" );
+				ResultLP = ( int )result.GetNumber( "lp" );
+				ResultBP = ( int )result.GetNumber( "bp" );
+				Result_.FromJsonObjectRankList( _json );
+			}
+
+			if ( uStage.UI != null ) uStage.UI.MultiResult( );
 		}
 
 		void Update( )

@@ -285,6 +285,14 @@ namespace Revolt3.Race
 						return;
 					}
 					break;
+
+				case eGameMode.MULTIPLAY:
+					if (!isReplay)
+					{
+						MultiMgr.Instance.SendRaceEnd(local);
+						return;
+					}
+					break;
 			}
 
 			if (isReplay && UISystem.uStage.UI != null)
