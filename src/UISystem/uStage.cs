@@ -432,42 +432,17 @@ namespace UISystem
 			labGPTime_.text = retire ? NoTime : FormatTime((int)(GPMgr.Instance.MyRaceInfo_.FinishLapTime * 1000));
 			labGPBestTime_.text = result.MyBestTime > 0 ? FormatTime(result.MyBestTime) : NoTime;
 			labGPRank_.text = result.MyRank.ToString();
-			SetRankRows(result);
-		}
 
-		void SetRankRows(GPMgr.ResultInfo _result)
-		{
 			for (int i = 0; i < labGPRankRows_.Length; ++i)
 			{
-				bool shown = i < _result.RankList.Count;
+				bool shown = i < result.RankList.Count;
 				labGPRankRows_[i].gameObject.SetActive(shown);
 				if (shown)
 				{
-					GPMgr.ResultRank rank = _result.RankList[i];
+					GPMgr.ResultRank rank = result.RankList[i];
 					labGPRankRows_[i].text = string.Format("{0}. {1}  {2}", rank.rank, rank.nickname, FormatTime(rank.laptime));
 				}
 			}
-		}
-
-		/// <summary>
-		/// Multiplayer, on the grand prix panel: the race time and best lap, the place in the room's
-		/// finish order with the LP and BP it won (none when retired), and the room's finishers so far.
-		/// </summary>
-		public void MultiResult()
-		{
-			MultiMgr multi = MultiMgr.Instance;
-
-			objControl_.SetActive(false);
-			objGPResult_.SetActive(true);
-
-			labGPTitle_.text = GameManager.GetString(Constants.STR.MULTIPLAYRACE);
-
-			bool retire = GameManager.Instance.RaceManager.IsRetire();
-			labGPTime_.text = retire ? NoTime : FormatTime((int)(multi.MyRaceInfo_.FinishLapTime * 1000));
-			labGPBestTime_.text = retire ? NoTime : FormatTime((int)(multi.MyRaceInfo_.BestLapTime * 1000));
-			labGPRank_.text = retire ? "-" : multi.Result_.MyRank.ToString();
-			labMultiReward_.text = string.Format("LP +{0}  BP +{1}", multi.ResultLP, multi.ResultBP);
-			SetRankRows(multi.Result_);
 		}
 
 		/// <summary>
@@ -499,6 +474,37 @@ namespace UISystem
 		public void OnClick_GPReplay()
 		{
 			ReplayMgr.Ins.PlayReplay();
+		}
+
+		/// <summary>
+		/// Multiplayer, on the grand prix panel: the race time and best lap, the place in the room's
+		/// finish order with the LP and BP it won (none when retired), and the room's finishers so far.
+		/// </summary>
+		public void MultiResult()
+		{
+			MultiMgr multi = MultiMgr.Instance;
+
+			objControl_.SetActive(false);
+			objGPResult_.SetActive(true);
+
+			labGPTitle_.text = GameManager.GetString(Constants.STR.MULTIPLAYRACE);
+
+			bool retire = GameManager.Instance.RaceManager.IsRetire();
+			labGPTime_.text = retire ? NoTime : FormatTime((int)(multi.MyRaceInfo_.FinishLapTime * 1000));
+			labGPBestTime_.text = retire ? NoTime : FormatTime((int)(multi.MyRaceInfo_.BestLapTime * 1000));
+			labGPRank_.text = retire ? "-" : multi.Result_.MyRank.ToString();
+			labMultiReward_.text = string.Format("LP +{0}  BP +{1}", multi.ResultLP, multi.ResultBP);
+
+			for (int i = 0; i < labGPRankRows_.Length; ++i)
+			{
+				bool shown = i < multi.Result_.RankList.Count;
+				labGPRankRows_[i].gameObject.SetActive(shown);
+				if (shown)
+				{
+					GPMgr.ResultRank rank = multi.Result_.RankList[i];
+					labGPRankRows_[i].text = string.Format("{0}. {1}  {2}", rank.rank, rank.nickname, FormatTime(rank.laptime));
+				}
+			}
 		}
 		#endregion
 

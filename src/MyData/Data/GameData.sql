@@ -19,6 +19,7 @@ INSERT INTO RV3_StringEnumTable VALUES ('Multiplay', 'Multiplayer unlocked');
 -- NetworkManager.HttpResult names shown by UIManager.OpenErrorPopup
 INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_BP', 'You do not have enough BP.');
 INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_BATTERY', 'You do not have enough battery.');
+INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_TICKET', 'You do not have enough tickets.');
 INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENOUGH_VEHICLE_CONDITION_TO_CAMPAIGN', 'Your car does not meet the condition of this stage.');
 INSERT INTO RV3_StringEnumTable VALUES ('ERR_NOT_ENTER_CAMPAING_LEVEL', 'Your level is too low for this stage.');
 -- eMapNameType and eDirectionType (RV3_TrackTable.MapName / Direction)
