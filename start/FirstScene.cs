@@ -16,6 +16,9 @@ using Revolt3;
 /// </summary>
 public static class FirstScene
 {
+	// Where the device's date is kept with its data (see Clear).
+	const string DeviceDateFile = "device_date.txt";
+
 	/// <summary>The game-server stand-in of the last Build (null when offline).</summary>
 	public static GameServer.Server Server { get; private set; }
 
@@ -65,7 +68,10 @@ public static class FirstScene
 		UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Scene/UIRoot")).name = "UIRoot";
 	}
 
-	/// <summary>An empty scene: no objects, the clock at 0, no server; the device's data in dataPath.</summary>
+	/// <summary>
+	/// An empty scene: no objects, the clock at 0, no server; the device's data in dataPath. The
+	/// device's date goes on from where the last scene on that data left it, if that is later than now.
+	/// </summary>
 	public static void Clear(string dataPath)
 	{
 		Stop();
@@ -73,9 +79,18 @@ public static class FirstScene
 		Application.SetPersistentDataPath(dataPath);
 		Directory.CreateDirectory(dataPath);
 		Application.IsQuitRequested = false;
+		string date = Path.Combine(dataPath, DeviceDateFile);
+		if (File.Exists(date))
+		{
+			DateTime last = DateTime.Parse(File.ReadAllText(date), null, System.Globalization.DateTimeStyles.RoundtripKind);
+			if (last > EngineHost.DeviceStart)
+			{
+				EngineHost.DeviceStart = last;
+			}
+		}
 	}
 
-	/// <summary>Stops the server stand-in of the last Build.</summary>
+	/// <summary>Stops the server stand-in of the last Build and keeps the device's date with its data.</summary>
 	public static void Stop()
 	{
 		if (Server != null)
@@ -83,7 +98,12 @@ public static class FirstScene
 			Server.Dispose();
 			Server = null;
 		}
+		if (Directory.Exists(Application.persistentDataPath))
+		{
+			File.WriteAllText(Path.Combine(Application.persistentDataPath, DeviceDateFile), EngineHost.DeviceNow.ToString("o"));
+		}
 	}
+
 
 	static T Add<T>() where T : Component
 	{
