@@ -25,7 +25,8 @@ namespace UnityEngine
 		/// </summary>
 		public static event Action<string> DeviceEvent;
 
-		/// <summary>The device's date when the clock was at 0 (UTC); Reset sets it to now, tests may set it.</summary>
+		/// <summary>The device's date when the clock was at 0 (UTC); Reset sets it to now in whole seconds (as the
+		/// server counts), so that the same commands show the same countdowns; tests may set it.</summary>
 		public static DateTime DeviceStart { get; set; } = DateTime.UtcNow;
 
 		/// <summary>The device's date: DeviceStart plus the simulated real time since.</summary>
@@ -58,7 +59,7 @@ namespace UnityEngine
 			Resources.Clear();
 			AssetBundle.Clear();
 			Time.Reset();
-			DeviceStart = DateTime.UtcNow;
+			DeviceStart = new DateTime(DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond, DateTimeKind.Utc);
 			Exceptions.Clear();
 		}
 

@@ -60,7 +60,7 @@ namespace Game.Tests
 		{
 			var max = DataManager.GetRV3_GlobalWeightTable_INT(101).Value;
 			var seconds = DataManager.GetRV3_GlobalWeightTable_INT(102).Value;
-			var now = (long)(System.DateTime.UtcNow - new System.DateTime(1970, 1, 1)).TotalSeconds;
+			var now = (long)(DateClass.Now - new System.DateTime(1970, 1, 1)).TotalSeconds;
 			var data = NewUserData("{\"battery\":[{\"type\":\"Battery\",\"count\":" + (max - 2) + ",\"time\":" + now + "}]}");
 
 			Assert.InRange(data.BatteryFullChargeTime(eTicketType.Battery), 2 * seconds - 2, 2 * seconds);
