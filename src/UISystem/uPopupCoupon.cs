@@ -29,7 +29,6 @@ namespace UISystem
 				Debug.Log("OnSuccessEventCoupon()");
 
 				UIManager.Instance.CloseSubUI(() =>
-
 					UIManager.OpenPopup("success", "coupon input success"));
 			} else {
 				// This assumes json is non-null whenever the result is not OK.

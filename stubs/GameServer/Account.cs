@@ -167,12 +167,6 @@ namespace GameServer
 			return new JsonObject { ["friend"] = list };
 		}
 
-		/// <summary>Adds exp to a player, with its level-ups, as a race end would (tests may use it).</summary>
-		public void AddExp(long _uuid, int _exp)
-		{
-			lock (lock_) AddExp(players_[_uuid], _exp);
-		}
-
 		/// <summary>Counts a mission event, today's for the daily missions and the running count for
 		/// the event missions (RV3_EventMissionTable); missions it completes grant their reward.</summary>
 		void MissionEvent(Player _p, string _kind)

@@ -45,12 +45,6 @@ namespace GameServer
 		/// <summary>The server's clock (UTC); tests may move it.</summary>
 		public Func<DateTimeOffset> Clock = () => DateTimeOffset.UtcNow;
 
-		/// <summary>Sets a player's level (tests may raise it to the level a mode opens at).</summary>
-		public void SetLevel(long _uuid, int _level)
-		{
-			lock (lock_) players_[_uuid].Level = _level;
-		}
-
 		public int Port { get; private set; }
 		/// <summary>"http://127.0.0.1:PORT/", the address to set on the client (serverUrl_).</summary>
 		public string BaseUrl { get { return "http://127.0.0.1:" + Port + "/"; } }

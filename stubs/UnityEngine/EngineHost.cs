@@ -50,7 +50,8 @@ namespace UnityEngine
 		/// </summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
-		/// <summary>Destroys every object (sending OnDisable/OnDestroy), forgets loaded assets and sets the clock to 0.</summary>
+		/// <summary>Destroys every object (sending OnDisable/OnDestroy), forgets loaded assets, sets the clock to 0 and
+		/// starts Random's sequence again.</summary>
 		public static void Reset()
 		{
 			Engine.DestroyAll();
@@ -59,6 +60,7 @@ namespace UnityEngine
 			Resources.Clear();
 			AssetBundle.Clear();
 			Time.Reset();
+			Random.InitState(0);
 			DeviceStart = new DateTime(DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond, DateTimeKind.Utc);
 			Exceptions.Clear();
 		}

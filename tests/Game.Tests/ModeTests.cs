@@ -29,7 +29,7 @@ namespace Game.Tests
 		/// <summary>The level a mode opens at, on the server and in the client's copy.</summary>
 		static void RaiseLevel(int level)
 		{
-			FirstScene.Server.SetLevel((long)GameManager.Instance.UserData.UUID, level);
+			Scene.SetOnServer(Scene.ServerPlayer(), "Level", level);
 			GameManager.Instance.UserData.MyInfo.level = level;
 		}
 

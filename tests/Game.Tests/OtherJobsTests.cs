@@ -228,7 +228,8 @@ namespace Game.Tests
 		{
 			using (var scene = new Scene()) {
 				ToFreeLobby(scene);
-				FirstScene.Server.AddExp((long)GameManager.Instance.UserData.UUID, 699); // 1 short of level 5
+				Scene.SetOnServer(Scene.ServerPlayer(), "Level", 4);
+				Scene.SetOnServer(Scene.ServerPlayer(), "Exp", 249); // 1 short of level 5
 				GameManager.Instance.IsAutoRace = true;
 				Scene.StartCampaignRace(1, 1);
 				// The lottery's free pick, then on to the level rewards.

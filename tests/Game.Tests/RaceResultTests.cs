@@ -1,5 +1,3 @@
-using System.Collections;
-using System.Reflection;
 using MyData.Data;
 using Revolt3;
 using Revolt3.Car;
@@ -18,21 +16,6 @@ namespace Game.Tests
 	/// </summary>
 	public class RaceResultTests
 	{
-		// The one player of the scene's server stand-in, and one of its fields set.
-		static object ServerPlayer()
-		{
-			var players = (IDictionary)typeof(GameServer.Server).GetField("players_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(FirstScene.Server);
-			foreach (var player in players.Values) {
-				return player;
-			}
-			return null;
-		}
-
-		static void SetOnServer(object _target, string _field, object _value)
-		{
-			_target.GetType().GetField(_field).SetValue(_target, _value);
-		}
-
 		static void WinCampaignRace(int chapter, int stage)
 		{
 			GameManager.Instance.IsAutoRace = true;
@@ -52,7 +35,7 @@ namespace Game.Tests
 		{
 			using (var scene = new Scene()) {
 				scene.ToLobby();
-				SetOnServer(ServerPlayer(), "Exp", 90); // this clear's exp raises the level
+				Scene.SetOnServer(Scene.ServerPlayer(), "Exp", 90); // this clear's exp raises the level
 				var stage = DataManager.GetRV3_CampaignModeTable(1001);
 				WinCampaignRace(1, 1);
 				Scene.Find("SU_RACE_RESULT_SUCCESS_FAILED(Clone)/Success");
@@ -93,7 +76,7 @@ namespace Game.Tests
 				var data = GameManager.Instance.UserData;
 				WinCampaignRace(1, 1);
 				ToLottery();
-				SetOnServer(ServerPlayer(), "Gem", Constants.GlobalWeight_INT.SecondLotteryCost + 5); // one paid pick, not two
+				Scene.SetOnServer(Scene.ServerPlayer(), "Gem", Constants.GlobalWeight_INT.SecondLotteryCost + 5); // one paid pick, not two
 
 				// The free pick shows the card the clear granted, whichever card is tapped.
 				var lottery = CampaignMgr.Instance.Result.LotteryReward.Reward;
@@ -204,7 +187,7 @@ namespace Game.Tests
 		{
 			using (var scene = new Scene()) {
 				scene.ToLobby();
-				SetOnServer(ServerPlayer().GetType().GetMethod("GetStage").Invoke(ServerPlayer(), new object[] { 1005 }), "State", 0);
+				Scene.SetOnServer(Scene.ServerPlayer().GetType().GetMethod("GetStage").Invoke(Scene.ServerPlayer(), new object[] { 1005 }), "State", 0);
 				var stage = DataManager.GetRV3_CampaignModeTable(1005);
 				var result = CampaignMgr.Instance.Result;
 
@@ -251,7 +234,7 @@ namespace Game.Tests
 		{
 			using (var scene = new Scene()) {
 				scene.ToLobby();
-				SetOnServer(ServerPlayer(), "Level", 5); // the mode's open level
+				Scene.SetOnServer(Scene.ServerPlayer(), "Level", 5); // the mode's open level
 				UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_SELECT_WGP_RANK);
 				UIHost.Run(0.5f);
 				Scene.Tap("Rank_D", 1f);

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using Revolt3;
 using UISystem;
 using UnityEngine;
@@ -30,6 +32,22 @@ namespace Game.Tests
 
 		public static eMainUI Main { get { return UIManager.Instance.GetCurMainUIType(); } }
 		public static eSubUI Sub { get { return UIManager.Instance.GetCurSubUIType(); } }
+
+		/// <summary>The first player of the scene's server stand-in (the one who registered first).</summary>
+		public static object ServerPlayer()
+		{
+			var players = (IDictionary)typeof(GameServer.Server).GetField("players_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(FirstScene.Server);
+			foreach (var player in players.Values) {
+				return player;
+			}
+			return null;
+		}
+
+		/// <summary>Sets a field of a server stand-in's record (a player's level, gems...).</summary>
+		public static void SetOnServer(object target, string field, object value)
+		{
+			target.GetType().GetField(field).SetValue(target, value);
+		}
 
 		public static GameObject Find(string nameOrPath)
 		{
