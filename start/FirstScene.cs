@@ -79,6 +79,7 @@ public static class FirstScene
 		Application.SetPersistentDataPath(dataPath);
 		Directory.CreateDirectory(dataPath);
 		Application.IsQuitRequested = false;
+		DateClass.Clock = () => EngineHost.DeviceNow;
 		string date = Path.Combine(dataPath, DeviceDateFile);
 		if (File.Exists(date))
 		{
@@ -103,7 +104,6 @@ public static class FirstScene
 			File.WriteAllText(Path.Combine(Application.persistentDataPath, DeviceDateFile), EngineHost.DeviceNow.ToString("o"));
 		}
 	}
-
 
 	static T Add<T>() where T : Component
 	{

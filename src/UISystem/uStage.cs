@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 using Revolt3;
 using Revolt3.Mode;
@@ -433,14 +434,18 @@ namespace UISystem
 			labGPBestTime_.text = result.MyBestTime > 0 ? FormatTime(result.MyBestTime) : NoTime;
 			labGPRank_.text = result.MyRank.ToString();
 
+			ShowRankRows(result.RankList);
+		}
+
+		void ShowRankRows(List<GPMgr.ResultRank> _ranks)
+		{
 			for (int i = 0; i < labGPRankRows_.Length; ++i)
 			{
-				bool shown = i < result.RankList.Count;
+				bool shown = i < _ranks.Count;
 				labGPRankRows_[i].gameObject.SetActive(shown);
 				if (shown)
 				{
-					GPMgr.ResultRank rank = result.RankList[i];
-					labGPRankRows_[i].text = string.Format("{0}. {1}  {2}", rank.rank, rank.nickname, FormatTime(rank.laptime));
+					labGPRankRows_[i].text = string.Format("{0}. {1}  {2}", _ranks[i].rank, _ranks[i].nickname, FormatTime(_ranks[i].laptime));
 				}
 			}
 		}
@@ -495,23 +500,14 @@ namespace UISystem
 			labGPRank_.text = retire ? "-" : multi.Result_.MyRank.ToString();
 			labMultiReward_.text = string.Format("LP +{0}  BP +{1}", multi.ResultLP, multi.ResultBP);
 
-			for (int i = 0; i < labGPRankRows_.Length; ++i)
-			{
-				bool shown = i < multi.Result_.RankList.Count;
-				labGPRankRows_[i].gameObject.SetActive(shown);
-				if (shown)
-				{
-					GPMgr.ResultRank rank = multi.Result_.RankList[i];
-					labGPRankRows_[i].text = string.Format("{0}. {1}  {2}", rank.rank, rank.nickname, FormatTime(rank.laptime));
-				}
-			}
+			ShowRankRows(multi.Result_.RankList);
 		}
 		#endregion
 
 		/// <summary>
 		/// Milliseconds as "mm:ss.hh": 83456 gives "01:23.45".
 		/// </summary>
-		static string FormatTime(int _ms)
+		public static string FormatTime(int _ms)
 		{
 			return string.Format("{0:00}:{1:00}.{2:00}", _ms / 60000, (_ms / 1000) % 60, (_ms % 1000) / 10);
 		}

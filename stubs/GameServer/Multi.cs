@@ -37,6 +37,8 @@ namespace GameServer
 			routes_["/multi/relay"] = MultiRelay;
 			routes_["/multi/end"] = MultiEnd;
 			routes_["/multi/exit"] = (p, req) => { Leave(p); return new JsonObject(); };
+			// The rooms live in memory only: matching and the relay change no player.
+			unsaved_.UnionWith(new[] { "/multi/room", "/multi/relay" });
 		}
 
 		/// <summary>The record as it stands today: today's values are forgotten at the UTC day change,
@@ -60,15 +62,13 @@ namespace GameServer
 		JsonObject MultiBlock(Player _p)
 		{
 			MultiRecord record = CurrentMulti(_p);
-			DateTime now = Clock().UtcDateTime;
-			int day = ((int)now.DayOfWeek + 6) % 7;
 			int trackNum;
 			List<Player> ranked = players_.Values.OrderByDescending(SeasonLp).ThenBy(_x => _x.Uuid).ToList();
 			return new JsonObject
 			{
-				["today_season_num"] = day + 1,
-				["today_end_time"] = Math.Max(1, (long)(now.Date.AddDays(1) - now).TotalSeconds),
-				["season_end_time"] = (long)(now.Date.AddDays(7 - day) - now).TotalSeconds,
+				["today_season_num"] = Weekday + 1,
+				["today_end_time"] = ToDayEnd,
+				["season_end_time"] = ToWeekEnd,
 				["track"] = IgpTrack(out trackNum).I("ID"), ["lap"] = MultiLaps,
 				["current_lp"] = _p.Lp, ["current_bp"] = record.Bp, ["my_pos"] = ranked.IndexOf(_p) + 1,
 				["race_count"] = record.Races, ["today_lp"] = record.TodayLp, ["today_bp"] = record.TodayBp,

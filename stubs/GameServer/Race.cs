@@ -324,18 +324,14 @@ namespace GameServer
 			int trackNum;
 			Row track = IgpTrack(out trackNum);
 			GpRecord record = IgpRecord(_p);
-			DateTime now = Clock().UtcDateTime;
-			DateTime tomorrow = now.Date.AddDays(1);
-			int toMonday = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
-			DateTime nextWeek = now.Date.AddDays(toMonday == 0 ? 7 : toMonday);
 			return new JsonObject
 			{
 				["igpinfo"] = new JsonObject
 				{
 					["seasion_rank"] = Place(_p, IgpRecord, false), ["current_p"] = record.SeasonPoint,
-					["seasion_end_time"] = (long)(nextWeek - now).TotalSeconds,
+					["seasion_end_time"] = ToWeekEnd,
 					["today_rank"] = Place(_p, IgpRecord, true), ["besttime"] = record.TodayBest,
-					["today_end_time"] = Math.Max(1, (long)(tomorrow - now).TotalSeconds),
+					["today_end_time"] = ToDayEnd,
 					["trackNum"] = trackNum, ["track"] = track.I("ID"), ["lap"] = IgpLaps, ["seasonId"] = SeasonId,
 					// The AI cars of the first WGP row race the IGP too (the data has no IGP table).
 					["aICarGroupID"] = tables_.One("SELECT * FROM RV3_WGPTable ORDER BY ID").I("AICarGroupID"),

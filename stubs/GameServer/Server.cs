@@ -25,6 +25,8 @@ namespace GameServer
 		readonly Dictionary<string, Handler> routes_ = new Dictionary<string, Handler>();
 		// Paths answered before a login (no player needed).
 		readonly HashSet<string> open_ = new HashSet<string> { "/connect", "/user/login", "/user/create", "/push/register" };
+		// Paths that change no saved state (the players are not written after them).
+		readonly HashSet<string> unsaved_ = new HashSet<string>();
 		readonly Dictionary<long, Player> players_ = new Dictionary<long, Player>();
 		readonly HashSet<string> orders_ = new HashSet<string>();
 		readonly Random random_ = new Random(Seed);
@@ -123,7 +125,7 @@ namespace GameServer
 			lock (lock_)
 			{
 				reply = Dispatch(path, body);
-				Save();
+				if (unsaved_.Contains(path) == false) Save();
 			}
 			Write(_ctx.Response, "application/json", Encoding.UTF8.GetBytes(reply.ToJsonString()));
 		}
@@ -243,6 +245,11 @@ namespace GameServer
 		#region Time
 		long Now { get { return Clock().ToUnixTimeSeconds(); } }
 		long Today { get { return Now / 86400; } }
+		/// <summary>Days since Monday (day 0 of the Unix clock was a Thursday).</summary>
+		int Weekday { get { return (int)((Today + 3) % 7); } }
+		/// <summary>Seconds to the end of the UTC day (at least 1), and to the end of the week (Monday 00:00).</summary>
+		long ToDayEnd { get { return Math.Max(1, (Today + 1) * 86400 - Now); } }
+		long ToWeekEnd { get { return (Today - Weekday + 7) * 86400 - Now; } }
 		#endregion
 	}
 

@@ -49,10 +49,10 @@ public sealed class AosBillingPlugin : IJavaStandIn
 	{
 		AndroidJavaClass.Register(ClassName, new AosBillingPlugin());
 		pending_.Clear();
-		ListPrices(Path.Combine(AppContext.BaseDirectory, "MyData", "Data", "GameData.sql"));
 		if (!registered_)
 		{
 			registered_ = true;
+			ListPrices(Path.Combine(AppContext.BaseDirectory, "MyData", "Data", "GameData.sql"));
 			EngineHost.FrameBegin += Deliver;
 		}
 	}

@@ -1,8 +1,7 @@
 // Stand-in for the Facebook SDK for Unity (namespace Facebook: FB, FBResult, HttpMethod): Init and
 // Login succeed at once and let a local user in; Graph API calls are answered from here:
-// "/me?fields=id,name,email" answers the user's profile (UserName, UserEmail), "/me/invitable_friends"
-// lists Friends (empty unless the host adds some), a POST to "/me/photos" is recorded in Uploads and
-// answered with a photo id. Any other query answers an error. Nothing is sent.
+// "/me?fields=id,name,email" answers the user's profile (UserName, UserEmail), a POST to "/me/photos"
+// is recorded in Uploads and answered with a photo id. Any other query answers an error. Nothing is sent.
 using System.Collections.Generic;
 using System.Text;
 using System.Text.Json;
@@ -35,13 +34,6 @@ namespace Facebook
 
 	public static class FB
 	{
-		public class Friend
-		{
-			public string Id;
-			public string Name;
-			public string PictureUrl;
-		}
-
 		public class Upload
 		{
 			public string Query;
@@ -49,8 +41,6 @@ namespace Facebook
 			public string Body;
 		}
 
-		/// <summary>The friends "/me/invitable_friends" lists.</summary>
-		public static readonly List<Friend> Friends = new List<Friend>();
 		/// <summary>Photo uploads, in order.</summary>
 		public static readonly List<Upload> Uploads = new List<Upload>();
 
@@ -87,8 +77,6 @@ namespace Facebook
 				result = new FBResult(string.Empty, "An active access token must be used to query information about the current user.");
 			else if (method == HttpMethod.GET && query == "/me?fields=id,name,email")
 				result = new FBResult(JsonSerializer.Serialize(new Dictionary<string, object> { { "id", UserId }, { "name", UserName }, { "email", UserEmail } }), null);
-			else if (method == HttpMethod.GET && query == "/me/invitable_friends")
-				result = new FBResult(FriendsJson(), null);
 			else if (method == HttpMethod.POST && query == "/me/photos")
 			{
 				Uploads.Add(new Upload { Query = query, Body = formData != null ? Encoding.UTF8.GetString(formData.data) : string.Empty });
@@ -98,22 +86,6 @@ namespace Facebook
 			else
 				result = new FBResult(string.Empty, "Unsupported request: " + method + " " + query);
 			callback?.Invoke(result);
-		}
-
-		// {"data":[{"id":..,"name":..,"picture":{"data":{"url":..}}}]}
-		static string FriendsJson()
-		{
-			var data = new List<object>();
-			foreach (Friend f in Friends)
-			{
-				data.Add(new Dictionary<string, object>
-				{
-					{ "id", f.Id },
-					{ "name", f.Name },
-					{ "picture", new Dictionary<string, object> { { "data", new Dictionary<string, object> { { "url", f.PictureUrl ?? string.Empty } } } } },
-				});
-			}
-			return JsonSerializer.Serialize(new Dictionary<string, object> { { "data", data } });
 		}
 	}
 }

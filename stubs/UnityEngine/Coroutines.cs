@@ -286,42 +286,49 @@ namespace UnityEngine
 		/// (a finished WWW goes on after the frame's yield null, in the engine's order).</summary>
 		internal static void UpdatePhase()
 		{
-			for (int pass = 0; pass < 2; pass++)
-			foreach (Coroutine co in s_Running.ToArray())
+			Coroutine[] running = s_Running.ToArray();
+			foreach (Coroutine co in running)
+				if (co.m_Wait != Wait.Custom)
+					Check(co);
+			foreach (Coroutine co in running)
+				if (co.m_Wait == Wait.Custom)
+					Check(co);
+		}
+
+		static void Check(Coroutine co)
+		{
+			if (co.m_Done)
+				return;
+			bool go;
+			switch (co.m_Wait)
 			{
-				if (co.m_Done || (co.m_Wait == Wait.Custom) != (pass == 1))
-					continue;
-				bool go;
-				switch (co.m_Wait)
-				{
-					case Wait.NextFrame:
-						go = Time.frameCount > co.m_Mark;
-						break;
-					case Wait.Seconds:
-						go = Time.frameCount > co.m_Mark && Time.s_Time >= co.m_Until - 1e-9;
-						break;
-					case Wait.Async:
-						go = ((AsyncOperation)co.m_On).isDone;
-						break;
-					case Wait.Custom:
-						try
-						{
-							go = Time.frameCount > co.m_Mark && !((CustomYieldInstruction)co.m_On).keepWaiting;
-						}
-						catch (Exception e)
-						{
-							Engine.LogException(e);
-							Finish(co);
-							continue;
-						}
-						break;
-					default:
-						go = false;
-						break;
-				}
-				if (go)
-					Resume(co);
+				case Wait.NextFrame:
+					go = Time.frameCount > co.m_Mark;
+					break;
+				case Wait.Seconds:
+					go = Time.frameCount > co.m_Mark && Time.s_Time >= co.m_Until - 1e-9;
+					break;
+				case Wait.Async:
+					go = ((AsyncOperation)co.m_On).isDone;
+					break;
+				case Wait.Custom:
+					try
+					{
+						go = Time.frameCount > co.m_Mark && !((CustomYieldInstruction)co.m_On).keepWaiting;
+					}
+					catch (Exception e)
+					{
+						Engine.LogException(e);
+						Finish(co);
+						return;
+					}
+					break;
+				default:
+					go = false;
+					break;
 			}
+			if (go)
+				Resume(co);
 		}
 
 		/// <summary>At the end of the frame: coroutines waiting for WaitForEndOfFrame.</summary>

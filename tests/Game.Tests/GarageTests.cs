@@ -16,19 +16,6 @@ namespace Game.Tests
 	/// </summary>
 	public class GarageTests
 	{
-		static string Label(string path)
-		{
-			return Scene.Find(path).GetComponent<UILabel>().text;
-		}
-
-		/// <summary>The lobby with its first popups (attendance, account guide) closed.</summary>
-		static void FreeLobby(Scene scene)
-		{
-			scene.ToLobby();
-			Scene.Tap("SU_POPUP_DAILYREWARD(Clone)/Btn_OK");
-			Scene.Tap("SU_SCENARIO_GUIDE(Clone)/Btn_Close");
-		}
-
 		/// <summary>
 		/// Packages of the shop's package page (1: the starter's 20 Flash kits, materials and coins;
 		/// 3: the champion's 60 Zenith and 60 Scorpion kits), paid by the test; closing the VIP level-up
@@ -57,13 +44,13 @@ namespace Game.Tests
 		static void ThroughScenario(string carName)
 		{
 			Assert.Equal(eSubUI.SU_SCENARIO_NEWCAR, Scene.Sub);
-			Assert.Contains(carName, Label("SU_SCENARIO_NEWCAR(Clone)/talk_"));
+			Assert.Contains(carName, Scene.Text("SU_SCENARIO_NEWCAR(Clone)/talk_"));
 			Scene.Tap("SU_SCENARIO_NEWCAR(Clone)/Btn_Yes");
 			Assert.Equal(eSubUI.SU_EFFECT_NEWCAR, Scene.Sub);
-			Assert.Equal(carName, Label("SU_EFFECT_NEWCAR(Clone)/labName_"));
+			Assert.Equal(carName, Scene.Text("SU_EFFECT_NEWCAR(Clone)/labName_"));
 			Assert.True(Scene.RunUntil(() => Scene.Main == eMainUI.MU_SHOWROOM, 10f));
 			UIHost.Run(2f); // the car on the stage
-			Assert.Equal(carName, Label("MU_SHOWROOM(Clone)/labCarName_"));
+			Assert.Equal(carName, Scene.Text("MU_SHOWROOM(Clone)/labCarName_"));
 			Scene.Tap("MU_SHOWROOM(Clone)/Btn_Close");
 			Assert.True(Scene.RunUntil(() => Scene.Main == eMainUI.MU_LOBBY, 5f));
 		}
@@ -72,13 +59,13 @@ namespace Game.Tests
 		public void NewCar_KitsForACarBuildItInTheLobbyWithTheScenarioEffectAndShowroom()
 		{
 			using (var scene = new Scene()) {
-				FreeLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 				BuyPackages(1, 1);
 				Assert.True(data.CheckHaveCar(1102));
 				Assert.Equal(0, data.GetInvenCount(5102));
 				ThroughScenario("Flash");
-				Assert.Equal("02", Label("MU_LOBBY(Clone)/UI/BottomBar/labCargoCount_"));
+				Assert.Equal("02", Scene.Text("MU_LOBBY(Clone)/UI/BottomBar/labCargoCount_"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
@@ -87,7 +74,7 @@ namespace Game.Tests
 		public void CarChange_SwapsTheLobbyCarForAnOwnedCarOnly()
 		{
 			using (var scene = new Scene()) {
-				FreeLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 				BuyPackages(1, 1);
 				ThroughScenario("Flash");
@@ -100,14 +87,14 @@ namespace Game.Tests
 
 				Scene.Tap("CargoList/Scroll/Wrap/Car_2");
 				Assert.Equal(eSubUI.SU_POPUP_CARGO_CHANGE, Scene.Sub);
-				Assert.Equal("Volt", Label("OldCar/labName_"));
-				Assert.Equal("Flash", Label("NewCar/labName_"));
-				Assert.Equal("38.0", Label("NewCar/Stat_TopSpeed/labValue_"));
-				Assert.Equal("2.0)", Label("NewCar/Stat_TopSpeed/labCompareValue_"));
+				Assert.Equal("Volt", Scene.Text("OldCar/labName_"));
+				Assert.Equal("Flash", Scene.Text("NewCar/labName_"));
+				Assert.Equal("38.0", Scene.Text("NewCar/Stat_TopSpeed/labValue_"));
+				Assert.Equal("2.0)", Scene.Text("NewCar/Stat_TopSpeed/labCompareValue_"));
 				Scene.Tap("SU_POPUP_CARGO_CHANGE(Clone)/Btn_Confirm", 2f);
 				Assert.Equal(1102, data.SelectedMyCarJoint);
 				Assert.Equal(eSubUI.SU_NONE, Scene.Sub);
-				Assert.Equal("Flash", Label("MU_LOBBY(Clone)/UI/CarInfo/labName_"));
+				Assert.Equal("Flash", Scene.Text("MU_LOBBY(Clone)/UI/CarInfo/labName_"));
 
 				// Now the Flash is the selected one; a Monster-only list shows no RC on the
 				// unowned car in the slot that held an owned one.
@@ -116,7 +103,7 @@ namespace Game.Tests
 				Assert.Equal(eSubUI.SU_POPUP_CARGO, Scene.Sub);
 				Scene.Tap("SortType/Btn_Sort");
 				Scene.Tap("SortType/Types/Btn_Monster", 1f);
-				Assert.Equal("Crusher", Label("Car_1/myCar_/labCarName_"));
+				Assert.Equal("Crusher", Scene.Text("Car_1/myCar_/labCarName_"));
 				Assert.DoesNotMatch("Car_1/myCar_/.*labRcValue_", UIHost.Describe(FirstScene.IsScreen));
 				Assert.Empty(EngineHost.Exceptions);
 			}
@@ -126,7 +113,7 @@ namespace Game.Tests
 		public void Inventory_ListsATabsMaterialsOnlyAndOpensTheirInfo()
 		{
 			using (var scene = new Scene()) {
-				FreeLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Garage", 1f);
 				Scene.Tap("SU_POPUP_CARGO(Clone)/Btn_Material");
 				Assert.Equal(eSubUI.SU_POPUP_INVENTORY, Scene.Sub);
@@ -150,14 +137,14 @@ namespace Game.Tests
 		public void CarInfo_BuildsAndClassesUpWithEnoughKitsOnly()
 		{
 			using (var scene = new Scene()) {
-				FreeLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 
 				// No kits: the Volt's class up is not offered...
 				Scene.Tap("Btn_Garage", 1f);
 				Scene.Tap("Car_1/Btn_CarInfo");
 				Assert.Equal(eSubUI.SU_POPUP_CARGO_INFO, Scene.Sub);
-				Assert.Equal("0/30", Label("PieceInfo/wwlPiecesCount_/labLabel_"));
+				Assert.Equal("0/30", Scene.Text("PieceInfo/wwlPiecesCount_/labLabel_"));
 				Assert.Null(UIHost.FindActive("SU_POPUP_CARGO_INFO(Clone)/Btn_ClassUp"));
 				Assert.Null(UIHost.FindActive("SU_POPUP_CARGO_INFO(Clone)/Btn_NewCar"));
 
@@ -175,16 +162,16 @@ namespace Game.Tests
 				ThroughScenario("Flash");
 				Scene.Tap("Btn_Garage", 1f);
 				Scene.Tap("Car_2/Btn_CarInfo");
-				Assert.Equal("40/30", Label("PieceInfo/wwlPiecesCount_/labLabel_"));
-				Assert.Equal("38.0", Label("PieceInfo/Stat_TopSpeed/labValue_"));
+				Assert.Equal("40/30", Scene.Text("PieceInfo/wwlPiecesCount_/labLabel_"));
+				Assert.Equal("38.0", Scene.Text("PieceInfo/Stat_TopSpeed/labValue_"));
 				Scene.Tap("SU_POPUP_CARGO_INFO(Clone)/Btn_ClassUp");
 				Assert.Equal(eSubUI.SU_EFFECT_CLASSUP, Scene.Sub);
 				Assert.Equal(1, data.GetHaveCarTable(1102).UpgradeLV);
 				Assert.Equal(10, data.GetInvenCount(5102));
 				Assert.True(Scene.RunUntil(() => Scene.Sub == eSubUI.SU_POPUP_CARGO_INFO, 5f));
 				Assert.Equal("icon_c-class", Scene.Find("PieceInfo/SetClass/iconClass_").GetComponent<UISprite>().spriteName);
-				Assert.Equal("42.0", Label("PieceInfo/Stat_TopSpeed/labValue_"));
-				Assert.Equal("10/60", Label("PieceInfo/wwlPiecesCount_/labLabel_"));
+				Assert.Equal("42.0", Scene.Text("PieceInfo/Stat_TopSpeed/labValue_"));
+				Assert.Equal("10/60", Scene.Text("PieceInfo/wwlPiecesCount_/labLabel_"));
 				Assert.Null(UIHost.FindActive("SU_POPUP_CARGO_INFO(Clone)/Btn_ClassUp"));
 				Scene.Tap("SU_POPUP_CARGO_INFO(Clone)/Btn_Close");
 				Scene.Tap("SU_POPUP_CARGO(Clone)/Btn_Close");
@@ -194,9 +181,9 @@ namespace Game.Tests
 				BuyPackages(3, 1);
 				Assert.Equal(eSubUI.SU_NONE, Scene.Sub);
 				Scene.Tap("Btn_Garage", 1f);
-				Assert.Equal("Zenith", Label("Car_4/myCar_/labCarName_"));
+				Assert.Equal("Zenith", Scene.Text("Car_4/myCar_/labCarName_"));
 				Scene.Tap("Car_4/Btn_CarInfo");
-				Assert.Equal("60/60", Label("PieceInfo/wwlPiecesCount_/labLabel_"));
+				Assert.Equal("60/60", Scene.Text("PieceInfo/wwlPiecesCount_/labLabel_"));
 				Scene.Tap("SU_POPUP_CARGO_INFO(Clone)/Btn_NewCar");
 				Assert.True(data.CheckHaveCar(1104));
 				ThroughScenario("Zenith");
@@ -208,7 +195,7 @@ namespace Game.Tests
 		public void StepUp_AfterEveryMaterialSlotThePartRisesAndTheScreenShowsIt()
 		{
 			using (var scene = new Scene()) {
-				FreeLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 
 				// Gems for coins, coins for the first two coin packs (iron, rubber; carbon, plastic).
@@ -236,7 +223,7 @@ namespace Game.Tests
 					Assert.Equal(eSubUI.SU_POPUP_UPGRADE_PARTS_INFO, Scene.Sub);
 					if (slot == 1) {
 						// A slot brings a quarter of the next step's 2.0 top speed.
-						Assert.Equal("0.5)", Label("UpgradeState/Stat_TopSpeed/labCompareValue_"));
+						Assert.Equal("0.5)", Scene.Text("UpgradeState/Stat_TopSpeed/labCompareValue_"));
 					}
 					Scene.Tap("SU_POPUP_UPGRADE_PARTS_INFO(Clone)/Btn_Install");
 					Assert.Equal(eSubUI.SU_POPUP_UPGRADE_PARTS, Scene.Sub);
@@ -246,12 +233,12 @@ namespace Game.Tests
 				Scene.Tap("SU_POPUP_UPGRADE_PARTS(Clone)/Btn_StepUp");
 				// The popup and the screen hide while the car shows its new part, then come back.
 				Assert.True(Scene.RunUntil(() => UIHost.FindActive("SU_POPUP_UPGRADE_PARTS(Clone)/Btn_Close") != null, 5f));
-				Assert.Equal("2", Label("PartsInfo/labStep_Start_"));
+				Assert.Equal("2", Scene.Text("PartsInfo/labStep_Start_"));
 				Assert.Equal(2, data.SelectedCarTableData.operationLevel);
 				Assert.Equal(new[] { 0, 0, 0, 0 }, data.SelectedCarTableData.operationStep);
-				Assert.Equal("2", Label("MU_UPGRADE(Clone)/UI/Item_Operation/labStep_"));
-				Assert.Equal("42.0", Label("MU_UPGRADE(Clone)/UI/UpgradeState/Stat_TopSpeed/labValue_"));
-				Assert.Equal("42.0", Label("MU_UPGRADE(Clone)/UI/CarInfo/Stat_TopSpeed/labValue_"));
+				Assert.Equal("2", Scene.Text("MU_UPGRADE(Clone)/UI/Item_Operation/labStep_"));
+				Assert.Equal("42.0", Scene.Text("MU_UPGRADE(Clone)/UI/UpgradeState/Stat_TopSpeed/labValue_"));
+				Assert.Equal("42.0", Scene.Text("MU_UPGRADE(Clone)/UI/CarInfo/Stat_TopSpeed/labValue_"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}

@@ -10,8 +10,8 @@ using static Revolt3.NetworkManager;
 namespace Game.Tests
 {
 	/// <summary>
-	/// What the jobs rest on in the host's part: the device's date, the server's saved players and
-	/// seeded chances, and the engine's timing of messages and answered requests.
+	/// What the jobs rest on in the host's part: the device's date, kept with the device's data, and
+	/// the server's seeded chances (the saved players, the message and the answer timing are in LoginTests).
 	/// </summary>
 	public class HostTests
 	{
@@ -60,49 +60,15 @@ namespace Game.Tests
 				Assert.Equal(4, data.MyInfo.battery[eTicketType.Battery].Count);
 				EngineHost.Run(11, 1f);
 				Assert.Equal(5, data.MyInfo.battery[eTicketType.Battery].Count);
-				Assert.Equal("5/5", Scene.Find("Small_Battery/Count").GetComponent<UILabel>().text);
+				Assert.Equal("5/5", Scene.Text("Small_Battery/Count"));
 
 				CampaignMgr.Instance.SendCampaignRaceStart(1001, start); // the server charged it too
 				UIHost.Run(0.1f);
 				Assert.Equal(new[] { 4, 4 }, counts);
-			}
-		}
 
-		[Fact]
-		public void Restart_FindsTheSavedPlayerOnTheSameDevice()
-		{
-			using (var scene = new Scene()) {
-				scene.ToLobby();
-				Scene.Tap("Btn_OK"); // the attendance reward
-				var coins = GameManager.Instance.UserData.Coin;
-
+				var date = DateClass.Now; // the same device started again goes on from its date
 				FirstScene.Build(scene.Dir, skipTutorial: true);
-				UIHost.Run(0.1f);
-				var result = HttpResult.ERR_INVALID_REQUEST;
-				NetworkManager.Instance.Login("guest", SystemInfo.deviceUniqueIdentifier, "", err => result = err);
-				Assert.Equal(HttpResult.ERR_INVALID_REQUEST, result); // the answer waits for the next frame
-				UIHost.Run(0.1f);
-				Assert.Equal(HttpResult.Success, result);
-				Assert.Equal("Racer", GameManager.Instance.UserData.Nickname);
-				Assert.Equal(coins, GameManager.Instance.UserData.Coin);
-			}
-		}
-
-		[Fact]
-		public void PickerTap_OpensTheListWithoutChoosing()
-		{
-			using (var scene = new Scene()) {
-				scene.ToLobby(at => {
-					if (at != "registration") {
-						return;
-					}
-					var chosen = Scene.Find("List_Nation/labSelect_").GetComponent<UILabel>().text;
-					Scene.Tap("List_Nation");
-					Assert.True(Scene.Find("List_Nation/List").activeInHierarchy);
-					Assert.Equal(chosen, Scene.Find("List_Nation/labSelect_").GetComponent<UILabel>().text);
-					Scene.Tap("List_Nation/List/Scroll/ListItem 3");
-					Assert.Equal("Japan", Scene.Find("List_Nation/labSelect_").GetComponent<UILabel>().text);
-				});
+				Assert.InRange(DateClass.Now, date, date.AddSeconds(1));
 			}
 		}
 	}

@@ -16,20 +16,6 @@ namespace Game.Tests
 	/// </summary>
 	public class LoginTests
 	{
-		internal static string Text(string path)
-		{
-			return Scene.Find(path).GetComponent<UILabel>().text;
-		}
-
-		/// <summary>From the new player's lobby: the attendance reward and the guest-link guide closed.</summary>
-		internal static void ToFreeLobby(Scene scene)
-		{
-			scene.ToLobby();
-			Scene.Tap("SU_POPUP_DAILYREWARD(Clone)/Btn_OK");
-			Scene.Tap("SU_SCENARIO_GUIDE(Clone)/Btn_Close");
-			Assert.Equal(eSubUI.SU_NONE, Scene.Sub);
-		}
-
 		/// <summary>The same device started again: the patch is up to date, the login popup opens.</summary>
 		internal static void Restart(Scene scene)
 		{
@@ -94,7 +80,7 @@ namespace Game.Tests
 			using (var scene = new Scene()) {
 				FirstScene.Build(scene.Dir, offline: true, skipTutorial: true);
 				UIHost.Run(4f);
-				Assert.Equal("Please connect to the internet.", Text("SU_MSGBOX_OK(Clone)/labMsg_"));
+				Assert.Equal("Please connect to the internet.", Scene.Text("SU_MSGBOX_OK(Clone)/labMsg_"));
 				Scene.Tap("SU_MSGBOX_OK(Clone)/Btn_Ok");
 				Assert.True(Application.IsQuitRequested);
 
@@ -124,7 +110,7 @@ namespace Game.Tests
 		public void ReturningGuest_ReachesTheLobbyWithTheirProgress()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Gacha");
 				Scene.Tap("Standard/Btn_Buy1");
 				var items = GameManager.Instance.UserData.GetTotalInvenCount();
@@ -148,6 +134,7 @@ namespace Game.Tests
 				NetworkManager.onResult got = r => result = r;
 
 				NetworkManager.Instance.Login(Constants.guest, "another-device", "", got);
+				Assert.Equal(NetworkManager.HttpResult.ERR_NETWORK, result); // the answer waits for the next frame
 				UIHost.Run(0.1f);
 				Assert.Equal(NetworkManager.HttpResult.ERR_NOT_FOUND_USER, result);
 				NetworkManager.Instance.CreateUser("racer@example.com", "secret2", Constants.wegoi, "Other", "USA", "racer@example.com", got);
@@ -167,7 +154,7 @@ namespace Game.Tests
 		public void Logout_LeadsBackToTheLoginWhereTheEmailAndItsPasswordLogIn()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Option");
 				Scene.Tap("Btn_Logout");
 				Assert.True(Scene.RunUntil(() => Scene.Sub == eSubUI.SU_POPUP_LOGIN_SNS, 10f));
@@ -176,7 +163,7 @@ namespace Game.Tests
 				UIHost.Type(Scene.Find("Input_Email"), "racer@example.com");
 				UIHost.Type(Scene.Find("Input_Password"), "wrong11");
 				Scene.Tap("Btn_Email");
-				Assert.Equal("The password is not valid.", Text("SU_MSGBOX_OK(Clone)/labMsg_"));
+				Assert.Equal("The password is not valid.", Scene.Text("SU_MSGBOX_OK(Clone)/labMsg_"));
 				Scene.Tap("SU_MSGBOX_OK(Clone)/Btn_Ok");
 				UIHost.Type(Scene.Find("Input_Password"), "secret1");
 				Scene.Tap("Btn_Email", 2f);
@@ -195,8 +182,8 @@ namespace Game.Tests
 				UIHost.Run(4f);
 				Scene.Tap("Btn_Facebook");
 				Assert.Equal(eSubUI.SU_POPUP_PROFILE_REGISTRATION, Scene.Sub);
-				Assert.Equal("Sam Lee", Text("Input_Name/label"));
-				Assert.Equal("sam.lee@example.com", Text("Input_Email/label"));
+				Assert.Equal("Sam Lee", Scene.Text("Input_Name/label"));
+				Assert.Equal("sam.lee@example.com", Scene.Text("Input_Email/label"));
 				Scene.Tap("Btn_Yes", 2f);
 				Assert.Equal(eMainUI.MU_LOBBY, Scene.Main);
 				Assert.Equal("Sam Lee", GameManager.Instance.UserData.Nickname);
@@ -211,16 +198,18 @@ namespace Game.Tests
 			using (var scene = new Scene()) {
 				scene.ToLobby(at => {
 					if (at != "registration") return;
-					Scene.Tap("List_Nation");
+					Scene.Tap("List_Nation"); // opens the list, chooses nothing
+					Assert.True(Scene.Find("List_Nation/List").activeInHierarchy);
+					Assert.Equal("United States", Scene.Text("List_Nation/labSelect_"));
 					Scene.Tap("List_Nation/List/Scroll/ListItem 3");
-					Assert.Equal("Japan", Text("List_Nation/labSelect_"));
+					Assert.Equal("Japan", Scene.Text("List_Nation/labSelect_"));
 					Scene.Tap("List_Language");
 					Scene.Tap("List_Language/List/Scroll/ListItem 1");
-					Assert.Equal("Korean", Text("List_Language/labSelect_"));
+					Assert.Equal("Korean", Scene.Text("List_Language/labSelect_"));
 				});
 				try {
 					Assert.Contains("\"Nation\":\"JPN\"", File.ReadAllText(Path.Combine(scene.Dir, "GameServer.json")));
-					Assert.Equal("최고 속도", Text("Stat_TopSpeed/labTitle_"));
+					Assert.Equal("최고 속도", Scene.Text("Stat_TopSpeed/labTitle_"));
 				}
 				finally {
 					DataManager.SetMyLanguage(SystemLanguage.English);
@@ -232,7 +221,7 @@ namespace Game.Tests
 		public void Lobby_TheFreeDrawBadgeFollowsTheFreeDraws()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Assert.Equal("icon_free", Scene.Find("Btn_Gacha/Free").GetComponent<UISprite>().spriteName);
 				Assert.Equal("icon_new", Scene.Find("TopBar/NewMail").GetComponent<UISprite>().spriteName); // the welcome mail
 
@@ -255,7 +244,7 @@ namespace Game.Tests
 		public void BackKey_ClosesPopupsAndOnTheLobbyAsksToExit()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Option");
 				UIHost.Back();
 				UIHost.Run(0.5f);
@@ -274,7 +263,7 @@ namespace Game.Tests
 		public void ScreenStack_PopupsRiseAndCloseToTheOneBeneathAndAnErrorOffersTheShop()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Option");
 				Scene.Tap("Btn_Language");
 				var option = Scene.Find("SU_POPUP_OPTION(Clone)").transform.parent.GetComponent<UIPanel>().depth;

@@ -16,14 +16,9 @@ namespace Game.Tests
 	/// </summary>
 	public class ModeTests
 	{
-		static string Text(string path)
-		{
-			return Scene.Find(path).GetComponent<UILabel>().text;
-		}
-
 		static int Seconds(string timer)
 		{
-			return int.Parse(Text(timer + "/Label_H")) * 3600 + int.Parse(Text(timer + "/Label_M")) * 60 + int.Parse(Text(timer + "/Label_S"));
+			return int.Parse(Scene.Text(timer + "/Label_H")) * 3600 + int.Parse(Scene.Text(timer + "/Label_M")) * 60 + int.Parse(Scene.Text(timer + "/Label_S"));
 		}
 
 		/// <summary>The level a mode opens at, on the server and in the client's copy.</summary>
@@ -40,12 +35,12 @@ namespace Game.Tests
 				scene.ToLobby();
 				Scene.Tap("Btn_ModeSelect");
 				Assert.Equal(eSubUI.SU_POPUP_SELECT_MODE, Scene.Sub);
-				Assert.Equal("Chapter 1 - Stage 0", Text("Card_Campaign/labChapterStage_"));
-				Assert.Equal("Opens at level 3", Text("Card_Limit/openCondition"));
-				Assert.Equal("Opens at level 5", Text("Card_WGP/openCondition"));
-				Assert.Equal("03", Text("Card_Multiplay/Timer/time_[0]/labBig_"));
-				Assert.Equal("13", Text("Card_Multiplay/Timer/time_[1]/labBig_"));
-				Assert.Equal("45", Text("Card_Multiplay/Timer/time_[2]/labBig_"));
+				Assert.Equal("Chapter 1 - Stage 0", Scene.Text("Card_Campaign/labChapterStage_"));
+				Assert.Equal("Opens at level 3", Scene.Text("Card_Limit/openCondition"));
+				Assert.Equal("Opens at level 5", Scene.Text("Card_WGP/openCondition"));
+				Assert.Equal("03", Scene.Text("Card_Multiplay/Timer/time_[0]/labBig_"));
+				Assert.Equal("13", Scene.Text("Card_Multiplay/Timer/time_[1]/labBig_"));
+				Assert.Equal("45", Scene.Text("Card_Multiplay/Timer/time_[2]/labBig_"));
 
 				Scene.Tap("Card_Limit");
 				Assert.Equal(eSubUI.SU_MSGBOX_OK, Scene.Sub);
@@ -61,7 +56,7 @@ namespace Game.Tests
 				GameManager.Instance.UserData.MyInfo.progressStage = 1; // as the win of stage 1-1 leaves it
 				Scene.Tap("Btn_ModeSelect");
 				Scene.Tap("Card_Campaign", 1f);
-				Assert.Equal("1/10", Text("Chapter_1/Open/label_ProgressCount_"));
+				Assert.Equal("1/10", Scene.Text("Chapter_1/Open/label_ProgressCount_"));
 
 				// Chapter 3 is the last: the page past it is closed.
 				Scene.Tap("Btn_Right");
@@ -70,11 +65,11 @@ namespace Game.Tests
 				Assert.Null(UIHost.FindActive("Chapter_1/Open"));
 				Scene.Tap("Btn_Left");
 				Scene.Tap("Btn_Left");
-				Assert.Equal("1", Text("Chapter_1/Open/label_ChapterID_"));
+				Assert.Equal("1", Scene.Text("Chapter_1/Open/label_ChapterID_"));
 
 				Scene.Tap("Chapter_1/Open/Stage_1");
 				Assert.Equal(eSubUI.SU_MSGBOX_OK, Scene.Sub);
-				Assert.Equal("You have already cleared this stage.", Text("SU_MSGBOX_OK(Clone)/labMsg_"));
+				Assert.Equal("You have already cleared this stage.", Scene.Text("SU_MSGBOX_OK(Clone)/labMsg_"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
@@ -89,7 +84,7 @@ namespace Game.Tests
 				Scene.Tap("Card_Limit", 1f);
 				Scene.Tap("Item(Clone)[0]");
 				Assert.Equal(eSubUI.SU_POPUP_LIMIT_STAGE_SELECT, Scene.Sub);
-				Assert.Equal("0 / 7", Text("Label_ClearCount"));
+				Assert.Equal("0 / 7", Scene.Text("Label_ClearCount"));
 				Assert.NotNull(UIHost.FindActive("Stages/Stage_1/NotClear"));
 
 				Scene.Tap("Stages/Stage_1");
@@ -120,11 +115,11 @@ namespace Game.Tests
 
 				Scene.Tap("Rank_D");
 				Assert.Equal(eSubUI.SU_POPUP_MODE_WGP, Scene.Sub);
-				Assert.Equal("1. Town Alley Sprint", Text("SU_POPUP_MODE_WGP(Clone)/labValueNo_"));
+				Assert.Equal("1. Town Alley Sprint", Scene.Text("SU_POPUP_MODE_WGP(Clone)/labValueNo_"));
 				// No race yet: the server's place of none is -1, shown as "-".
 				Assert.Equal(-1, GPMgr.Instance.WGPInfo_.TodayPos);
-				Assert.Equal("-", Text("SU_POPUP_MODE_WGP(Clone)/todayInfo_/labValueTodayPos_"));
-				Assert.Equal("-", Text("SU_POPUP_MODE_WGP(Clone)/seasonInfo_/labValueSeasonPos_"));
+				Assert.Equal("-", Scene.Text("SU_POPUP_MODE_WGP(Clone)/todayInfo_/labValueTodayPos_"));
+				Assert.Equal("-", Scene.Text("SU_POPUP_MODE_WGP(Clone)/seasonInfo_/labValueSeasonPos_"));
 				// Today's timer counts to the day's end, however long the app has run.
 				Assert.InRange(Seconds("SU_POPUP_MODE_WGP(Clone)/EndTimer/Today") - (86400 - DateClass.Now.TimeOfDay.TotalSeconds), -2, 1);
 
@@ -146,9 +141,9 @@ namespace Game.Tests
 				Assert.Equal(eSubUI.SU_POPUP_MODE_IGP, Scene.Sub);
 				var igp = GPMgr.Instance.IGPInfo_;
 				Assert.InRange(igp.TrackNum, 1, 9);
-				Assert.Equal(igp.TrackNum.ToString(), Text("SU_POPUP_MODE_IGP(Clone)/labValueNo_"));
-				Assert.Equal(igp.Lap.ToString(), Text("SU_POPUP_MODE_IGP(Clone)/TrackInfo/Info/labLaps_"));
-				Assert.Equal("-", Text("SU_POPUP_MODE_IGP(Clone)/todayInfo_/labValueTodayPos_"));
+				Assert.Equal(igp.TrackNum.ToString(), Scene.Text("SU_POPUP_MODE_IGP(Clone)/labValueNo_"));
+				Assert.Equal(igp.Lap.ToString(), Scene.Text("SU_POPUP_MODE_IGP(Clone)/TrackInfo/Info/labLaps_"));
+				Assert.Equal("-", Scene.Text("SU_POPUP_MODE_IGP(Clone)/todayInfo_/labValueTodayPos_"));
 				Assert.InRange(Seconds("SU_POPUP_MODE_IGP(Clone)/EndTimer/Today") - (86400 - DateClass.Now.TimeOfDay.TotalSeconds), -2, 1);
 
 				Scene.Tap("SU_POPUP_MODE_IGP(Clone)/Btn_RaceStart");
@@ -176,14 +171,14 @@ namespace Game.Tests
 
 				Scene.Tap("SU_POPUP_MODE_WGP(Clone)/Btn_Leaderboard", 2f);
 				Assert.Equal(eSubUI.SU_POPUP_RANKING, Scene.Sub);
-				Assert.Equal("TODAY RANKING", Text("Top/Label_LearderboardTitle"));
-				Assert.Equal("1", Text("Slot01/labRank_"));
-				Assert.Equal("00:44.73", Text("Slot01/labPoint_"));
+				Assert.Equal("TODAY RANKING", Scene.Text("Top/Label_LearderboardTitle"));
+				Assert.Equal("1", Scene.Text("Slot01/labRank_"));
+				Assert.Equal("00:44.73", Scene.Text("Slot01/labPoint_"));
 				Assert.NotNull(UIHost.FindActive("Slot01/Me"));
 
 				Scene.Tap("Btn_Top100", 1f);
-				Assert.Equal("TOP 100 RANKING", Text("Top/Label_LearderboardTitle"));
-				Assert.Equal("10", Text("Slot01/labPoint_")); // season points
+				Assert.Equal("TOP 100 RANKING", Scene.Text("Top/Label_LearderboardTitle"));
+				Assert.Equal("10", Scene.Text("Slot01/labPoint_")); // season points
 				Assert.NotNull(UIHost.FindActive("Slot01/Me"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
@@ -232,7 +227,7 @@ namespace Game.Tests
 				Assert.NotNull(UIHost.FindActive("Item(Clone)[2]/Lock"));
 				Scene.Tap("Item(Clone)[2]");
 				Assert.Equal(eSubUI.SU_POPUP_LIMIT_GROUP_CAR, Scene.Sub);
-				Assert.Equal("Mammoth", Text("Cars4/Car_3/Label_CarName"));
+				Assert.Equal("Mammoth", Scene.Text("Cars4/Car_3/Label_CarName"));
 				Scene.Tap("SU_POPUP_LIMIT_GROUP_CAR(Clone)/Btn_Close");
 				Scene.Tap("SU_POPUP_LIMIT_RACE_SELECT(Clone)/Btn_Close");
 
@@ -244,7 +239,7 @@ namespace Game.Tests
 				Scene.Tap("Item(Clone)[2]");
 				Scene.Tap("Stages/Stage_1");
 				Scene.Tap("SU_POPUP_LIMIT_MAIN(Clone)/Btn_RaceStart");
-				Assert.Equal("Car Not Allowed", Text("SU_MSGBOX_OK(Clone)/labTitle_"));
+				Assert.Equal("Car Not Allowed", Scene.Text("SU_MSGBOX_OK(Clone)/labTitle_"));
 				Scene.Tap("SU_MSGBOX_OK(Clone)/Btn_Ok");
 				Assert.Equal(eSubUI.SU_POPUP_CARGO_MODE, Scene.Sub);
 				Assert.Equal(eMainUI.MU_LOBBY, Scene.Main);

@@ -52,11 +52,6 @@ namespace Game.Tests
 			}
 		}
 
-		static string Text(string path)
-		{
-			return Scene.Find(path).GetComponent<UILabel>().text;
-		}
-
 		static void OpenPopup()
 		{
 			Scene.Tap("Btn_ModeSelect");
@@ -72,17 +67,17 @@ namespace Game.Tests
 				var rival = new Rival("Rival");
 				rival.Join();
 				OpenPopup();
-				Assert.Equal("0", Text("Top/Label_CurrentLP"));
+				Assert.Equal("0", Scene.Text("Top/Label_CurrentLP"));
 				Scene.Tap("TrackInfo/Btn_Match", 1f);
-				Assert.Equal("Matching players 2/4", Text("Matching/Label_Desc"));
-				Assert.Equal("Rival", Text("Matching/Player_1/Info/labName_"));
-				Assert.Equal("Racer", Text("Matching/Player_2/Info/labName_"));
-				Assert.Equal("WAITING", Text("Matching/Player_3/Label_Desc"));
+				Assert.Equal("Matching players 2/4", Scene.Text("Matching/Label_Desc"));
+				Assert.Equal("Rival", Scene.Text("Matching/Player_1/Info/labName_"));
+				Assert.Equal("Racer", Scene.Text("Matching/Player_2/Info/labName_"));
+				Assert.Equal("WAITING", Scene.Text("Matching/Player_3/Label_Desc"));
 
 				// The room is not full: its wait runs out, and the countdown opens the loader with the roster.
 				Assert.True(Scene.RunUntil(() => Scene.Main == eMainUI.MU_LOBBY_TO_RACE, 20f));
-				Assert.Equal("Rival", Text("Loading_Multi/Player_1/labName_"));
-				Assert.Equal("Racer", Text("Loading_Multi/Player_2/labName_"));
+				Assert.Equal("Rival", Scene.Text("Loading_Multi/Player_1/labName_"));
+				Assert.Equal("Racer", Scene.Text("Loading_Multi/Player_2/labName_"));
 				var race = GameManager.Instance.RaceManager;
 				Assert.True(Scene.RunUntil(race.IsRaceStart, 40f));
 				Assert.Equal(2, PlayerManager.Instance.Players.Count);
@@ -103,18 +98,18 @@ namespace Game.Tests
 				GameManager.Instance.IsAutoRace = true;
 				Assert.True(Scene.RunUntil(race.IsRaceFinished, 90f));
 				UIHost.Run(0.5f);
-				Assert.Equal("MULTIPLAY RACE", Text("GPResult/Title"));
-				Assert.Equal("2", Text("GPResult/Rank"));
-				Assert.Equal("LP +60  BP +0", Text("GPResult/Reward"));
-				Assert.Equal("1. Rival  00:20.00", Text("GPResult/Rows/Row1"));
-				Assert.StartsWith("2. Racer", Text("GPResult/Rows/Row2"));
+				Assert.Equal("MULTIPLAY RACE", Scene.Text("GPResult/Title"));
+				Assert.Equal("2", Scene.Text("GPResult/Rank"));
+				Assert.Equal("LP +60  BP +0", Scene.Text("GPResult/Reward"));
+				Assert.Equal("1. Rival  00:20.00", Scene.Text("GPResult/Rows/Row1"));
+				Assert.StartsWith("2. Racer", Scene.Text("GPResult/Rows/Row2"));
 				Assert.Equal(MultiMgr.eSTATE.None, MultiMgr.Instance.State_); // no more relays
 
 				Scene.Tap("GPResult/Btn_Lobby");
 				Assert.True(Scene.RunUntil(() => Scene.Main == eMainUI.MU_LOBBY && Scene.Sub == eSubUI.SU_POPUP_MULTI_MAIN, 15f));
-				Assert.Equal("60", Text("Top/Label_CurrentLP"));
-				Assert.Equal("1", Text("Top/Label_RaceCount"));
-				Assert.Equal("2", Text("Top/Label_MyPos"));
+				Assert.Equal("60", Scene.Text("Top/Label_CurrentLP"));
+				Assert.Equal("1", Scene.Text("Top/Label_RaceCount"));
+				Assert.Equal("2", Scene.Text("Top/Label_MyPos"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
@@ -151,7 +146,7 @@ namespace Game.Tests
 				Scene.Tap("Btn_Pause");
 				Scene.Tap("SU_POPUP_PAUSE(Clone)/Panel/Grid/Btn_GiveUp");
 				Scene.Tap("SU_MSGBOX_YESNO(Clone)/Btn_Yes", 1f);
-				Assert.Equal("-", Text("GPResult/Rank"));
+				Assert.Equal("-", Scene.Text("GPResult/Rank"));
 				Assert.Equal(3, ((JsonArray)rivals[0].Send("/multi/room")["users"]).Count);
 				Assert.Empty(EngineHost.Exceptions);
 			}

@@ -17,19 +17,6 @@ namespace Game.Tests
 	/// </summary>
 	public class OtherJobsTests
 	{
-		// The lobby after the first-entry chain: attendance reward and guest-link guide closed.
-		static void ToFreeLobby(Scene scene)
-		{
-			scene.ToLobby();
-			Scene.Tap("Btn_OK");
-			Scene.Tap("Btn_Close");
-		}
-
-		static string Text(string path)
-		{
-			return Scene.Find(path).GetComponent<UILabel>().text;
-		}
-
 		// A coupon code as the client checks it: the name, '-', the CRC-32 of the name in hex.
 		static string Coupon(string name)
 		{
@@ -55,13 +42,13 @@ namespace Game.Tests
 		public void Missions_EventTabListsTheEventMissionsWithTheirProgress()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				FreeDraw();
 				Scene.Tap("Btn_Mission");
 				Scene.Tap("Tab_Event");
-				Assert.Equal("Event: finish 5 races", Text("Page_Event/Grid/Item(Clone)[0]/labDesc_"));
-				Assert.Equal("Event: draw 2 exclusive items", Text("Page_Event/Grid/Item(Clone)[2]/labDesc_"));
-				Assert.Equal("1/2", Text("Page_Event/Grid/Item(Clone)[2]/labCount_"));
+				Assert.Equal("Event: finish 5 races", Scene.Text("Page_Event/Grid/Item(Clone)[0]/labDesc_"));
+				Assert.Equal("Event: draw 2 exclusive items", Scene.Text("Page_Event/Grid/Item(Clone)[2]/labDesc_"));
+				Assert.Equal("1/2", Scene.Text("Page_Event/Grid/Item(Clone)[2]/labCount_"));
 				Assert.Null(UIHost.FindActive("Page_Daily/Grid/Item(Clone)[0]"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
@@ -71,7 +58,7 @@ namespace Game.Tests
 		public void Missions_EventCountOutlivesTheDailyResetAndGrantsOnce()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 				var coins = new System.Collections.Generic.List<int>();
 				for (var day = 0; day < 3; day++) {
@@ -94,14 +81,14 @@ namespace Game.Tests
 		public void Coupon_GrantsAGoodCodeAndShowsItsSuccessBox()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Option");
 				UseCoupon(Coupon("WELCOME"));
 				Assert.Equal(eSubUI.SU_MSGBOX_OK, Scene.Sub);
-				Assert.Equal("coupon input success", Text("SU_MSGBOX_OK(Clone)/labMsg_"));
+				Assert.Equal("coupon input success", Scene.Text("SU_MSGBOX_OK(Clone)/labMsg_"));
 				Assert.Null(UIManager.Instance.FindSubUI(eSubUI.SU_POPUP_COUPON));
 				Assert.Equal(200, GameManager.Instance.UserData.Gem);
-				Assert.Equal("21,000", Text("TopBar/labCoin_"));
+				Assert.Equal("21,000", Scene.Text("TopBar/labCoin_"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
@@ -110,29 +97,29 @@ namespace Game.Tests
 		public void Coupon_RefusesABadCheckPartAtOnceAndAGoodCodeUsedTwiceOnTheServer()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Option");
 				var data = GameManager.Instance.UserData;
 
 				foreach (var bad in new[] { "WELCOME-12345678", "WELCOME", Coupon("WELCOME") + "0" }) {
 					UseCoupon(bad);
-					Assert.Equal("invalid coupon code", Text("SU_MSGBOX_OK(Clone)/labMsg_"));
+					Assert.Equal("invalid coupon code", Scene.Text("SU_MSGBOX_OK(Clone)/labMsg_"));
 					Scene.Tap("SU_MSGBOX_OK(Clone)/Btn_Ok");
 					Scene.Tap("SU_POPUP_COUPON(Clone)/Btn_Close");
 				}
 				Assert.Equal(100, data.Gem);
 
 				UseCoupon(Coupon("NOSUCH")); // the check part matches: the server refuses it
-				Assert.Equal("ERR_INVALID_COUPON", Text("SU_MSGBOX_OK(Clone)/labTitle_"));
+				Assert.Equal("ERR_INVALID_COUPON", Scene.Text("SU_MSGBOX_OK(Clone)/labTitle_"));
 				Scene.Tap("SU_MSGBOX_OK(Clone)/Btn_Ok");
 				Scene.Tap("SU_POPUP_COUPON(Clone)/Btn_Close");
 
 				var code = Coupon("WELCOME");
 				UseCoupon(code.ToUpperInvariant()); // the check part's case does not matter
-				Assert.Equal("coupon input success", Text("SU_MSGBOX_OK(Clone)/labMsg_"));
+				Assert.Equal("coupon input success", Scene.Text("SU_MSGBOX_OK(Clone)/labMsg_"));
 				Scene.Tap("SU_MSGBOX_OK(Clone)/Btn_Ok");
 				UseCoupon(code);
-				Assert.Equal("ERR_USED_COUPON", Text("SU_MSGBOX_OK(Clone)/labTitle_"));
+				Assert.Equal("ERR_USED_COUPON", Scene.Text("SU_MSGBOX_OK(Clone)/labTitle_"));
 				Assert.Equal(200, data.Gem);
 				Assert.Empty(EngineHost.Exceptions);
 			}
@@ -142,7 +129,7 @@ namespace Game.Tests
 		public void NameSetting_SavesTheNameOnTheServerAndTheLobbyShareUsesIt()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Option");
 				Scene.Tap("Btn_NameSetting");
 				Assert.Null(UIHost.FindActive("Btn_Save")); // an empty name cannot be saved
@@ -163,10 +150,10 @@ namespace Game.Tests
 		public void AccountBind_BindsTheGuestAndOpensMyInfo()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Option");
 				Scene.Tap("Btn_Bind");
-				Assert.Equal("Racer", Text("Input_Name/label"));
+				Assert.Equal("Racer", Scene.Text("Input_Name/label"));
 				UIHost.Type(Scene.Find("Input_Email"), "speedy@example.com");
 				UIHost.Type(Scene.Find("Input_Password"), "secret2");
 				Scene.Tap("Btn_Yes", 1f);
@@ -180,7 +167,7 @@ namespace Game.Tests
 				UIHost.Type(Scene.Find("Input_Email"), "other@example.com");
 				UIHost.Type(Scene.Find("Input_Password"), "secret3");
 				Scene.Tap("Btn_Yes", 1f);
-				Assert.Equal("This account is already linked.", Text("SU_MSGBOX_OK(Clone)/labMsg_"));
+				Assert.Equal("This account is already linked.", Scene.Text("SU_MSGBOX_OK(Clone)/labMsg_"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
@@ -189,7 +176,7 @@ namespace Game.Tests
 		public void FreeWatch_MenuOpensClosesAndEachButtonShowsAnAd()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Assert.Null(UIHost.FindActive("Btn_FreeVideo"));
 				Scene.Tap("Btn_FreeWatchMenu", 1f);
 				var shown = Advertisement.Shown.Count;
@@ -206,7 +193,7 @@ namespace Game.Tests
 		public void Achievements_ANewCarReportsTheCarCountReached()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				var progress = PlayGamesPlatform.Instance.Record.Progress;
 				NetworkManager.Instance.SendEventCoupon(Coupon("GARAGE"), (r, j) => { }); // kits for two cars
 				UIHost.Run(0.5f);
@@ -227,7 +214,7 @@ namespace Game.Tests
 		public void Achievements_ALevelUpInTheRaceResultsReportsTheLevelReached()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				Scene.SetOnServer(Scene.ServerPlayer(), "Level", 4);
 				Scene.SetOnServer(Scene.ServerPlayer(), "Exp", 249); // 1 short of level 5
 				GameManager.Instance.IsAutoRace = true;
@@ -248,7 +235,7 @@ namespace Game.Tests
 		public void Pause_SchedulesTheFreeGachaAndBatteryNotificationsAndResumeCancelsThem()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				FreeDraw();
 				EngineHost.SendApplicationPause(true);
 				Assert.Equal(new[] { 2 }, GCM.Scheduled.Select(n => n.Id));
@@ -270,7 +257,7 @@ namespace Game.Tests
 		public void Pause_SchedulesNothingWithNotificationsOffInTheOptions()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				FreeDraw();
 				Scene.Tap("Btn_Option");
 				Scene.Tap("Page_Option/Toggle_Notify");
@@ -287,7 +274,7 @@ namespace Game.Tests
 		public void EditorTool_LoadsAllCarsCyclesThemAndChangesTheLabelFonts()
 		{
 			using (var scene = new Scene()) {
-				ToFreeLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 				var tool = new GameObject("CarCaptureTool").AddComponent<CarCaptureTool>();
 

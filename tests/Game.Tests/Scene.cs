@@ -62,6 +62,21 @@ namespace Game.Tests
 			UIHost.Run(wait);
 		}
 
+		/// <summary>The text of the label of that name or path.</summary>
+		public static string Text(string nameOrPath)
+		{
+			return Find(nameOrPath).GetComponent<UILabel>().text;
+		}
+
+		/// <summary>ToLobby, then the attendance reward and the guest-link guide closed.</summary>
+		public void ToFreeLobby()
+		{
+			ToLobby();
+			Tap("SU_POPUP_DAILYREWARD(Clone)/Btn_OK");
+			Tap("SU_SCENARIO_GUIDE(Clone)/Btn_Close");
+			Assert.Equal(eSubUI.SU_NONE, Sub);
+		}
+
 		/// <summary>Runs frames until done holds, for at most the given seconds; whether it held.</summary>
 		public static bool RunUntil(Func<bool> done, float seconds)
 		{

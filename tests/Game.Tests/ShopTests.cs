@@ -20,18 +20,6 @@ namespace Game.Tests
 		}
 
 		/// <summary>The lobby with the attendance reward and the guest-link guide closed.</summary>
-		static void ToLobby(Scene scene)
-		{
-			scene.ToLobby();
-			Scene.Tap("Btn_OK");
-			Scene.Tap("Btn_Close");
-		}
-
-		static string Text(string path)
-		{
-			return Scene.Find(path).GetComponent<UILabel>().text;
-		}
-
 		static string Sprite(string path)
 		{
 			return Scene.Find(path).GetComponent<UISprite>().spriteName;
@@ -41,15 +29,15 @@ namespace Game.Tests
 		public void MainShop_ShowsEachCashGoodsAtItsStorePrice()
 		{
 			using (var scene = new Scene()) {
-				ToLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Shop", 1f);
 				Assert.Equal(eSubUI.SU_POPUP_SHOP_MAIN, Scene.Sub);
-				Assert.Equal("$5.00", Text("Page_Special/Monthly/labPrice_"));
+				Assert.Equal("$5.00", Scene.Text("Page_Special/Monthly/labPrice_"));
 
 				Scene.Tap("Tab_Gem");
 				var prices = new string[6];
 				for (var i = 0; i < prices.Length; ++i) {
-					prices[i] = Text("Page_Gem/List/Scroll/Grid/ShopItem(Clone)[" + i + "]/labPriceCash_");
+					prices[i] = Scene.Text("Page_Gem/List/Scroll/Grid/ShopItem(Clone)[" + i + "]/labPriceCash_");
 				}
 				Assert.Equal(new[] { "$1.00", "$5.00", "$10.00", "$20.00", "$50.00", "$100.00" }, prices);
 				Assert.Empty(EngineHost.Exceptions);
@@ -60,12 +48,12 @@ namespace Game.Tests
 		public void MonthlyCard_IsRefusedUnpaidAndCannotBeBoughtTwice()
 		{
 			using (var scene = new Scene()) {
-				ToLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 				Scene.Tap("Btn_Shop", 1f);
 				Scene.Tap("Btn_BuyMonthly", 1f);
 				Assert.Equal(eSubUI.SU_MSGBOX_OK, Scene.Sub);
-				Assert.Equal("Unable to Purchase", Text("SU_MSGBOX_OK(Clone)/labTitle_"));
+				Assert.Equal("Unable to Purchase", Scene.Text("SU_MSGBOX_OK(Clone)/labTitle_"));
 				Assert.True(data.MyInfo.monthlyDate < DateClass.Now);
 				Scene.Tap("Btn_Ok");
 
@@ -82,12 +70,12 @@ namespace Game.Tests
 		public void PackageCarousel_DotsFollowTheDraggedPage()
 		{
 			using (var scene = new Scene()) {
-				ToLobby(scene);
+				scene.ToFreeLobby();
 				Scene.Tap("Btn_Shop", 1f);
 				Scene.Tap("Tab_Package");
 				const string dot = "Page_Package/PageIndicator/Dot(Clone)";
 				Assert.Equal("page_on", Sprite(dot + "[0]"));
-				Assert.Equal("$10.00", Text("Package_2/labCash_"));
+				Assert.Equal("$10.00", Scene.Text("Package_2/labCash_"));
 
 				UIHost.Drag(Scene.Find("Package_1/Btn_View"), new Vector2(-500f, 0f));
 				Assert.Equal(new[] { "page_off", "page_on", "page_off" }, new[] { Sprite(dot + "[0]"), Sprite(dot + "[1]"), Sprite(dot + "[2]") });
@@ -98,7 +86,7 @@ namespace Game.Tests
 
 				Scene.Tap("Package_2/Btn_View");
 				Assert.Equal(eSubUI.SU_POPUP_SHOP_PACKAGE, Scene.Sub);
-				Assert.Equal("Racer Package", Text("SU_POPUP_SHOP_PACKAGE(Clone)/labTitle_"));
+				Assert.Equal("Racer Package", Scene.Text("SU_POPUP_SHOP_PACKAGE(Clone)/labTitle_"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
@@ -107,7 +95,7 @@ namespace Game.Tests
 		public void CoinPack_IsRefusedWithoutTheCoinsThenBought()
 		{
 			using (var scene = new Scene()) {
-				ToLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 				Scene.Tap("Btn_Shop", 1f);
 				Scene.Tap("Tab_CoinPack");
@@ -132,16 +120,16 @@ namespace Game.Tests
 		public void GemPurchase_PaidRaisesTheVipLevel_TheBoxOpensTheVipPopup()
 		{
 			using (var scene = new Scene()) {
-				ToLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 				Scene.Tap("Btn_Shop", 1f);
 				Scene.Tap("Tab_Gem");
-				Assert.Equal("0 / 100", Text("Page_Gem/labVipExp_"));
+				Assert.Equal("0 / 100", Scene.Text("Page_Gem/labVipExp_"));
 
 				// Unpaid: the store refuses and nothing is granted.
 				Scene.Tap("ShopItem(Clone)[2]");
 				Scene.Tap("SU_MSGBOX_BUYIT(Clone)/Btn_Yes", 1f);
-				Assert.Equal("Unable to Purchase", Text("SU_MSGBOX_OK(Clone)/labTitle_"));
+				Assert.Equal("Unable to Purchase", Scene.Text("SU_MSGBOX_OK(Clone)/labTitle_"));
 				Scene.Tap("Btn_Ok");
 				Assert.Equal(0, data.Vip_level);
 
@@ -152,16 +140,16 @@ namespace Game.Tests
 				Assert.Equal(800, data.Gem);
 				Assert.Equal(1, data.Vip_level);
 				Assert.Equal(eSubUI.SU_MSGBOX_VIP_LEVELUP, Scene.Sub);
-				Assert.Equal("VIP 0", Text("SU_MSGBOX_VIP_LEVELUP(Clone)/labOldLv_"));
-				Assert.Equal("VIP 1", Text("SU_MSGBOX_VIP_LEVELUP(Clone)/labNewLv_"));
+				Assert.Equal("VIP 0", Scene.Text("SU_MSGBOX_VIP_LEVELUP(Clone)/labOldLv_"));
+				Assert.Equal("VIP 1", Scene.Text("SU_MSGBOX_VIP_LEVELUP(Clone)/labNewLv_"));
 
 				Scene.Tap("Btn_OpenVip", 1f);
 				Assert.Equal(eSubUI.SU_POPUP_VIP, Scene.Sub);
-				Assert.Equal("0 / 500", Text("SU_POPUP_VIP(Clone)/SelectVip/vipExp_/labVipExp_"));
+				Assert.Equal("0 / 500", Scene.Text("SU_POPUP_VIP(Clone)/SelectVip/vipExp_/labVipExp_"));
 				var rows = GameManager.GetString(DataManager.GetRV3_VIPTable(1).VIPGuideDesc).Split("\\n");
 				Assert.Equal(2, rows.Length);
-				Assert.Equal(rows[0], Text("SU_POPUP_VIP(Clone)/VipValue/Scroll/Item(Clone)[0]/labMsg_"));
-				Assert.Equal(rows[1], Text("SU_POPUP_VIP(Clone)/VipValue/Scroll/Item(Clone)[1]/labMsg_"));
+				Assert.Equal(rows[0], Scene.Text("SU_POPUP_VIP(Clone)/VipValue/Scroll/Item(Clone)[0]/labMsg_"));
+				Assert.Equal(rows[1], Scene.Text("SU_POPUP_VIP(Clone)/VipValue/Scroll/Item(Clone)[1]/labMsg_"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
@@ -170,11 +158,11 @@ namespace Game.Tests
 		public void BpAftermarket_SoldCellShowsAtOnce_RefreshCountsDown_RestockComesWithTheDate()
 		{
 			using (var scene = new Scene()) {
-				ToLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 				Scene.Tap("Btn_BpAmShop", 1f);
-				Assert.Equal("02", Text("Page_BP/RefreshTimer/time_[0]/labBig_"));
-				Assert.Equal("59", Text("Page_BP/RefreshTimer/time_[1]/labBig_"));
+				Assert.Equal("02", Scene.Text("Page_BP/RefreshTimer/time_[0]/labBig_"));
+				Assert.Equal("59", Scene.Text("Page_BP/RefreshTimer/time_[1]/labBig_"));
 				Scene.Tap("Page_BP/Scroll/Grid/BpShopItem(Clone)[0]");
 				Assert.Equal(eSubUI.SU_MSGBOX_OK, Scene.Sub); // no BP: refused before any request
 				Scene.Tap("Btn_Ok");
@@ -185,11 +173,11 @@ namespace Game.Tests
 				Scene.Tap(cell);
 				Scene.Tap("SU_MSGBOX_BUYIT(Clone)/Btn_Yes");
 				Assert.Equal(70, data.Gem);
-				Assert.Equal("SOLD", Text(cell + "/Sold/labSold_"));
+				Assert.Equal("SOLD", Scene.Text(cell + "/Sold/labSold_"));
 				Assert.True(data.shopAfterList_[0].sold_);
 
 				Scene.Tap("Page_AfterMarket/Btn_Refresh");
-				Assert.Equal("Refresh the list? Refreshes left today: 5/5", Text("SU_MSGBOX_SHOP_REFRESH(Clone)/labMsg_"));
+				Assert.Equal("Refresh the list? Refreshes left today: 5/5", Scene.Text("SU_MSGBOX_SHOP_REFRESH(Clone)/labMsg_"));
 				Scene.Tap("Btn_Confirm");
 				Assert.Equal(50, data.Gem);
 				Assert.Equal(4, data.shopAfterSet_.refreshCount_);
@@ -201,8 +189,8 @@ namespace Game.Tests
 				EngineHost.DeviceStart = EngineHost.DeviceStart.AddHours(3);
 				UIHost.Run(1f);
 				Assert.True(data.shopBpList_[0].id_ != bp || data.shopAfterList_[0].id_ != after);
-				Assert.Equal("02", Text("Page_AfterMarket/NewItemTimer/time_[0]/labBig_"));
-				Assert.Equal("59", Text("Page_AfterMarket/NewItemTimer/time_[1]/labBig_"));
+				Assert.Equal("02", Scene.Text("Page_AfterMarket/NewItemTimer/time_[0]/labBig_"));
+				Assert.Equal("59", Scene.Text("Page_AfterMarket/NewItemTimer/time_[1]/labBig_"));
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
@@ -211,15 +199,15 @@ namespace Game.Tests
 		public void Gacha_FreeDrawCountsDownThenComesBack_PaidDrawNeedsTheGems()
 		{
 			using (var scene = new Scene()) {
-				ToLobby(scene);
+				scene.ToFreeLobby();
 				var data = GameManager.Instance.UserData;
 				Scene.Tap("Btn_Gacha", 1f);
-				Assert.Equal("5/5", Text("Standard/FreeCount/Count/labLabel_"));
+				Assert.Equal("5/5", Scene.Text("Standard/FreeCount/Count/labLabel_"));
 				Scene.Tap("Standard/Btn_Buy1");
 				Assert.Equal(eSubUI.SU_POPUP_EXCLUSIVE_ITEMS_RESULT, Scene.Sub);
 				Assert.Equal(4, data.exclusiveItemInfo_.standardCount_);
 				Scene.Tap("Btn_OK");
-				Assert.Equal("09", Text("Standard/FreeTimer/Timer/time_[1]/labBig_"));
+				Assert.Equal("09", Scene.Text("Standard/FreeTimer/Timer/time_[1]/labBig_"));
 
 				// Before its cooldown the server refuses a free draw.
 				NetworkManager.Instance.GetExclusiveItem(Constants.GetMyGachaTable(eDrawingType.Normal), true, false, _json => { });
@@ -228,7 +216,7 @@ namespace Game.Tests
 				Scene.Tap("Btn_Ok");
 
 				UIHost.Run(600f);
-				Assert.Equal("4/5", Text("Standard/FreeCount/Count/labLabel_"));
+				Assert.Equal("4/5", Scene.Text("Standard/FreeCount/Count/labLabel_"));
 				Scene.Tap("Standard/Btn_Buy1");
 				Assert.Equal(eSubUI.SU_POPUP_EXCLUSIVE_ITEMS_RESULT, Scene.Sub);
 				Assert.Equal(3, data.exclusiveItemInfo_.standardCount_);
@@ -250,7 +238,7 @@ namespace Game.Tests
 		public void UnconfirmedPurchase_IsSentAgainAtTheNextBillingInit()
 		{
 			using (var scene = new Scene()) {
-				ToLobby(scene);
+				scene.ToFreeLobby();
 				AosBillingPlugin.PayPurchases = true;
 				Scene.Tap("Btn_Shop", 1f);
 				Scene.Tap("Tab_Gem");
@@ -280,7 +268,7 @@ namespace Game.Tests
 		public void ConnectionBox_ClosesThePopupWhoseRequestFoundNoServer()
 		{
 			using (var scene = new Scene()) {
-				ToLobby(scene);
+				scene.ToFreeLobby();
 				FirstScene.Server.Stop();
 				Scene.Tap("Btn_BpAmShop", 1f);
 				Assert.Equal(eSubUI.SU_MSGBOX_CONNECTION_ERROR, Scene.Sub);

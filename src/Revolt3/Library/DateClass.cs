@@ -6,9 +6,12 @@ using System;
 /// </summary>
 public static class DateClass
 {
+	/// <summary>The device's clock (UTC); a host that simulates the device's time sets it.</summary>
+	public static Func<DateTime> Clock = () => DateTime.UtcNow;
+
 	public static DateTime Now
 	{
-		get { return UnityEngine.EngineHost.DeviceNow; }
+		get { return Clock(); }
 	}
 
 	/// <summary>A server time in Unix seconds as a UTC date.</summary>

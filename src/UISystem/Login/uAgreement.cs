@@ -113,7 +113,11 @@ namespace UISystem.Login
         public void OnClick_Cancel()
         {
             // In view mode there is no Cancel button: the back key closes the terms as OK does.
-            if (policyViewMode_) { OnClick_OK(); return; }
+            if (policyViewMode_)
+            {
+                OnClick_OK();
+                return;
+            }
 
             uMsgBox_YesNo.Value val = new uMsgBox_YesNo.Value(string.Empty, eCautionButtonType.CONFIRM_CANCLE, Callback_Exit, null);
             val.SetMsg(Constants.STR.Msg_ExitGame);

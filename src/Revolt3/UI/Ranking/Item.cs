@@ -23,7 +23,7 @@ namespace Revolt3.UI.Ranking
 			labLevel_.text = string.Format("{0:00}", _info.level);
 			// A class board's today list ranks lap times (ms): 44732 reads "00:44.73"; the others rank points.
 			if (_type != eTAB_TYPE.Multi && _subType == eRANK_TYPE.Today)
-				labPoint_.text = string.Format("{0:00}:{1:00}.{2:00}", _info.point / 60000, (_info.point / 1000) % 60, (_info.point % 1000) / 10);
+				labPoint_.text = UISystem.uStage.FormatTime(_info.point);
 			else
 				labPoint_.text = _info.point.ToString("#,0");
 			flag_.spriteName = _info.country;
