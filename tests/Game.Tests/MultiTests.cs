@@ -143,9 +143,7 @@ namespace Game.Tests
 
 				// Giving up the race leaves the room.
 				Assert.True(Scene.RunUntil(GameManager.Instance.RaceManager.IsRaceStart, 40f));
-				Scene.Tap("Btn_Pause");
-				Scene.Tap("SU_POPUP_PAUSE(Clone)/Panel/Grid/Btn_GiveUp");
-				Scene.Tap("SU_MSGBOX_YESNO(Clone)/Btn_Yes", 1f);
+				Scene.GiveUp();
 				Assert.Equal("-", Scene.Text("GPResult/Rank"));
 				Assert.Equal(3, ((JsonArray)rivals[0].Send("/multi/room")["users"]).Count);
 				Assert.Empty(EngineHost.Exceptions);

@@ -110,9 +110,7 @@ namespace Game.Tests
 				GameManager.Instance.IsAutoRace = true;
 				Scene.StartCampaignRace(1, 1);
 				UIHost.Run(3f);
-				Scene.Tap("Btn_Pause");
-				Scene.Tap("SU_POPUP_PAUSE(Clone)/Panel/Grid/Btn_GiveUp");
-				Scene.Tap("SU_MSGBOX_YESNO(Clone)/Btn_Yes");
+				Scene.GiveUp();
 				Assert.True(Scene.RunUntil(() => Scene.Sub == eSubUI.SU_RACE_RESULT_FINISH, 10f));
 				var time = Scene.Find("Fail/Label_TotalLapTime").GetComponent<UILabel>().text;
 

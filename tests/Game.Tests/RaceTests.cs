@@ -52,9 +52,7 @@ namespace Game.Tests
 				GameManager.Instance.IsAutoRace = true;
 				Scene.StartCampaignRace(1, 1);
 				UIHost.Run(3f);
-				Scene.Tap("Btn_Pause");
-				Scene.Tap("SU_POPUP_PAUSE(Clone)/Panel/Grid/Btn_GiveUp");
-				Scene.Tap("SU_MSGBOX_YESNO(Clone)/Btn_Yes", 1f);
+				Scene.GiveUp();
 
 				var race = GameManager.Instance.RaceManager;
 				Assert.True(race.IsRetire());

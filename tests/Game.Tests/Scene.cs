@@ -77,6 +77,14 @@ namespace Game.Tests
 			Assert.Equal(eSubUI.SU_NONE, Sub);
 		}
 
+		/// <summary>In a race: pause, give up, and Yes to the question.</summary>
+		public static void GiveUp()
+		{
+			Tap("Btn_Pause");
+			Tap("SU_POPUP_PAUSE(Clone)/Panel/Grid/Btn_GiveUp");
+			Tap("SU_MSGBOX_YESNO(Clone)/Btn_Yes", 1f);
+		}
+
 		/// <summary>Runs frames until done holds, for at most the given seconds; whether it held.</summary>
 		public static bool RunUntil(Func<bool> done, float seconds)
 		{
