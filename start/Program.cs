@@ -10,7 +10,7 @@ public static class Program
 {
 	const string Help =
 		"commands: wait <seconds> | tap <name or path> | type <name or path> <text> | press <name or path> | release <name or path>"
-		+ " | drag <name or path> <dx> <dy> | tilt <x> <y> <z> | pause | resume | tool <method> [search] | back | screen | help | quit";
+		+ " | drag <name or path> <dx> <dy> | tilt <x> <y> <z> | pause | resume | tool <method> [search or font name] | back | screen | help | quit";
 
 	public static int Main(string[] args)
 	{
@@ -130,10 +130,17 @@ public static class Program
 			UIHost.Run(0.1f);
 			break;
 		case "tool":
-			// The editor's inspector: presses a public method of the CarCaptureTool on a scene object, with its search text.
+			// The editor's inspector: presses a public method of the CarCaptureTool on a scene object, with its search text
+			// and its fonts (the game's font, and the font of that name); an error is logged and the frame goes on.
+			var method = typeof(CarCaptureTool).GetMethod(parts.Length > 1 ? parts[1] : "", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
+			if (method == null) {
+				return "the editor tool has no method called " + (parts.Length > 1 ? parts[1] : "(none given)") + ": tool <method> [search or font name]";
+			}
 			var tool = UnityEngine.Object.FindObjectOfType<CarCaptureTool>() ?? new GameObject("CarCaptureTool").AddComponent<CarCaptureTool>();
 			tool.search = parts.Length > 2 ? parts[2] : "";
-			typeof(CarCaptureTool).GetMethod(parts.Length > 1 ? parts[1] : "")?.Invoke(tool, null);
+			tool.defaultFont_ = UILabel.GameFont;
+			tool.changeFont_ = parts.Length > 2 ? Resources.Load<Font>(parts[2]) : null;
+			tool.SendMessage(method.Name);
 			UIHost.Run(0.1f);
 			break;
 		case "back":

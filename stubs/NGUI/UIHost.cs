@@ -190,7 +190,8 @@ public static class UIHost
 			UISprite sprite = w as UISprite;
 			UITexture texture = w as UITexture;
 			if (label != null && label.text.Length > 0)
-				sb.Append("  label ").Append(path).Append(": \"").Append(label.text.Replace("\n", "\\n")).Append("\"\n");
+				sb.Append("  label ").Append(path).Append(": \"").Append(label.text.Replace("\n", "\\n")).Append('"')
+					.Append(label.trueTypeFont != UILabel.GameFont ? " (font " + (label.trueTypeFont != null ? label.trueTypeFont.name : "none") + ")" : "").Append('\n');
 			else if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
 				sb.Append("  sprite ").Append(path).Append(": ").Append(sprite.spriteName).Append('\n');
 			else if (texture != null && texture.mainTexture != null)

@@ -177,7 +177,10 @@ public class UILabel : UIWidget
 	public string StringTableID = "";
 
 	[SerializeField] string mText = "";
-	[SerializeField] Font mTrueTypeFont;
+	/// <summary>The project's addition: the game's font, a blank placeholder that every label carries unless it is given another.</summary>
+	public static Font GameFont { get { return Resources.Load<Font>("GameFont"); } }
+
+	[SerializeField] Font mTrueTypeFont = GameFont;
 	[SerializeField] int mFontSize = 16;
 	[SerializeField] Overflow mOverflow = Overflow.ShrinkContent;
 

@@ -293,13 +293,12 @@ namespace Game.Tests
 				Assert.Equal(cars.Select(c => c.DecalGroupTable.Prefab), shown);
 				Assert.Equal(cars[0].CarJointID, data.SelectedMyCarJoint);
 
-				tool.defaultFont_ = new Font();
-				tool.changeFont_ = new Font();
 				var label = Scene.Find("CarInfo/labName_").GetComponent<UILabel>();
-				label.trueTypeFont = tool.defaultFont_;
-				tool.ChangeFont();
+				var other = Scene.Find("TopBar/labCoin_").GetComponent<UILabel>();
+				other.trueTypeFont = Resources.Load<Font>("Italic");
+				Assert.Contains("label UI/CarInfo/labName_: \"" + label.text + "\" (font Bold)", Program.Execute("tool ChangeFont Bold"));
 				Assert.Same(tool.changeFont_, label.trueTypeFont);
-				Assert.Null(Scene.Find("TopBar/labCoin_").GetComponent<UILabel>().trueTypeFont);
+				Assert.Equal("Italic", other.trueTypeFont.name);
 
 				foreach (var search in new[] { "", "bar_menu_lighton", "10045" }) {
 					tool.search = search;
