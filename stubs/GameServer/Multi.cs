@@ -15,7 +15,7 @@ namespace GameServer
 		const int MultiLaps = 2;
 		static readonly int[] PlaceLp = { 100, 60, 40, 20 };	// LP of the 1st to 4th finisher
 
-		/// <summary>A room: its players in joining order, their last relayed states and the finish order.</summary>
+		/// <summary>A room: its players in joining order, their last relayed states (and who has had each) and the finish order.</summary>
 		class Room
 		{
 			public int Key;
@@ -23,6 +23,7 @@ namespace GameServer
 			public bool Matched;
 			public List<long> Players = new List<long>();
 			public Dictionary<long, JsonObject> States = new Dictionary<long, JsonObject>();
+			public Dictionary<long, HashSet<long>> Relayed = new Dictionary<long, HashSet<long>>();
 			public List<long> Finished = new List<long>();
 			public Dictionary<long, int> Times = new Dictionary<long, int>();
 		}
@@ -126,18 +127,19 @@ namespace GameServer
 			return new JsonObject { ["users"] = users, ["matching_end"] = room.Matched };
 		}
 
-		/// <summary>Keeps the player's car state as sent and answers the others' still racing.</summary>
+		/// <summary>Keeps the player's car state as sent and answers the others' still racing that the player has not had yet.</summary>
 		JsonObject MultiRelay(Player _p, Req _req)
 		{
 			Room room = MyRoom(_p, _req);
 			JsonObject state = (JsonObject)_req.Body.DeepClone();
 			state.Remove("room_key");
 			room.States[_p.Uuid] = state;
+			room.Relayed[_p.Uuid] = new HashSet<long>();
 
 			JsonArray states = new JsonArray();
 			foreach (KeyValuePair<long, JsonObject> other in room.States)
 			{
-				if (other.Key != _p.Uuid && room.Finished.Contains(other.Key) == false) states.Add(other.Value.DeepClone());
+				if (other.Key != _p.Uuid && room.Finished.Contains(other.Key) == false && room.Relayed[other.Key].Add(_p.Uuid)) states.Add(other.Value.DeepClone());
 			}
 			return new JsonObject { ["states"] = states };
 		}

@@ -82,20 +82,24 @@ namespace Game.Tests
 				Assert.True(Scene.RunUntil(race.IsRaceStart, 40f));
 				Assert.Equal(2, PlayerManager.Instance.Players.Count);
 
-				// The rival's car goes where its relayed state puts it, and the rival gets the player's.
-				UIHost.Run(0.2f);
+				// The rival's car goes where its relayed state puts it and drives on with its inputs between
+				// relays; the rival gets the player's state with the player's inputs.
+				GameManager.Instance.IsAutoRace = true;
+				UIHost.Run(0.5f);
 				var car = MultiMgr.Instance.UserList.Find(u => u.name == "Rival").InputControl.GetComponent<CarController>();
-				var states = (JsonArray)rival.Send("/multi/relay", new JsonObject { ["rate"] = 0.25, ["lateral"] = 1.5, ["speed"] = 0 })["states"];
+				var states = (JsonArray)rival.Send("/multi/relay", new JsonObject { ["rate"] = 0.25, ["lateral"] = 1.5, ["speed"] = 0, ["accel"] = 1 })["states"];
 				Assert.Equal((long)GameManager.Instance.UserData.UUID, (long)states[0]["uuid"]);
+				Assert.Equal(1.0, (double)states[0]["accel"]);
 				UIHost.Run(0.2f);
 				Assert.InRange(car.CurRate, 0.25f, 0.26f);
+				UIHost.Run(1f);
+				Assert.True(car.CurrentSpeed > 10f, "the rival's car keeps its throttle: " + car.CurrentSpeed);
 
 				// The rival finishes first: 100 LP, which reach the first LP tier's 50 BP; the player second.
 				var end = rival.Send("/multi/end", new JsonObject { ["laptime"] = 20000 });
 				Assert.Equal(1, (int)end["multi_result"]["rank"]);
 				Assert.Equal(100, (int)end["multi_result"]["lp"]);
 				Assert.Equal(50, (int)end["multi_result"]["bp"]);
-				GameManager.Instance.IsAutoRace = true;
 				Assert.True(Scene.RunUntil(race.IsRaceFinished, 90f));
 				UIHost.Run(0.5f);
 				Assert.Equal("MULTIPLAY RACE", Scene.Text("GPResult/Title"));

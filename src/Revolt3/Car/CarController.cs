@@ -46,6 +46,15 @@ namespace Revolt3.Car
 		/// <summary>Speed in km/h.</summary>
 		public float CurrentSpeed { get { return speed_ * 3.6f; } }
 		public bool UseNitro { get { return nitroTime_ > 0.0f; } }
+		/// <summary>The inputs of the last Move (brake: the harder of the two), for the multiplayer relay.</summary>
+		public float InputSteering { get; private set; }
+		public float InputAccel { get; private set; }
+		public float InputBrake { get; private set; }
+		public bool InputDrift { get; private set; }
+		/// <summary>Nitro, item and flip used since the multiplayer relay last sent them; it clears them.</summary>
+		public bool NitroPressed { get; set; }
+		public bool ItemPressed { get; set; }
+		public bool FlipPressed { get; set; }
 
 		CarTableData tableData_;
 		int[] raceItemLevel_;
@@ -351,6 +360,10 @@ namespace Revolt3.Car
 		/// </summary>
 		public void Move(float _Steering, float _Accel, float _FootBrake, float _HandBrake, bool _Drift, bool _StartBooster)
 		{
+			InputSteering = _Steering;
+			InputAccel = _Accel;
+			InputBrake = Mathf.Max(_FootBrake, _HandBrake);
+			InputDrift = _Drift;
 			if (path_ == null)
 			{
 				return;
@@ -707,6 +720,7 @@ namespace Revolt3.Car
 			}
 
 			flipCoolTime_ = Time.time + 1.0f;
+			FlipPressed = true;
 			speed_ = 0.0f;
 			Lateral = Mathf.Clamp(Lateral, 1.0f - HalfTrackWidth, HalfTrackWidth - 1.0f);
 
@@ -728,6 +742,7 @@ namespace Revolt3.Car
 
 			--nitroCount_;
 			nitroTime_ = NitroTime;
+			NitroPressed = true;
 		}
 
 		public void RaceItemEvent()
@@ -739,6 +754,7 @@ namespace Revolt3.Car
 
 			CarInfo.RaceItem item = raceItem_;
 			raceItem_ = CarInfo.RaceItem.None;
+			ItemPressed = true;
 
 			switch (item)
 			{

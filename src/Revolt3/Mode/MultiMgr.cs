@@ -232,6 +232,14 @@ namespace Revolt3.Mode
 				state.Add( "rate", car.CurRate );
 				state.Add( "lateral", car.Lateral );
 				state.Add( "speed", car.CurrentSpeed / 3.6f );
+				state.Add( "steer", car.InputSteering );
+				state.Add( "accel", car.InputAccel );
+				state.Add( "brake", car.InputBrake );
+				state.Add( "drift", car.InputDrift );
+				state.Add( "nitro", car.NitroPressed );
+				state.Add( "item", car.ItemPressed );
+				state.Add( "flip", car.FlipPressed );
+				car.NitroPressed = car.ItemPressed = car.FlipPressed = false;
 				NetworkManager.Instance.SendMultiRelay( room_.RoomKey, state, ReceiveRelay );
 			}
 		}
