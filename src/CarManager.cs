@@ -208,7 +208,7 @@ public class CarManager : MonoBehaviour
         // The player takes the line after the last AI car, capped at MaxPlayer-1. When AICarCount
         // already fills every line, the player takes the last line and the AI car meant for that
         // line is skipped.
-        int iLocalPlayerLine = cCarGroupTable.AICarCount >= Constants.MaxPlayer ? Constants.MaxPlayer -1 : cCarGroupTable.AICarCount; // 마지막 경로에 나의 차가 온다.
+        int iLocalPlayerLine = cCarGroupTable == null ? 0 : cCarGroupTable.AICarCount >= Constants.MaxPlayer ? Constants.MaxPlayer -1 : cCarGroupTable.AICarCount; // 마지막 경로에 나의 차가 온다.
         // Zero AI cars puts the player on line 0, which is only logged and does not stop loading.
         if (iLocalPlayerLine.Equals(0))
         {
@@ -292,7 +292,7 @@ public class CarManager : MonoBehaviour
 
         // Here the player drives one of the group's own slots, the last one, instead of being
         // added after them.
-        int iLocalPlayerLine = cCarGroupTable.AICarCount - 1;
+        int iLocalPlayerLine = cCarGroupTable == null ? 0 : cCarGroupTable.AICarCount - 1;
         if (iLocalPlayerLine.Equals(0))
         {
             Debug.LogError("My Car Controller is Nothing In LoadTutorial()");
@@ -349,12 +349,11 @@ public class CarManager : MonoBehaviour
 
         int iCarGroupID = (GameManager.Instance.CurrentGameMode == eGameMode.IGP ? GPMgr.Instance.IGPInfo_ : GPMgr.Instance.WGPInfo_).AICarGroupID;
         Data.RV3_AICarGroupTable cCarGroupTable = Data.DataManager.GetRV3_AICarGroupTable(iCarGroupID);
-        // This dereferences the table before the null check further down.
-        Debug.Log("iCarGroupID: " + iCarGroupID + ", AICarCount: " + cCarGroupTable.AICarCount);
+        Debug.Log("iCarGroupID: " + iCarGroupID + ", AICarCount: " + (cCarGroupTable == null ? 0 : cCarGroupTable.AICarCount));
 
         // The line equals AICarCount with no MaxPlayer cap. SetPlayerCar runs before any AI car,
         // so this line is taken before the loop fills the lines below it.
-        int iLocalPlayerLine = cCarGroupTable.AICarCount; // 마지막 경로에 나의 차가 온다.
+        int iLocalPlayerLine = cCarGroupTable == null ? 0 : cCarGroupTable.AICarCount; // 마지막 경로에 나의 차가 온다.
 		if (!ReplayMgr.Ins.IsReplayMode_) 
 		{
             ReplayMgr.Ins.InitCarCount(iLocalPlayerLine);

@@ -55,8 +55,9 @@ public class uArrow : MonoBehaviour
         }
         else if (scrollBar_.value < 0.1)
         {
-            // Near the start the arrow is only turned to point down and its visibility is left as
-            // it was.
+            // Near the start the arrow is shown pointing down, to the rest of the list.
+            arrowBg_.SetActive(true);
+            objArrow_.SetActive(true);
             arrow_.localEulerAngles = arrowDown_;
         }
         else

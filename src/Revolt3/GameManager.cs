@@ -209,7 +209,8 @@ namespace Revolt3
                 string ISO3Country = objLocale.Call<string>("getISO3Country");
                 Debug.Log("Select Nation : " + ISO3Country);
 
-                myNation = (eNationType)Enum.Parse(typeof(eNationType), ISO3Country);
+                if (Enum.IsDefined(typeof(eNationType), ISO3Country))
+                    myNation = (eNationType)Enum.Parse(typeof(eNationType), ISO3Country);
             }
 
             GCM.Initialize();
@@ -361,7 +362,8 @@ namespace Revolt3
         void GetLocale(ISN_Locale locale)
         {
             Debug.Log("GetLocale : " + locale.CountryCode);
-            myNation = (eNationType)Enum.Parse(typeof(eNationType2), locale.CountryCode);
+            if (Enum.IsDefined(typeof(eNationType2), locale.CountryCode))
+                myNation = (eNationType)Enum.Parse(typeof(eNationType2), locale.CountryCode);
 
             IOSNativeUtility.OnLocaleLoaded -= GetLocale;
         }

@@ -1,10 +1,12 @@
 using System;
 using System.Globalization;
 using System.IO;
+using GooglePlayGames;
 using MyData.Data;
 using Revolt3;
 using UISystem;
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 using Xunit;
 
 namespace Game.Tests
@@ -57,6 +59,57 @@ namespace Game.Tests
 				scene.ToLobby();
 				Assert.Equal(eNationType.ITA, GameManager.Instance.myNation);
 				Assert.Empty(EngineHost.Exceptions);
+			}
+			using (new DeviceLocale("")) // a language with no country
+			using (new Scene()) {
+				UIHost.Run(4f);
+				Scene.Find("SU_MSGBOX_OK(Clone)/Btn_Ok"); // the boot went on to the download
+				Assert.Equal(eNationType.GBR, GameManager.Instance.myNation);
+			}
+		}
+
+		/// <summary>A Play Games account whose sign-in is declined (cancelled, or the device is offline).</summary>
+		sealed class DeclinedSignIn : ISocialPlatform, ILocalUser
+		{
+			public int Prompts;
+
+			public ILocalUser localUser { get { return this; } }
+			public bool authenticated { get { return false; } }
+			public string id { get { return ""; } }
+			public string userName { get { return ""; } }
+			public Texture2D image { get { return null; } }
+
+			public void Authenticate(Action<bool> callback)
+			{
+				if (++Prompts < 3) {
+					callback(false); // the third prompt is left open, so a retry loop ends
+				}
+			}
+
+			public void ReportProgress(string achievementID, double progress, Action<bool> callback) { }
+			public void ReportScore(long score, string board, Action<bool> callback) { }
+			public void LoadAchievements(Action<IAchievement[]> callback) { }
+			public void ShowAchievementsUI() { }
+			public void ShowLeaderboardUI() { }
+		}
+
+		[Fact]
+		public void DeclinedSignIn_GoesOnToTheLoginAndTheLobby()
+		{
+			var signIn = new DeclinedSignIn();
+			using (var scene = new Scene()) {
+				try {
+					scene.ToLobby(at => {
+						if (at != "download") return;
+						Assert.NotNull(NativeServiceMgr.Instance); // made, it activates Play Games
+						Social.Active = signIn;
+					});
+					Assert.Equal(1, signIn.Prompts);
+					Assert.False(uWating.Instance.activeSelf);
+				}
+				finally {
+					Social.Active = PlayGamesPlatform.Instance;
+				}
 			}
 		}
 

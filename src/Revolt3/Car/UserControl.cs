@@ -111,7 +111,8 @@ namespace Revolt3.Car
             }
 
             //UI 처리
-            UISystem.uStage.UI.AutoAccelHandling(isAutoAccel);
+            if(UISystem.uStage.UI != null)
+                UISystem.uStage.UI.AutoAccelHandling(isAutoAccel);
 
             // 카메라 이벤트 등록.
             CrossPlatformInputManager.SetClickEvent(Constants.Input.Camera, CameraManager.Instance.ChangeRaceCamera);

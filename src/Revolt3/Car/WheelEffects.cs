@@ -166,6 +166,8 @@ namespace Revolt3.Car
                 return;
             }
 
+            GameObject PrevGroundEffect = GroundEffect_;
+
             // 기존에 리스트에 추가되어 있지 않으면 추가.
             if (!GroundEffectList_.TryGetValue(_Name, out GroundEffect_) && _Prefab != null)
             {	
@@ -176,6 +178,12 @@ namespace Revolt3.Car
                 GroundEffect_.transform.localPosition = GroundEffectPos_;
 
                 GroundEffectList_.Add(_Name, GroundEffect_);
+            }
+
+            // The effect of the surface left behind stops; Update only toggles the current one.
+            if (PrevGroundEffect != null && PrevGroundEffect != GroundEffect_)
+            {
+                PrevGroundEffect.SetActive(false);
             }
         }
 

@@ -16,7 +16,8 @@ namespace Revolt3.Effect
         /// </summary>
         void OnDisable()
         {
-            EF_Ani.enabled = false ;
+            if ( EF_Ani != null )
+                EF_Ani.enabled = false ;
 
         }
 
@@ -35,7 +36,8 @@ namespace Revolt3.Effect
             {
                 EF_Ani = GetComponentInChildren<Animator>( );
                 // The animator starts disabled so nothing plays until Play is called.
-                EF_Ani.enabled = false ;
+                if ( EF_Ani != null )
+                    EF_Ani.enabled = false ;
 
             }
         }

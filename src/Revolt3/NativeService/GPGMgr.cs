@@ -29,8 +29,7 @@ public class GPGMgr : NativeMgr
 
 
     /// <summary>
-    /// The loading indicator stays up until sign-in succeeds. A failure retries at once with the
-    /// same callback, so from this path the callback only ever receives true.
+    /// The loading indicator stays up until sign-in answers; the callback receives its result.
     /// </summary>
     public override void Login(DelegateBool _callback)
     {
@@ -53,8 +52,9 @@ public class GPGMgr : NativeMgr
                 }
                 else
                 {
-                    Log("Login Retry");
-                    this.Login(_callback);
+                    Log("Login Failed");
+                    GameManager.Instance.ShowLoading(false);
+                    _callback(this.IsLoggedIn);
                 }
             });
         }
