@@ -410,7 +410,7 @@ namespace Revolt3
                 return;
             }
 
-            if (NetworkManager.Instance.connectServer_)
+            if (NetworkManager.Instance != null && NetworkManager.Instance.connectServer_)
             {
                 NetworkManager.Instance.SendFriendList(0, (_err, _json) =>
                 {

@@ -45,9 +45,9 @@ namespace UISystem
 			}
 			else 
 			{
-				if( btnImg_ != null ){
-					// The state flips on every release, even one that lands outside the button. It
-					// does not flip when btnImg_ is null.
+				if( btnImg_ != null && UICamera.currentTouch.pressed == UICamera.currentTouch.current ){
+					// The state flips on a release over the button, as PressUp runs. It does not
+					// flip when btnImg_ is null.
 					SetEnable( !isEnable_ );
 				}
 				

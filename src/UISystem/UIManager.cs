@@ -177,8 +177,7 @@ namespace UISystem
         /// <returns></returns>
         private IEnumerator OpenMainUI_Coroutine(eMainUI eUI, UIValueBase cValue, bool IsFade, params OpenSubUIValue[] cOpenSubUI)
         {
-            // Held for the whole transition and cleared only at the end. The yield break on a
-            // failed load leaves it set, so every later OpenMainUI and CloseMainUI is refused.
+            // Held for the whole transition and cleared at the end, or when the UI fails to load.
             m_IsMainUILock = true;
 
             {
@@ -264,6 +263,13 @@ namespace UISystem
             if (cNextMainUI == null)
             {
                 Debug.LogError("Failed loading MainUI = " + eUI);
+                if (IsFade == true)
+                {
+                    yield return StartCoroutine(uBlind.Instance.Hide_Coroutine(0f));
+                }
+
+                IsMainUILockWithSubUI = false;
+                m_IsMainUILock = false;
                 yield break;
             }
             #endregion
@@ -353,8 +359,9 @@ namespace UISystem
         /// <param name="eUI"></param>
         public void PreLoadMainUI(eMainUI eUI)
         {
-            // The lock is set and cleared in the same call because this method is synchronous. It
-            // does not block a transition already running.
+            // The lock is set for this synchronous call and then put back as it was, so a
+            // transition already running keeps its lock.
+            bool IsMainUILock = m_IsMainUILock;
             m_IsMainUILock = true;
 
             MainUIBase cMainUI = FindMainUI(eUI);
@@ -375,7 +382,7 @@ namespace UISystem
                 }
             }
 
-            m_IsMainUILock = false;
+            m_IsMainUILock = IsMainUILock;
         }
 
         /// <summary>

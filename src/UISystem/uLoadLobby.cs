@@ -165,7 +165,8 @@ namespace UISystem
 
             SoundMgr.Instance.StopBgm(true, false);
 
-            NetworkManager.Instance.MsgCheck();
+            if (NetworkManager.Instance != null)
+                NetworkManager.Instance.MsgCheck();
 
             GameManager.Instance.SendFriendList();
 

@@ -328,6 +328,11 @@ namespace Game.Tests
 				UIHost.Run(0.5f);
 				Scene.Tap("SU_MSGBOX_YESNO(Clone)/Btn_Yes");
 				Assert.Equal(eSubUI.SU_POPUP_SHOP_MAIN, Scene.Sub);
+
+				Assert.True(UIManager.Instance.OpenMainUI(eMainUI.MU_NONE)); // no such screen: it fails to load
+				UIHost.Run(1f);
+				Assert.True(UIManager.Instance.OpenMainUI(eMainUI.MU_UPGRADE));
+				Assert.True(Scene.RunUntil(() => Scene.Main == eMainUI.MU_UPGRADE, 3f));
 			}
 		}
 

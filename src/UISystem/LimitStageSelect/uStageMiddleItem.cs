@@ -92,7 +92,10 @@ namespace UISystem.LimitStageSelect
             }
             else
             {
-                btn_.Disable();
+                if (btn_ != null)
+                {
+                    btn_.Disable();
+                }
 
                 iconReward_.cachedGameObject.SetActive(true);
                 texCarIcon_.cachedGameObject.SetActive(false);
