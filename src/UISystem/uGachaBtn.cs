@@ -194,8 +194,9 @@ namespace UISystem
         }
 
         /// <summary>
-        /// Also refills premiumCount_ on a new day. While blocked it returns false, and the
-        /// midnight reschedule depends on standardCount_, not premiumCount_.
+        /// Also refills premiumCount_ on a new day. While blocked it returns false and schedules a
+        /// refresh for the end of the premium cooldown; the midnight reschedule depends on
+        /// standardCount_.
         /// </summary>
         private static bool CheckPremium()
         {
@@ -227,6 +228,9 @@ namespace UISystem
                     if(instance_ != null)
                         instance_.Invoke("SetFreeGachaBtn", (float)time.TotalSeconds);
                 }
+
+                if(GameManager.Instance.UserData.exclusiveItemInfo_.premiumCount_ > 0 && instance_ != null)
+                    instance_.Invoke("SetFreeGachaBtn", (float)timspan.TotalSeconds);
 
                 return false;
             }

@@ -38,9 +38,8 @@ namespace UISystem
 
 		public override IEnumerator OnOpen(UIValueBase _value)
 		{
-			// A null value keeps the myValue_ left from an earlier opening of this instance.
-			if (_value != null)
-				myValue_ = (Value)_value;
+			// A null value opens the full sortable garage.
+			myValue_ = (Value)_value;
 
 			sortType_.CarSort_ = SetSort;
 			// Picking a car in the list closes this popup.
@@ -103,7 +102,10 @@ namespace UISystem
 				cargoList_.SetLimitList(myValue_.limitGroup_);
 			}
 			else
+			{
+				sortType_.gameObject.SetActive(true);
 				sortType_.SetType();
+			}
 
 			cargoList_.InitPanel();
 		}

@@ -67,7 +67,7 @@ namespace UISystem
             // the row.
             lastItem_ = null;
             // Slots are checked in order; the first empty one takes the coin and hides the rest,
-            // and later calls then write into slots that are already hidden.
+            // and later calls leave those hidden slots without the coin.
             CheckItem(item_[0], 0, itemSet_.ItemID1, itemSet_.ItemCount1);
             CheckItem(item_[1], 1, itemSet_.ItemID2, itemSet_.ItemCount2);
             CheckItem(item_[2], 2, itemSet_.ItemID3, itemSet_.ItemCount3);
@@ -95,7 +95,7 @@ namespace UISystem
             if (SetItem(_item, _itemID, _itemCount) == false)
             {
                 int _startCountIndex = 0;
-                if (itemSet_.Coin > 0)
+                if (itemSet_.Coin > 0 && _item.gameObject.activeSelf)
                 {
                     _item.Set(MyData.Data.eRewardType.Coin, itemSet_.Coin);
                     lastItem_ = _item.transform;

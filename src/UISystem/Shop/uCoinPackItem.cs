@@ -83,14 +83,15 @@ namespace UISystem.Shop
 
         /// <summary>
         /// If the slot has no item it takes the coin reward when Coin &gt; 0 and hides every later
-        /// slot; otherwise the slot itself is also hidden.
+        /// slot; otherwise the slot itself is also hidden. A slot already hidden by an earlier
+        /// empty slot takes no coin.
         /// </summary>
         private void CheckItem(uMonthlyItem _item, int _index, int _itemID, int _itemCount )
         {
             if (!SetItem(_item, _itemID, _itemCount))
             {
                 int index = 0;
-                if (itemSet_.Coin > 0)
+                if (itemSet_.Coin > 0 && _item.gameObject.activeSelf)
                 {
                     _item.Set(MyData.Data.eRewardType.Coin, itemSet_.Coin);
                     lastItem_ = _item.transform;

@@ -80,9 +80,9 @@ namespace UISystem.Shop
 
             for (int i = 0; i < afterList_.Count; ++i)
             {
-                // Once the list is longer than the cells, every later index takes this branch and
-                // appends, so cell i is always created at position i.
-                if (afterList_.Count > item_.Count || item_[i] == null)
+                // An index past the existing cells gets a new one, appended, so cell i is always
+                // created at position i.
+                if (i >= item_.Count || item_[i] == null)
                 {
                     Transform _trans = Instantiate(_prefab).transform;
 

@@ -73,7 +73,7 @@ namespace UISystem.Shop
 
             for (int i = 0; i < bpList_.Count; ++i)
             {
-                if (bpList_.Count > item_.Count || item_[i] == null)
+                if (i >= item_.Count || item_[i] == null)
                 {
                     Transform _trans = Instantiate(_prefab).transform;
 

@@ -39,6 +39,8 @@ namespace UISystem.Upgrade
             else
             {
                 this.labStep_End_.text = _end.ToString();
+                this.labStep_End_.cachedGameObject.SetActive(true);
+                this.alignCenter_.lastWidget_ = this.labStep_End_;
                 this.alignCenter_.Set();
             }
         }
