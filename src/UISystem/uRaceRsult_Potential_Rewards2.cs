@@ -335,7 +335,12 @@ namespace UISystem
 			}
 			else
 			{
-				// On failure the picks stay unchanged, and StepCount does not advance.
+				// On failure StepCount does not advance, and a failed first paid pick frees its
+				// card again, so the next pick is sent as the first paid one.
+				if(StepCount == 1)
+				{
+					SecondSelectedSlot_ = -1;
+				}
 				UIManager.OpenErrorPopup(_err);
 			}	
 		}

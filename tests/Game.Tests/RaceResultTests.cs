@@ -84,6 +84,13 @@ namespace Game.Tests
 				Scene.Tap("Card_1/Btn_Card1", 1f);
 				Assert.Contains(Scene.Find("Card_1/Front").GetComponentsInChildren<UILabel>(), l => l.text.EndsWith(lottery[0].Value.ToString("#,0")));
 
+				// A first paid pick refused for too few gems is the first paid pick again next time.
+				Scene.SetOnServer(Scene.ServerPlayer(), "Gem", 0);
+				Scene.Tap("Card_2/Btn_Card2");
+				Scene.Tap("SU_MSGBOX_YESNO(Clone)/Btn_Yes", 1f);
+				Scene.Tap("SU_MSGBOX_YESNO(Clone)/Btn_No");
+				Scene.SetOnServer(Scene.ServerPlayer(), "Gem", Constants.GlobalWeight_INT.SecondLotteryCost + 5);
+
 				// A paid pick asks first; Yes takes its gems.
 				Scene.Tap("Card_2/Btn_Card2");
 				Assert.Equal(eSubUI.SU_MSGBOX_YESNO, Scene.Sub);
