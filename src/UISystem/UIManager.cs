@@ -247,8 +247,8 @@ namespace UISystem
             #endregion
 
             #region 타겟 MainUI가 존재하는 지 FIND 후 없으면 LOAD
-            // An existing instance of this type is reused, even one buried lower in the list. It
-            // is not moved to the top, so GetCurMainUI can still return another entry.
+            // An existing instance of this type is reused, even one buried lower in the list, and
+            // is moved to the top, so GetCurMainUI returns it.
             MainUIBase cNextMainUI = FindMainUI(eUI);
             if (cNextMainUI == null)
             {
@@ -258,6 +258,11 @@ namespace UISystem
                     cNextMainUI.SetParent(mainUIRoot_);
                     m_MainUIList.Add(cNextMainUI);
                 }
+            }
+            else
+            {
+                m_MainUIList.Remove(cNextMainUI);
+                m_MainUIList.Add(cNextMainUI);
             }
 
             if (cNextMainUI == null)
@@ -448,8 +453,8 @@ namespace UISystem
 
             #region MainUI Close 반복 처리 (iCount)
             MainUIBase cMainUI = null;
-            // Closes up to iCount mains from the top. Entries that are not destroyed on close stay
-            // in the list, so the next pass gets the same UI again.
+            // Closes up to iCount mains from the top. Entries that are not destroyed on close go to
+            // the bottom of the list, where FindMainUI can still reuse them.
             for (int i = 0; i < iCount; i++)
             {
                 cMainUI = GetCurMainUI();
@@ -461,6 +466,11 @@ namespace UISystem
                     if (cMainUI.IsDestroyAtClose())
                     {
                         DestroyMainUI(cMainUI);
+                    }
+                    else
+                    {
+                        m_MainUIList.Remove(cMainUI);
+                        m_MainUIList.Insert(0, cMainUI);
                     }
                 }
             }
@@ -592,7 +602,7 @@ namespace UISystem
 
             #region cNextSubUI 생성
             // A preloaded instance is used once and taken out of the cache; otherwise a fresh one
-            // is loaded. The result is not null-checked.
+            // is loaded. A failed load lifts the lock and opens nothing.
             if (m_PreLoadSubUIDic.ContainsKey(eUI))
             {
                 cNextSubUI = m_PreLoadSubUIDic[eUI];
@@ -602,6 +612,12 @@ namespace UISystem
             if (cNextSubUI == null)
             {
                 cNextSubUI = ResourceManager.Instance.LoadSubUI(eUI);
+            }
+
+            if (cNextSubUI == null)
+            {
+                m_IsSubUILock = false;
+                yield break;
             }
             #endregion
 
@@ -714,8 +730,8 @@ namespace UISystem
         {
             m_IsSubUILock = true;
 
-            // Closes up to iCount SubUIs from the top. One that is not destroyed on close stays on
-            // top and would be closed again on the next pass.
+            // Closes up to iCount SubUIs from the top. One that is not destroyed on close leaves
+            // the stack all the same.
             for (int i = 0; i < iCount; i++)
             {
                 SubUIBase cSubUI = GetCurSubUI();
@@ -730,6 +746,10 @@ namespace UISystem
                     if (cSubUI.IsDestroyAtClose())
                     {
                         DestroySubUI(cSubUI);
+                    }
+                    else
+                    {
+                        m_SubUIList.Remove(cSubUI);
                     }
                 }
             }
@@ -836,11 +856,10 @@ namespace UISystem
                 return;
 
             Revolt3.GameManager.Instance.ShowLoading(false);
-            // Only the generic error branch passes _CallBack; the BP, gem, gold and password
-            // branches ignore it.
+            // _CallBack runs when the box is closed; the gem and gold boxes run it on cancel.
             if (_err == Revolt3.NetworkManager.HttpResult.ERR_NOT_ENOUGH_BP)
             {
-                uMsgBox_Ok.Value err = new uMsgBox_Ok.Value(Revolt3.Constants.STR.NeedMore_Bp, Revolt3.GameManager.GetEnumString(_err.ToString()), null);
+                uMsgBox_Ok.Value err = new uMsgBox_Ok.Value(Revolt3.Constants.STR.NeedMore_Bp, Revolt3.GameManager.GetEnumString(_err.ToString()), _CallBack);
                 Instance.OpenSubUI(eSubUI.SU_MSGBOX_OK, err);
             }
             else if (_err == Revolt3.NetworkManager.HttpResult.ERR_NOT_ENOUGH_GEM)
@@ -860,7 +879,7 @@ namespace UISystem
                             Instance.OpenSubUI(eSubUI.SU_POPUP_SHOP_MAIN, shopValue);
                         }
                     }
-                , null);
+                , _CallBack);
                 Instance.OpenSubUI(eSubUI.SU_MSGBOX_YESNO, err);
             }
             else if (_err == Revolt3.NetworkManager.HttpResult.ERR_NOT_ENOUGH_GOLD)
@@ -878,12 +897,12 @@ namespace UISystem
                                 Instance.OpenSubUI(eSubUI.SU_POPUP_SHOP_MAIN, shopValue);
                             }
                         }
-                , null);
+                , _CallBack);
                 Instance.OpenSubUI(eSubUI.SU_MSGBOX_YESNO, err);
             }
             else if (_err == Revolt3.NetworkManager.HttpResult.ERR_PASSWORD_FAIL)
             {
-                uMsgBox_Ok.Value err = new uMsgBox_Ok.Value(Revolt3.Constants.STR.Error, Revolt3.Constants.STR.Invalid_Password, null);
+                uMsgBox_Ok.Value err = new uMsgBox_Ok.Value(Revolt3.Constants.STR.Error, Revolt3.Constants.STR.Invalid_Password, _CallBack);
                 Instance.OpenSubUI(eSubUI.SU_MSGBOX_OK, err);
             }
             else

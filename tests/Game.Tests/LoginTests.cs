@@ -328,6 +328,9 @@ namespace Game.Tests
 				UIHost.Run(0.5f);
 				Scene.Tap("SU_MSGBOX_YESNO(Clone)/Btn_Yes");
 				Assert.Equal(eSubUI.SU_POPUP_SHOP_MAIN, Scene.Sub);
+				Assert.True(UIManager.Instance.OpenSubUI(eSubUI.SU_NONE)); // no such popup: it fails to load
+				UIHost.Run(0.5f);
+				Assert.True(UIManager.Instance.CloseSubUI());
 
 				Assert.True(UIManager.Instance.OpenMainUI(eMainUI.MU_NONE)); // no such screen: it fails to load
 				UIHost.Run(1f);
