@@ -45,9 +45,9 @@ namespace UISystem.VIP
             for (int i = 0; i < _vipMsg.Length; i++)
             {
                 string a = _vipMsg[i];
-                // Empty segments are skipped and their index is left unfilled. Rows sit at i *
-                // -63, so a blank line leaves a visible gap.
-                if (!(a.CompareTo(string.Empty) == 0))
+                // An empty segment keeps a hidden row at its index. Rows sit at i * -63, so a
+                // blank line leaves a visible gap.
+                if (!(a.CompareTo(string.Empty) == 0) || i >= this.item_.Count)
                 {
                     if (i >= this.item_.Count)
                     {
@@ -59,7 +59,7 @@ namespace UISystem.VIP
                         _traItem.localPosition = new Vector3(0f, (float)(i * -63), 0f);
                         uVipInfoItem _infoItem = _traItem.GetComponent<uVipInfoItem>();
                         _infoItem.Set(_vipMsg[i]);
-                        _infoItem.SetActive(true);
+                        _infoItem.SetActive(a.Length > 0);
                         this.item_.Add(_infoItem);
                         yield return new WaitForFixedUpdate();
                     }
@@ -68,6 +68,10 @@ namespace UISystem.VIP
                         this.item_[i].SetActive(true);
                         this.item_[i].Set(_vipMsg[i]);
                     }
+                }
+                else
+                {
+                    this.item_[i].SetActive(false);
                 }
             }
             // Leftover rows from a longer previous message are hidden rather than destroyed, so
