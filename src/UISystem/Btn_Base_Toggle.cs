@@ -29,11 +29,10 @@ namespace UISystem
 
 		private void OnEnable()
 		{
-			// Enabling the object shows the enable image but does not reset isEnable_, so the
-			// image and the state can differ.
+			// Enabling the object shows the image of the current state.
 			if (btnImg_)
 			{
-				btnImg_.spriteName = enableImg_;
+				btnImg_.spriteName = isEnable_ ? enableImg_ : disableImg_;
 			}
 		}
 		

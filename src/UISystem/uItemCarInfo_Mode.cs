@@ -43,15 +43,15 @@ namespace UISystem
 
         public void SetLock(bool _lock)
         {
-            // Locking empties the colour texture; unlocking fills the gray texture, so each branch
-            // changes only one of the two.
+            // Locking empties the colour texture, showing the gray one; unlocking fills the colour
+            // texture again.
             if (_lock) {
                 objLock_.SetActive(true);
                 carTex_.fillAmount = 0;
             }
             else {
                 objLock_.SetActive(false);
-                carTexGray_.fillAmount = 1f;
+                carTex_.fillAmount = 1f;
             }
         }
 

@@ -80,6 +80,7 @@ namespace UISystem
 			// limit, in that order.
 			this.labMsg_.text = string.Format(GameManager.GetString(Constants.STR.RefreshMsg), goodsCnt, refreshCnt);
 
+			this.icon_.cachedGameObject.SetActive(true);
 			if (goodsType == MyData.Data.eCostType.Coin)
 			{
 				this.icon_.spriteName = "icon-coin";

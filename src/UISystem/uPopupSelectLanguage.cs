@@ -72,7 +72,7 @@ namespace UISystem
 					Transform itemObj = Instantiate(objPrefab_).transform;
 					itemObj.parent = grid_.transform;
 					itemObj.localScale = Values.vector3One_;
-					itemObj.localPosition = new Vector3(0, grid_.cellHeight * i * -1, 0);
+					itemObj.localPosition = new Vector3(0, grid_.cellHeight * itemIndex * -1, 0);
 					itemObj.gameObject.SetActive(true);
 					uLanguageItem lanItem = itemObj.GetComponent<uLanguageItem>();
 					item_.Add(lanItem);

@@ -64,6 +64,7 @@ namespace UISystem.Cargo
 
                 Texture2D l_WWWTex = l_WWW.texture;
                 l_WWWTex.name = "WWW";
+                l_WWW.Dispose();
 
                 carTex_.mainTexture = carTexGray_.mainTexture = l_WWWTex;
                 SetActiveCarTexture(true);

@@ -90,13 +90,13 @@ namespace UISystem.ExclusiveItems
         {
             isBundle = true;
 
-            if (myTable_.BasicDrawingPriceType == eCostType.Coin && bundlePrice_ > Revolt3.GameManager.Instance.UserData.Coin)
+            if (myTable_.BundleDrawingPriceType == eCostType.Coin && bundlePrice_ > Revolt3.GameManager.Instance.UserData.Coin)
             {
                 UIManager.OpenErrorPopup(Revolt3.NetworkManager.HttpResult.ERR_NOT_ENOUGH_GOLD);
                 return;
             }
 
-            if (myTable_.BasicDrawingPriceType == eCostType.Gem && bundlePrice_ > Revolt3.GameManager.Instance.UserData.Gem)
+            if (myTable_.BundleDrawingPriceType == eCostType.Gem && bundlePrice_ > Revolt3.GameManager.Instance.UserData.Gem)
             {
                 UIManager.OpenErrorPopup(Revolt3.NetworkManager.HttpResult.ERR_NOT_ENOUGH_GEM);
                 return;

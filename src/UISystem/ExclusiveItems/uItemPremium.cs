@@ -22,6 +22,7 @@ namespace UISystem.ExclusiveItems
 
         System.DateTime refreshTime_;
         System.TimeSpan refreshCheckTimer_;
+        Coroutine timer_;
         
         /// <summary>
         /// Sets myType_ before base.Set so the base loads the Premium table, which CalcRemainTime
@@ -80,6 +81,10 @@ namespace UISystem.ExclusiveItems
             
             System.DateTime local = DateClass.Now;
 
+            // A timer from an earlier Set is stopped, so only one runs.
+            if (timer_ != null)
+                GameManager.Instance.StopCoroutine(timer_);
+
             // Only the date parts are kept, so any time on an earlier day counts as a new day.
             System.DateTime refreshTines_ = new System.DateTime(GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Year, GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Month, GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Day);
             System.DateTime local_ = new System.DateTime(local.Year, local.Month, local.Day);
@@ -99,7 +104,7 @@ namespace UISystem.ExclusiveItems
 
                 if ((refreshTime_ - local).TotalSeconds > 0 && GameManager.Instance.UserData.exclusiveItemInfo_.premiumCount_ > 0)
                 {
-                     GameManager.Instance.StartCoroutine(CorTimer());
+                     timer_ = GameManager.Instance.StartCoroutine(CorTimer());
                     return true;
                 }
                 else
@@ -110,7 +115,7 @@ namespace UISystem.ExclusiveItems
                     {
                         refreshTime_ = local_.AddDays(1);
         
-                          GameManager.Instance.StartCoroutine(CorTimer());
+                          timer_ = GameManager.Instance.StartCoroutine(CorTimer());
                         return true;
                     }
                 }

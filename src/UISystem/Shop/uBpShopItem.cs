@@ -93,6 +93,7 @@ namespace UISystem.Shop
             else
             {
                 panelSold_.cachedGameObject.SetActive(false);
+                traTimer_.gameObject.SetActive(true);
             }
         }
 

@@ -125,9 +125,9 @@ namespace UISystem.Shop
                 ++_itemCount;
             }
 
-            // The arrow is active while the total is four or fewer and hidden from five entries
-            // up, coin included.
-            panelArrow_.cachedGameObject.SetActive(_itemCount <= 4);
+            // The arrow is shown from five entries up, coin included, when the list needs
+            // scrolling.
+            panelArrow_.cachedGameObject.SetActive(_itemCount > 4);
         }
 
         /// <summary>
