@@ -24,6 +24,7 @@ namespace UISystem.ExclusiveItems
 
         System.DateTime refreshTime_;
         System.TimeSpan refreshCheckTimer_;
+        Coroutine timer_;
 
         /// <summary>
         /// myType_ must be set before base.Set, which loads the table by type.
@@ -82,6 +83,10 @@ namespace UISystem.ExclusiveItems
             
             System.DateTime local = DateClass.Now;
 
+            // A timer from an earlier Set is stopped, so only one runs.
+            if (timer_ != null)
+                GameManager.Instance.StopCoroutine(timer_);
+
             System.DateTime refreshTines_ = new System.DateTime(GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Year, GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Month, GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Day);
             System.DateTime local_ = new System.DateTime(local.Year, local.Month, local.Day);
 
@@ -97,7 +102,7 @@ namespace UISystem.ExclusiveItems
 
             if (GameManager.Instance.UserData.exclusiveItemInfo_.standardCount_ > 0 && startTimer.TotalSeconds > 0)
             {
-                GameManager.Instance.StartCoroutine(CorTimer());
+                timer_ = GameManager.Instance.StartCoroutine(CorTimer());
                 return true;
             }
             else
@@ -107,7 +112,7 @@ namespace UISystem.ExclusiveItems
                     // With none left, the wait runs to 00:00 of the next local day.
                     System.DateTime nextDay = local.AddDays(1);
                     refreshTime_ = new System.DateTime(nextDay.Year, nextDay.Month, nextDay.Day, 0, 0, 0);
-                    GameManager.Instance.StartCoroutine(CorTimer());
+                    timer_ = GameManager.Instance.StartCoroutine(CorTimer());
                     return true;
                 }
             }
