@@ -31,8 +31,10 @@ public class AdsUnity: AdsBase
             if (Advertisement.IsReady())
             {
                 Advertisement.Show(Revolt3.Constants.AdsString.UnityAds_RewardVideoZone, m_Opt);
+                return;
             }
         }
+        OnCallBackResult(ShowResult.Failed);
     }
 
     void OnCallBackResult(ShowResult result)
