@@ -9,7 +9,7 @@ using Revolt3.Car;
 /// <summary>
 /// Single scene manager that loads prefabs and assets from Resources (cached in m_ResDic) or from
 /// asset bundles via BundleMgr (not cached). It also pools spline markers and car parts. Every
-/// loader writes tmpPath_, so its value is only meaningful right after a call.
+/// loader but the async car body writes tmpPath_, so its value is only meaningful right after a call.
 /// </summary>
 public class ResourceManager : MonoBehaviour
 {
@@ -580,22 +580,20 @@ public class ResourceManager : MonoBehaviour
 
     public IEnumerator LoadCarBodyAsync(string _name, DelegateCallback<GameObject> _callback)
     {
-        tmpPath_ = Values.MakeString("Car/Body/", _name);
+        string _path = Values.MakeString("Car/Body/", _name);
 
-        // tmpPath_ is read inside the callback, so another load that runs before the callback
-        // fires changes the path used for the warning and the unload.
-        yield return StartCoroutine(BundleMgr.Ins.LoadAssetAsync(tmpPath_, (_request) =>
+        yield return StartCoroutine(BundleMgr.Ins.LoadAssetAsync(_path, (_request) =>
         {
             Object _obj = _request.GetAsset<Object>();
             if (_obj == null)
             {
-                Debug.LogWarning("LoadCar :: Load Failed!!! :: " + tmpPath_);
+                Debug.LogWarning("LoadCar :: Load Failed!!! :: " + _path);
                 // On failure, _callback is never invoked, so the caller gets no signal that the
                 // load failed.
                 return;
             }
 
-            BundleMgr.UnloadAssetBundle(tmpPath_, true);
+            BundleMgr.UnloadAssetBundle(_path, true);
             _callback(Instantiate(_obj) as GameObject);
 
         }));
