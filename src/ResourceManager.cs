@@ -1004,16 +1004,16 @@ public class ResourceManager : MonoBehaviour
 
     public AudioClip LoadBGM(string _name)
     {
-        // This call does not set tmpPath_, so the warning below and the unload after it both use
-        // whatever path the last load left in tmpPath_, not the bgm bundle.
-        Object _obj = BundleMgr.Ins.LoadAsset("sound/bgm.dat", _name, typeof(AudioClip));
+        tmpPath_ = "sound/bgm.dat";
+        Object _obj = BundleMgr.Ins.LoadAsset(tmpPath_, _name, typeof(AudioClip));
 
         if (_obj == null)
         {
             Debug.LogWarning("LoadBGM :: Load Failed!!! :: " + tmpPath_);
             return null;
         }
-        BundleMgr.UnloadAssetBundle(tmpPath_, true);
+        // The clip is played as it is, not instantiated, so its bundle goes without its assets.
+        BundleMgr.UnloadAssetBundle(tmpPath_, false);
         return _obj as AudioClip;
     }
 
