@@ -77,6 +77,7 @@ public class CarCaptureTool : MonoBehaviour
 		}
 
         GameManager.Instance.UserData.SelectedMyCarJoint = GameManager.Instance.UserData.CarTableDataList[0].CarJointID;
+        Revolt3.UI.UIMainCar.Ins.LoadCarResource();
 
 		Debug.Log("Capture Complete");
 	}

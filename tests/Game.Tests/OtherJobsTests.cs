@@ -281,7 +281,7 @@ namespace Game.Tests
 				tool.SetAllCar();
 				Assert.Equal(MyData.Data.DataManager.GetRV3_CarBodyTables().Length, data.CarTableDataList.Count);
 
-				tool.CaptureAll(); // each car in turn on the lobby's car, then the first one selected again
+				tool.CaptureAll(); // each car in turn on the lobby's car, then the first one selected and shown again
 				var cars = data.CarTableDataList;
 				var shown = new System.Collections.Generic.List<string> { Revolt3.UI.UIMainCar.Ins.MyCar.name };
 				for (var t = 0f; t < 10f; t += 0.1f) {
@@ -290,7 +290,7 @@ namespace Game.Tests
 						shown.Add(Revolt3.UI.UIMainCar.Ins.MyCar.name);
 					}
 				}
-				Assert.Equal(cars.Select(c => c.DecalGroupTable.Prefab), shown);
+				Assert.Equal(cars.Select(c => c.DecalGroupTable.Prefab).Append(cars[0].DecalGroupTable.Prefab), shown);
 				Assert.Equal(cars[0].CarJointID, data.SelectedMyCarJoint);
 
 				var label = Scene.Find("CarInfo/labName_").GetComponent<UILabel>();
