@@ -95,7 +95,7 @@ public class CarCaptureTool : MonoBehaviour
             {
                 labels[i].trueTypeFont = changeFont_;
                 count++;
-                Debug.Log(count + " Label : " + labels[i].name + " [" + labels[i].cachedTransform.parent.name + "], Complete : " + labels[i].trueTypeFont.name);
+                Debug.Log(count + " Label : " + labels[i].name + " [" + (labels[i].cachedTransform.parent != null ? labels[i].cachedTransform.parent.name : "") + "], Complete : " + labels[i].trueTypeFont.name);
             }
         }
         Debug.Log("Change Font : " + count);
@@ -128,7 +128,7 @@ public class CarCaptureTool : MonoBehaviour
 					tr = tr.parent;
 				}
 				
-				Debug.Log("SearchSprite : " + sprites[i].atlas.name + "/" + sprites[i].spriteName + " -> " + str);
+				Debug.Log("SearchSprite : " + (sprites[i].atlas != null ? sprites[i].atlas.name : "") + "/" + sprites[i].spriteName + " -> " + str);
 			}
 		}
     }
