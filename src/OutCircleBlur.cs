@@ -131,17 +131,15 @@ public class OutCircleBlur : ImageEffectBase
 
                 fIgnoreRadius = cCPB.UseNitro ? GetIgnoreRadiusNitro : GetIgnoreRadiusNormal;
 
-                // Min/Max order makes the lerp run from the smaller value to the larger, so the
-                // value moves toward the target only when rising. When falling, it starts from the
-                // target and jumps close to it.
-                fCmpOldValue = Mathf.Min(m_CurIgnoreRadius, fIgnoreRadius);
-                fCmpNewValue = Mathf.Max(m_CurIgnoreRadius, fIgnoreRadius);
+                // The lerp runs from the current value to the target, so it eases both ways.
+                fCmpOldValue = m_CurIgnoreRadius;
+                fCmpNewValue = fIgnoreRadius;
                 fIgnoreRadius = m_CurIgnoreRadius = Mathf.Lerp(fCmpOldValue, fCmpNewValue, fGap);
             }
         }
 
-        fCmpOldValue = Mathf.Min(m_CurStrength, fStrength);
-        fCmpNewValue = Mathf.Max(m_CurStrength, fStrength);
+        fCmpOldValue = m_CurStrength;
+        fCmpNewValue = fStrength;
         fStrength = m_CurStrength = Mathf.Lerp(fCmpOldValue, fCmpNewValue, fGap);
 
         SetShaderInfo(fOffsetX, fOffsetY, fStrength, fIgnoreRadius);
