@@ -125,7 +125,7 @@ namespace Revolt3.UI.Multi
 												if(State_ == MultiMgr.eSTATE.MatchingEnd)
 												{
 															// Four seconds ahead, so the label shows 4, 3, 2, 1,
-															// 0 as the value is truncated, and the race starts
+															// 0 as the value is rounded down, and the race starts
 															// once the difference drops below 0, about 4 s after
 															// matching ends.
 															countDownTime = Time.time + 4.0f;
@@ -163,7 +163,7 @@ namespace Revolt3.UI.Multi
 
 
 									 // カウントダウンの更新.
-									 int countDown = (int)(countDownTime - Time.time);
+									 int countDown = Mathf.FloorToInt(countDownTime - Time.time);
 
 									 // スタート.
 									 if(countDown < 0)
