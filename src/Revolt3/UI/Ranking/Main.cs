@@ -54,10 +54,9 @@ namespace Revolt3.UI.Ranking
 			Type_ = Top.Type;
 			SubType_ = Top.SubType;
 			SetTitleLabel(SubType_ == eRANK_TYPE.Season ? eUI_Mode.WGP_SEASON : eUI_Mode.WGP_TODAY);
-			// StopCoroutine is given a new enumerator instance, so a MakeList pass that is already
-			// running may keep going alongside the new one.
-			StopCoroutine(MakeList());
-			StartCoroutine(MakeList());
+			// Started by name, so StopCoroutine finds a MakeList pass that is still running.
+			StopCoroutine("MakeList");
+			StartCoroutine("MakeList");
 		}
 
 		/// <summary>
