@@ -69,11 +69,11 @@ public class uObjectLabel : MonoBehaviour
 			objTra_.gameObject.SetActive(false);
 			return;
 		}
-		int l_temp = l_tempLab.Substring(0, objIndex_).IndexOf('\n');
+		int l_temp = l_tempLab.Substring(0, objIndex_).LastIndexOf('\n');
+		int l_lines = l_tempLab.Substring(0, objIndex_).Split('\n').Length - 1;
 		l_tempLab = oriLab_.processedText.Substring(l_temp + 1);
-		// Only a line break before the string drops the copy down one line. This handles one line
-		// of offset at most.
-		if (l_temp > -1) { l_pos.y -= copyLab_.localSize.y; }
+		// Each line break before the string drops the copy down one line.
+		if (l_temp > -1) { l_pos.y -= copyLab_.localSize.y * l_lines; }
 		copyLab_.text = l_tempLab;
 		l_pos.x += (oriLab_.localSize.x - copyLab_.localSize.x) * 0.5f;
 
