@@ -51,7 +51,13 @@ public class uPageIndicator : MonoBehaviour
 	{
 		objIndicator_.SetActive(false);
 
+		if (indicators_ != null) {
+			foreach (var l_old in indicators_) {
+				Destroy(l_old.gameObject);
+			}
+		}
 		indicators_ = new List<UISprite>();
+		objPos_ = Values.vector3Zero_;
 		for (var i = 0; i < _pageSize; ++i) {
 			// Each dot is placed one dot width plus spaceSize_ after the previous one.
 			var l_ob = Instantiate(objIndicator_).transform;
@@ -67,8 +73,6 @@ public class uPageIndicator : MonoBehaviour
 				l_sprite.color = colorOff_;
 			}
 			indicators_.Add(l_sprite);
-			// objPos_ is never reset, so calling Init again keeps adding to the earlier offset and
-			// also keeps the old dots.
 			objPos_.x += (l_sprite.width + spaceSize_);
 		}
 
