@@ -265,9 +265,11 @@ namespace Revolt3.Mode
 			else
 			{
 				Debug.LogError( "ReceiveWGPRaceEnd error: " + _err.ToString( ) );
+				UISystem.UIManager.OpenErrorPopup( _err );
 			}
 
-			// The result screen opens on failure too, showing the values reset by Release.
+			// The result screen opens on failure too, under the error box, showing the values
+			// reset by Release.
 			if ( UISystem.uStage.UI != null )
 			{
 				UISystem.uStage.UI.WGPResult( );
@@ -375,6 +377,8 @@ namespace Revolt3.Mode
 			}
 			else
 			{
+				Debug.LogError( "ReceiveIGPRaceEnd error: " + _err.ToString( ) );
+				UISystem.UIManager.OpenErrorPopup( _err );
 			}
 
 			if ( UISystem.uStage.UI != null )
