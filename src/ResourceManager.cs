@@ -491,9 +491,8 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
         
-        // The bundle is unloaded here while the returned Texture is still in use. The returned
-        // asset depends on what BundleMgr.UnloadAssetBundle does with true.
-        BundleMgr.UnloadAssetBundle(tmpPath_, true);
+        // The returned Texture is used as it is, so its bundle goes without its assets.
+        BundleMgr.UnloadAssetBundle(tmpPath_, false);
         return _obj as Texture;
     }
     #endregion
@@ -897,7 +896,7 @@ public class ResourceManager : MonoBehaviour
             Debug.LogWarning("LoadLimitIcon :: Load Failed!!! :: " + tmpPath_);
             return null;
         }
-        BundleMgr.UnloadAssetBundle(tmpPath_, true);
+        BundleMgr.UnloadAssetBundle(tmpPath_, false);
         return _obj as Texture;
     }
 

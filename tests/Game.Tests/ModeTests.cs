@@ -143,6 +143,7 @@ namespace Game.Tests
 				Assert.InRange(igp.TrackNum, 1, 9);
 				Assert.Equal(igp.TrackNum.ToString(), Scene.Text("SU_POPUP_MODE_IGP(Clone)/labValueNo_"));
 				Assert.Equal(igp.Lap.ToString(), Scene.Text("SU_POPUP_MODE_IGP(Clone)/TrackInfo/Info/labLaps_"));
+				Assert.True(Scene.Find("SU_POPUP_MODE_IGP(Clone)/TrackInfo/Info/texMinimap_").GetComponent<UITexture>().mainTexture != null);
 				Assert.Equal("-", Scene.Text("SU_POPUP_MODE_IGP(Clone)/todayInfo_/labValueTodayPos_"));
 				Assert.InRange(Seconds("SU_POPUP_MODE_IGP(Clone)/EndTimer/Today") - (86400 - DateClass.Now.TimeOfDay.TotalSeconds), -2, 1);
 
@@ -224,6 +225,7 @@ namespace Game.Tests
 				Scene.Tap("Btn_ModeSelect");
 				Scene.Tap("Card_Limit", 1f);
 				Assert.Null(UIHost.FindActive("Item(Clone)[0]/Lock")); // the starter car's group
+				Assert.True(Scene.Find("Item(Clone)[0]/Tex_Icon").GetComponent<UITexture>().mainTexture != null);
 				Assert.NotNull(UIHost.FindActive("Item(Clone)[2]/Lock"));
 				Scene.Tap("Item(Clone)[2]");
 				Assert.Equal(eSubUI.SU_POPUP_LIMIT_GROUP_CAR, Scene.Sub);
