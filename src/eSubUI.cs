@@ -4,7 +4,6 @@
 public enum eSubUI
 {
     SU_NONE = 0,
-    SU_None = SU_NONE,
     SU_EFFECT_CLASSUP,
     SU_EFFECT_LEVELUP,
     SU_EFFECT_NEWCAR,

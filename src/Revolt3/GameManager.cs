@@ -555,7 +555,7 @@ namespace Revolt3
             else
             {
                 eSubUI uiType = UIManager.Instance.GetCurSubUIType();
-                if (eSubUI.SU_None != uiType)
+                if (eSubUI.SU_NONE != uiType)
                 {
                     UIManager.Instance.GetCurSubUI().OnKeyEscape();
                 }
