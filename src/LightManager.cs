@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class LightManager : MonoBehaviour
 {
-    private eLightType curLight_ = eLightType.None;
+    private eLightType curLight_ = eLightType.LT_NONE;
     private GameObject curLightObj_ = null;
 
     private Dictionary<eLightType, GameObject> lightDic_ = new Dictionary<eLightType, GameObject>();
@@ -41,7 +41,7 @@ public class LightManager : MonoBehaviour
         {
             // Hides every cached light but keeps curLight_ and curLightObj_. A later call with
             // that same type then goes through the early return above and re-enables it.
-            case eLightType.None:
+            case eLightType.LT_NONE:
                 {
                     foreach(KeyValuePair<eLightType, GameObject> _dic in lightDic_)
                     {

@@ -1,11 +1,10 @@
 /// <summary>
-/// The scene lights. Each name but None is its prefab under Resources/Light/; a track's light is
+/// The scene lights. Each name but LT_NONE is its prefab under Resources/Light/; a track's light is
 /// "LT_" + its eMapNameType name.
 /// </summary>
 public enum eLightType
 {
-    None = 0,
-    LT_NONE = None,
+    LT_NONE = 0,
     LT_LOBBY,
     LT_TownAlley,
     LT_TownAlleySunset,
