@@ -1,10 +1,9 @@
 /// <summary>
-/// The upgradable parts of a car and its class-up. Body and Engine both name the operation part.
+/// The upgradable parts of a car and its class-up. Body is the operation part.
 /// </summary>
 public enum ePartsType
 {
     Body = 0,
-    Engine = Body,
     Control,
     Tire,
     ClassUp,

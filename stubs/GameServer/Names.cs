@@ -51,7 +51,7 @@ namespace GameServer
 		public static readonly string[] TicketType = { "Battery", "Ticket", "Token" };
 		public static readonly string[] RewardType = { "NONE", "Coin", "Gem", "BP", "LP", "XP", "Item" };
 		public static readonly string[] ShopType = { "ReceiptList", "CoinShop", "GemShop", "BPShop", "AfterMarket", "PackageShop", "Monthly" };
-		// ePartsType: Body and Engine both name the operation part (0).
+		// ePartsType; "Engine" is taken for the operation part (0) as well.
 		public static readonly string[] PartsType = { "Body", "Control", "Tire", "ClassUp" };
 		// eCarRankType: D 1, C 2, B 3.
 		public static readonly string[] CarRank = { "", "D", "C", "B" };

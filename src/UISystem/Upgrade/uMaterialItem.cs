@@ -86,7 +86,7 @@ namespace UISystem.Upgrade
             int num3 = (int)(this.position_ - 1);
             BaseStep baseStep;
             CarTableData selectedCarTableData = GameManager.Instance.UserData.SelectedCarTableData;
-            if (this.type_ == ePartsType.Engine)
+            if (this.type_ == ePartsType.Body)
             {
                 baseStep = selectedCarTableData.OperationStepData;
                 if (selectedCarTableData.operationStep[num3] == 1)
