@@ -20,7 +20,7 @@ public class GoogleAnalyticsManager : MonoBehaviour
             return;
         }
 
-        GameObject refObj = Instantiate(m_GoogleAnalytics) as GameObject;
+        GameObject refObj = Instantiate(m_GoogleAnalytics);
         if (refObj != null)
         {
             m_GA = refObj.GetComponent<GoogleAnalyticsV4>();

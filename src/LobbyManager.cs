@@ -104,7 +104,7 @@ public class LobbyManager : MonoBehaviour
             ui3dMainCarObj_ = BundleMgr.Ins.LoadAsset(Constants.ResourcePath.UI3DMainCar, typeof(GameObject)) as GameObject;
             // The loaded asset is only a template; the scene gets a copy, and the field is
             // overwritten so only the instance is kept.
-            ui3dMainCarObj_ = Instantiate(ui3dMainCarObj_) as GameObject;
+            ui3dMainCarObj_ = Instantiate(ui3dMainCarObj_);
             ui3dMainCarObj_.transform.parent = this.transform;
             ui3dMainCarObj_.transform.position = Values.vector3Zero_;
 
@@ -123,7 +123,7 @@ public class LobbyManager : MonoBehaviour
             }
 
             GameObject _floor = BundleMgr.Ins.LoadAsset(Constants.ResourcePath.LobbyBG, typeof(GameObject)) as GameObject;
-            floorObj_ = Instantiate(_floor) as GameObject;
+            floorObj_ = Instantiate(_floor);
             // The floor is parented under the main car object, so this block assumes
             // ui3dMainCarObj_ was created first; it is, because the block above runs whenever that
             // field is still null.
@@ -169,7 +169,7 @@ public class LobbyManager : MonoBehaviour
         if (ObjRes != null)
         {
             GameObject _showroomCar = ObjRes as GameObject;
-            _showroomCar = Instantiate(_showroomCar) as GameObject;
+            _showroomCar = Instantiate(_showroomCar);
             _showroomCar.transform.parent = this.transform;
             _showroomCar.transform.position = Values.vector3Zero_;
         }
