@@ -98,8 +98,6 @@ public class OutCircleBlur : ImageEffectBase
             return;
         }
 
-        float fCmpOldValue = 0f, fCmpNewValue = 0f;
-
         float fOffsetX = 0.5f;
         float fOffsetY = 0.5f;
 
@@ -132,15 +130,11 @@ public class OutCircleBlur : ImageEffectBase
                 fIgnoreRadius = cCPB.UseNitro ? GetIgnoreRadiusNitro : GetIgnoreRadiusNormal;
 
                 // The lerp runs from the current value to the target, so it eases both ways.
-                fCmpOldValue = m_CurIgnoreRadius;
-                fCmpNewValue = fIgnoreRadius;
-                fIgnoreRadius = m_CurIgnoreRadius = Mathf.Lerp(fCmpOldValue, fCmpNewValue, fGap);
+                fIgnoreRadius = m_CurIgnoreRadius = Mathf.Lerp(m_CurIgnoreRadius, fIgnoreRadius, fGap);
             }
         }
 
-        fCmpOldValue = m_CurStrength;
-        fCmpNewValue = fStrength;
-        fStrength = m_CurStrength = Mathf.Lerp(fCmpOldValue, fCmpNewValue, fGap);
+        fStrength = m_CurStrength = Mathf.Lerp(m_CurStrength, fStrength, fGap);
 
         SetShaderInfo(fOffsetX, fOffsetY, fStrength, fIgnoreRadius);
     }
