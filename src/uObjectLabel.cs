@@ -63,48 +63,48 @@ public class uObjectLabel : MonoBehaviour
 		// 복제할 Label위치 구하기
 		Vector3 l_pos = copyLab_.transform.localPosition;
 		// processedText includes NGUI's wrapping, so the position is found again after the wrap.
-		string l_tempLab = oriLab_.processedText;
-		objIndex_ = l_tempLab.IndexOf(_str);
+		string l_text = oriLab_.processedText;
+		objIndex_ = l_text.IndexOf(_str);
 		if (objIndex_ < 0) {
 			objTra_.gameObject.SetActive(false);
 			return;
 		}
-		int l_temp = l_tempLab.Substring(0, objIndex_).LastIndexOf('\n');
-		int l_lines = l_tempLab.Substring(0, objIndex_).Split('\n').Length - 1;
-		l_tempLab = oriLab_.processedText.Substring(l_temp + 1);
+		int l_lastBreak = l_text.Substring(0, objIndex_).LastIndexOf('\n');
+		int l_lines = l_text.Substring(0, objIndex_).Split('\n').Length - 1;
+		l_text = oriLab_.processedText.Substring(l_lastBreak + 1);
 		// Each line break before the string drops the copy down one line.
-		if (l_temp > -1) { l_pos.y -= copyLab_.localSize.y * l_lines; }
-		copyLab_.text = l_tempLab;
+		if (l_lastBreak > -1) { l_pos.y -= copyLab_.localSize.y * l_lines; }
+		copyLab_.text = l_text;
 		l_pos.x += (oriLab_.localSize.x - copyLab_.localSize.x) * 0.5f;
 
 		// 복제할 Label에 텍스트 입력, 위치조절
 		copyLab_.transform.localPosition = l_pos;
-		objIndex_ = l_tempLab.IndexOf(_str);
+		objIndex_ = l_text.IndexOf(_str);
 		objIndex_ += _str.Length;
-		 int l_str = l_tempLab.IndexOf('\n');
+		 int l_firstBreak = l_text.IndexOf('\n');
 		// 줄바꿈한 곳에서는 좌상단을 기준으로 위치계산.
-		if (l_str >= 0) {
+		if (l_firstBreak >= 0) {
 			copyLab_.pivot = UIWidget.Pivot.Top;
-			copyLab_.text = l_tempLab.Substring(0, l_str);
+			copyLab_.text = l_text.Substring(0, l_firstBreak);
 			copyLab_.MakePixelPerfect();
 		}
 		copyLab_.pivot = UIWidget.Pivot.TopLeft;
-		copyLab_.text = l_tempLab.Substring(0, objIndex_);
+		copyLab_.text = l_text.Substring(0, objIndex_);
 
 		// 왼쪽(기준 문자열 시작부분에) 오브젝트 위치를 조절하고 맞지 않는 부분을 중앙정렬시킴.
-		Vector3 l_Tpos = objTra_.localPosition;
-		l_Tpos.x = l_pos.x + copyLab_.localSize.x;
+		Vector3 l_objPos = objTra_.localPosition;
+		l_objPos.x = l_pos.x + copyLab_.localSize.x;
 		var l_maxPosX = oriLab_.transform.localPosition.x + oriLab_.localSize.x - objSize_;
 		// If the object would overflow the label's right edge, the object and the label are each
 		// moved left by half of the overflow.
-		if (l_Tpos.x > l_maxPosX) {
-			var l_addPos = (l_Tpos.x - l_maxPosX) * 0.5f;
-			l_Tpos.x -= l_addPos;
-			var l_pos2 = oriLab_.transform.localPosition;
-			l_pos2.x -= l_addPos;
-			oriLab_.transform.localPosition = l_pos2;
+		if (l_objPos.x > l_maxPosX) {
+			var l_addPos = (l_objPos.x - l_maxPosX) * 0.5f;
+			l_objPos.x -= l_addPos;
+			var l_labPos = oriLab_.transform.localPosition;
+			l_labPos.x -= l_addPos;
+			oriLab_.transform.localPosition = l_labPos;
 		}
-		l_Tpos.y += l_pos.y;
-		objTra_.localPosition = l_Tpos;
+		l_objPos.y += l_pos.y;
+		objTra_.localPosition = l_objPos;
 	}
 }
