@@ -72,7 +72,7 @@ public class Lightning : MonoBehaviour
 		lineRenderer_.SetVertexCount (vertexCount);
 		lineRenderer_.SetWidth (lightningStartWidth, lightningEndWidth);
 
-		Vector3 o = startPoint;
+		Vector3 prevPos = startPoint;
 		Vector3 curPos = Vector3.zero;
 		// Per-vertex step toward the end point; successive random offsets accumulate on top of it.
 		float xDistanceSec = (endPoint_.x - startPoint.x) / vertexCount;
@@ -84,12 +84,12 @@ public class Lightning : MonoBehaviour
 		{
 			// Each vertex starts from the previous one, adds one step and a random offset of up to
 			// maxDeviate_, so the path wanders rather than following a straight line.
-			curPos.x = UnityEngine.Random.Range(o.x - maxDeviate_ + xDistanceSec, o.x + maxDeviate_ + xDistanceSec);
-			curPos.y = UnityEngine.Random.Range(o.y - maxDeviate_ + yDistanceSec, o.y + maxDeviate_ + yDistanceSec);
-			curPos.z = UnityEngine.Random.Range(o.z - maxDeviate_ + zDistanceSec, o.z + maxDeviate_ + zDistanceSec);
+			curPos.x = UnityEngine.Random.Range(prevPos.x - maxDeviate_ + xDistanceSec, prevPos.x + maxDeviate_ + xDistanceSec);
+			curPos.y = UnityEngine.Random.Range(prevPos.y - maxDeviate_ + yDistanceSec, prevPos.y + maxDeviate_ + yDistanceSec);
+			curPos.z = UnityEngine.Random.Range(prevPos.z - maxDeviate_ + zDistanceSec, prevPos.z + maxDeviate_ + zDistanceSec);
 			
 			lineRenderer_.SetPosition (i, curPos);
-			o = curPos;
+			prevPos = curPos;
 		}
 		// The last vertex is pinned to the end point so the bolt always reaches it regardless of
 		// accumulated drift.

@@ -60,12 +60,12 @@ public class uPageIndicator : MonoBehaviour
 		objPos_ = Values.vector3Zero_;
 		for (var i = 0; i < _pageSize; ++i) {
 			// Each dot is placed one dot width plus spaceSize_ after the previous one.
-			var l_ob = Instantiate(objIndicator_).transform;
-			l_ob.parent = transform;
-			l_ob.localScale = initSize_;
-			l_ob.localPosition = objPos_;
-			l_ob.gameObject.SetActive(true);
-			var l_sprite = l_ob.GetComponent<UISprite>();
+			var l_dot = Instantiate(objIndicator_).transform;
+			l_dot.parent = transform;
+			l_dot.localScale = initSize_;
+			l_dot.localPosition = objPos_;
+			l_dot.gameObject.SetActive(true);
+			var l_sprite = l_dot.GetComponent<UISprite>();
 			if (changeSprite_) {
 				l_sprite.spriteName = offSpriteName_;
 			}
