@@ -117,18 +117,18 @@ public class CarCaptureTool : MonoBehaviour
         {
 			if (sprites [i].spriteName == search)
 			{
-				string str = sprites[i].cachedTransform.name + "/";
+				string path = sprites[i].cachedTransform.name + "/";
 
-				Transform tr = sprites[i].cachedTransform.parent;
+				Transform ancestor = sprites[i].cachedTransform.parent;
 				// The path is built from the object up to the root, so it reads in reverse order,
 				// child first.
-				while (tr != null)
+				while (ancestor != null)
 				{
-					str += tr.name + "/";
-					tr = tr.parent;
+					path += ancestor.name + "/";
+					ancestor = ancestor.parent;
 				}
 				
-				Debug.Log("SearchSprite : " + (sprites[i].atlas != null ? sprites[i].atlas.name : "") + "/" + sprites[i].spriteName + " -> " + str);
+				Debug.Log("SearchSprite : " + (sprites[i].atlas != null ? sprites[i].atlas.name : "") + "/" + sprites[i].spriteName + " -> " + path);
 			}
 		}
     }
@@ -151,16 +151,16 @@ public class CarCaptureTool : MonoBehaviour
 
 			if (sprites [i].atlas.name == search)
 			{
-				string str = sprites[i].cachedTransform.name + "/";
+				string path = sprites[i].cachedTransform.name + "/";
 				
-				Transform tr = sprites[i].cachedTransform.parent;
-				while (tr != null)
+				Transform ancestor = sprites[i].cachedTransform.parent;
+				while (ancestor != null)
 				{
-					str += tr.name + "/";
-					tr = tr.parent;
+					path += ancestor.name + "/";
+					ancestor = ancestor.parent;
 				}
 				
-				Debug.Log("SearchAtlas : " + sprites[i].atlas.name + "/" + sprites[i].spriteName + " -> " + str);
+				Debug.Log("SearchAtlas : " + sprites[i].atlas.name + "/" + sprites[i].spriteName + " -> " + path);
 			}
 		}
 	}
@@ -179,16 +179,16 @@ public class CarCaptureTool : MonoBehaviour
 		{
 			if (labels [i].StringTableID == search)
 			{
-				string str = labels[i].cachedTransform.name + "/";
+				string path = labels[i].cachedTransform.name + "/";
 				
-				Transform tr = labels[i].cachedTransform.parent;
-				while (tr != null)
+				Transform ancestor = labels[i].cachedTransform.parent;
+				while (ancestor != null)
 				{
-					str += tr.name + "/";
-					tr = tr.parent;
+					path += ancestor.name + "/";
+					ancestor = ancestor.parent;
 				}
 				
-				Debug.Log("SearchSprite : " + labels[i].StringTableID + " -> " + str);
+				Debug.Log("SearchSprite : " + labels[i].StringTableID + " -> " + path);
 			}
 		}
 	}
