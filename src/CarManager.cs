@@ -252,7 +252,7 @@ public class CarManager : MonoBehaviour
                 }
 
                 // Only the slot 1 car is the boss, and only on a campaign boss stage.
-                bool IsBoss = (IsBossStage && Index.Equals(1)) ? true : false;
+                bool IsBoss = IsBossStage && Index.Equals(1);
                 // In replay the recorded joint id is reused per line, so rebuilding a race keeps
                 // the same cars.
                 int iCarJointTableID = ReplayMgr.Ins.IsReplayMode_ ? ReplayMgr.Ins.GetAiCarIndex(i) : GetCarPartsJointIndex(cCarGroupTable, Index);
@@ -592,7 +592,7 @@ public class CarManager : MonoBehaviour
         // Wait Physics Update
         yield return new WaitForFixedUpdate();
 
-        Data.RV3_AICarSettingTable cCarSettingTable = null;
+        Data.RV3_AICarSettingTable cCarSettingTable;
         // Player cars use fixed setting ids picked by body type. Any body type other than Onroad
         // or Buggy falls to the monster setting.
         switch (eCarBodyType)
@@ -661,7 +661,6 @@ public class CarManager : MonoBehaviour
     {
         // The group's AI data is 1-based, while lines are 0-based.
         int iIndex = iLine + 1; // AI 번호 (1~3), 라인 (0~3)
-        int CarIndex = iJointTableID;
 
         Data.RV3_AICarSettingTable cCarSettingTable = null;
         // With no group table the setting fetched here is never used. aiInfo then stays unset, and
@@ -671,7 +670,7 @@ public class CarManager : MonoBehaviour
             cCarSettingTable = Data.DataManager.GetRV3_AICarSettingTable(myOnroadAI);
         }
 
-        Data.RV3_CarJointTable cCarJointTable = Data.DataManager.GetRV3_CarJointTable(CarIndex);
+        Data.RV3_CarJointTable cCarJointTable = Data.DataManager.GetRV3_CarJointTable(iJointTableID);
         if (cCarJointTable == null)
             yield break;
 
@@ -739,7 +738,7 @@ public class CarManager : MonoBehaviour
 
         if (!ReplayMgr.Ins.IsReplayMode_)
         {
-            ReplaySet _replayAISet = new ReplaySet(cCarTableData, false, CarIndex);
+            ReplaySet _replayAISet = new ReplaySet(cCarTableData, false, iJointTableID);
             cCarController.replaySet_ = _replayAISet;
             ReplayMgr.Ins.SetCarInfo(_replayAISet, iLine);
         }
@@ -879,27 +878,26 @@ public class CarManager : MonoBehaviour
 
 	public void SetRaceItemLevel(int[] Group, ref int[] Levels)
 	{
-		int _value = 0;
 		// Each upgrade group level is copied to every item in that group. Group needs at least 3
 		// entries, and only the items written here are set.
-		_value = Group[0];
-		Levels[(int)eCarRaceItem.고출력] = _value;
-		Levels[(int) eCarRaceItem.가속놀이]		= _value;
-		Levels[(int) eCarRaceItem.전복방지]		= _value;
+		int groupLevel = Group[0];
+		Levels[(int)eCarRaceItem.고출력] = groupLevel;
+		Levels[(int) eCarRaceItem.가속놀이]		= groupLevel;
+		Levels[(int) eCarRaceItem.전복방지]		= groupLevel;
 
 
-		_value = Group[1];
-		Levels[(int) eCarRaceItem.핸들링]		= _value;
-		Levels[(int) eCarRaceItem.핸들러] 		= _value;
-		Levels[(int) eCarRaceItem.바디]			= _value;
+		groupLevel = Group[1];
+		Levels[(int) eCarRaceItem.핸들링]		= groupLevel;
+		Levels[(int) eCarRaceItem.핸들러] 		= groupLevel;
+		Levels[(int) eCarRaceItem.바디]			= groupLevel;
 
-		_value = Group[2];
-		Levels[(int) eCarRaceItem.충격방지춤]	= _value;
-		Levels[(int) eCarRaceItem.클러치]		= _value;
-		Levels[(int) eCarRaceItem.연료]			= _value;
+		groupLevel = Group[2];
+		Levels[(int) eCarRaceItem.충격방지춤]	= groupLevel;
+		Levels[(int) eCarRaceItem.클러치]		= groupLevel;
+		Levels[(int) eCarRaceItem.연료]			= groupLevel;
 
 		// These two items also take group 2's level.
-		Levels[(int) eCarRaceItem.강인함]		= _value;
-		Levels[(int) eCarRaceItem.서스펜션]		= _value;
+		Levels[(int) eCarRaceItem.강인함]		= groupLevel;
+		Levels[(int) eCarRaceItem.서스펜션]		= groupLevel;
 	}
 }
