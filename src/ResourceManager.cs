@@ -237,8 +237,7 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
 
-        GameObject pathObj = Instantiate(_obj) as GameObject;
-        return pathObj;
+        return Instantiate(_obj) as GameObject;
     }
 
     public StartLine LoadStartLine(string _pathName, eDirectionType _direction = eDirectionType.Normal)
@@ -346,8 +345,7 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
 
-        GameObject obj = Instantiate(_obj) as GameObject;
-        return obj;
+        return Instantiate(_obj) as GameObject;
 
     }
 
@@ -511,8 +509,7 @@ public class ResourceManager : MonoBehaviour
         // In this method and the car loaders, the bundle is unloaded before Instantiate, the
         // reverse of the map loaders. The prefab reference _obj is used after the unload.
         BundleMgr.UnloadAssetBundle(tmpPath_, true);
-        GameObject obj = Instantiate(_obj) as GameObject;
-        return obj;
+        return Instantiate(_obj) as GameObject;
     }
 
     public GameObject LoadLight(eLightType _type)
@@ -526,8 +523,7 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
 
-        GameObject obj = Instantiate(_obj) as GameObject;
-        return obj;
+        return Instantiate(_obj) as GameObject;
     }
 
     public GameObject LoadCamera(eCameraType _type)
@@ -541,8 +537,7 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
 
-        GameObject obj = Instantiate(_obj) as GameObject;
-        return obj;
+        return Instantiate(_obj) as GameObject;
     }
 
     #endregion
@@ -553,8 +548,7 @@ public class ResourceManager : MonoBehaviour
 
     public GameObject GetCarBody(string _name)
     {
-        GameObject obj = null;
-        obj = LoadCarBody(_name);
+        GameObject obj = LoadCarBody(_name);
 
         if (obj != null)
             obj.name = _name;
@@ -573,8 +567,7 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
         BundleMgr.UnloadAssetBundle(tmpPath_, true);
-        GameObject obj = Instantiate(_obj) as GameObject;
-        return obj;
+        return Instantiate(_obj) as GameObject;
     }
 
     public IEnumerator LoadCarBodyAsync(string _name, DelegateCallback<GameObject> _callback)
@@ -670,8 +663,7 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
         BundleMgr.UnloadAssetBundle(tmpPath_, true);
-        GameObject obj = Instantiate(_obj) as GameObject;
-        return obj;
+        return Instantiate(_obj) as GameObject;
     }
 
     public void ReleaseCarFrame(GameObject _obj)
@@ -735,8 +727,7 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
         BundleMgr.UnloadAssetBundle(tmpPath_, true);
-        GameObject obj = Instantiate(_obj) as GameObject;
-        return obj;
+        return Instantiate(_obj) as GameObject;
     }
 
     public void ReleaseCarOperation(GameObject _obj)
@@ -799,8 +790,7 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
         BundleMgr.UnloadAssetBundle(tmpPath_, true);
-        GameObject obj = Instantiate(_obj) as GameObject;
-        return obj;
+        return Instantiate(_obj) as GameObject;
     }
 
     /// <summary>
@@ -864,8 +854,7 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
         BundleMgr.UnloadAssetBundle(tmpPath_, true);
-        GameObject obj = Instantiate(_obj) as GameObject;
-        return obj;
+        return Instantiate(_obj) as GameObject;
     }
 
     public void ReleaseCarWheel(GameObject _obj)
@@ -1027,8 +1016,7 @@ public class ResourceManager : MonoBehaviour
             return null;
         }
 
-        GameObject obj = Instantiate(_obj) as GameObject;
-        return obj;
+        return Instantiate(_obj) as GameObject;
     }
     #endregion
     #endregion
