@@ -1,6 +1,6 @@
 -- The game's static data: schema and rows of every RV3_ table, built into the SQLite database at load.
 
--- meta helper fragment: strings table, string enums, languages, nations, word filter, tips,
+-- Strings table, string enums, languages, nations, word filter, tips,
 -- scenarios, global weights, attendance and achievements, and their English strings (ids 40000-49999).
 
 -- Strings by ID and Language (the engine's SystemLanguage number: English 10, Korean 23); rows in English only.
@@ -136,7 +136,7 @@ INSERT INTO RV3_ScenarioLevelTable VALUES (3, 102);
 INSERT INTO RV3_ScenarioLevelTable VALUES (5, 103);
 INSERT INTO RV3_ScenarioLevelTable VALUES (7, 104);
 
--- Global weights by id (the constants class names them; see meta_ids.md).
+-- Global weights by id (the constants class names them).
 CREATE TABLE RV3_GlobalWeightTable_REAL (ID INTEGER, Value REAL);
 INSERT INTO RV3_GlobalWeightTable_REAL VALUES (1, 0.5); -- RaceAssistanceAngleRate
 INSERT INTO RV3_GlobalWeightTable_REAL VALUES (2, 1.0); -- RaceAssistanceDelayTime
@@ -218,7 +218,7 @@ INSERT INTO RV3_AchieveTable VALUES (4, 'Own 3 cars', 1, 'achievement_car_3', 3,
 INSERT INTO RV3_AchieveTable VALUES (5, 'Own 5 cars', 1, 'achievement_car_5', 5, 2, 20, 40005);
 INSERT INTO RV3_AchieveTable VALUES (6, 'Own 10 cars', 1, 'achievement_car_10', 10, 3, 40, 40006);
 
--- English strings of this fragment.
+-- English strings of the ids above.
 INSERT INTO RV3_StringTable VALUES (40001, 10, 'Rising Star');
 INSERT INTO RV3_StringTable VALUES (40002, 10, 'Seasoned Racer');
 INSERT INTO RV3_StringTable VALUES (40003, 10, 'Track Legend');
@@ -231,7 +231,7 @@ INSERT INTO RV3_StringTable VALUES (40103, 10, 'Tip: Battery refills over time. 
 INSERT INTO RV3_StringTable VALUES (40104, 10, 'Tip: Collect car kits to build new cars.');
 INSERT INTO RV3_StringTable VALUES (40105, 10, 'Tip: Tap the screen at the start for a start boost.');
 
--- modes helper fragment: tracks, campaign and limit stages, limit groups, modes, WGP and
+-- Tracks, campaign and limit stages, limit groups, modes, WGP and
 -- multiplayer rewards, nitro charge steps, daily challenges, user level-ups, AI car groups,
 -- AI settings and AI item-use probabilities, and their English strings (ids 30000-39999).
 -- Enum columns are stored as the enum's number (see src/MyData/Data/e*.cs).
@@ -272,7 +272,7 @@ INSERT INTO RV3_AIItemUseProbTable VALUES (2, 'Normal', 4.0, 0.4, 0.2, 0.12, 0.4
 INSERT INTO RV3_AIItemUseProbTable VALUES (3, 'Hard', 2.5, 0.6, 0.3, 0.18, 0.6, 0.3, 0.18, 0.48, 0.6, 0.3, 0.18, 0.36, 0.36, 0.36, 0.36, 0.36, 0.42, 0.48, 0.6);
 
 -- AI car groups: 1 tutorial, chapter c: c1 onroad, c2 offroad, c3 middle boss, c4 boss (slot 1 is the boss),
--- 41/42 limit onroad/offroad, 51-53 WGP D/C/B. Joints are the cars helper's joint ids.
+-- 41/42 limit onroad/offroad, 51-53 WGP D/C/B. Joints are RV3_CarJointTable ids.
 CREATE TABLE RV3_AICarGroupTable (ID INTEGER, AICarCount INTEGER, AICarPartsJoint1 INTEGER, AICarSetting1 INTEGER, AIItemSetting1 INTEGER, AICarPartsJoint2 INTEGER, AICarSetting2 INTEGER, AIItemSetting2 INTEGER, AICarPartsJoint3 INTEGER, AICarSetting3 INTEGER, AIItemSetting3 INTEGER, AICarPartsJoint4 INTEGER, AICarSetting4 INTEGER, AIItemSetting4 INTEGER, AICarPartsJoint5 INTEGER, AICarSetting5 INTEGER, AIItemSetting5 INTEGER, AICarPartsJoint6 INTEGER, AICarSetting6 INTEGER, AIItemSetting6 INTEGER, AICarPartsJoint7 INTEGER, AICarSetting7 INTEGER, AIItemSetting7 INTEGER, AICarPartsJoint8 INTEGER, AICarSetting8 INTEGER, AIItemSetting8 INTEGER, AICarPartsJoint9 INTEGER, AICarSetting9 INTEGER, AIItemSetting9 INTEGER);
 INSERT INTO RV3_AICarGroupTable VALUES (1, 4, 1102, 101, 1, 1105, 301, 1, 1107, 201, 1, 1101, 101, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0); -- tutorial: slot 4 is the player (LoadTutorialCar)
 INSERT INTO RV3_AICarGroupTable VALUES (11, 3, 1101, 101, 1, 1102, 101, 1, 1101, 101, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0); -- chapter 1 onroad
@@ -500,7 +500,7 @@ INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (30210, 10, 'Crusher'); 
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (30211, 10, 'Goliath'); -- AI name 303
 INSERT INTO RV3_StringTable (ID, Language, Desc) VALUES (30212, 10, 'Titan'); -- AI name 304
 
--- cars helper fragment: car bodies, joints, decals, class upgrades, items, item sets, gacha,
+-- Car bodies, joints, decals, class upgrades, items, item sets, gacha,
 -- shops and goods, VIP levels, boosters, and their English strings (ids 20000-29999).
 
 CREATE TABLE RV3_CarBodyTable (ID INTEGER, BodyType INTEGER, CarBodyName INTEGER, CarBodyIcon TEXT, CarGrade INTEGER, BodyStartGrade INTEGER, BodyEndGrade INTEGER, CarKitID INTEGER, CarKitValue INTEGER, DecalGroup INTEGER);
