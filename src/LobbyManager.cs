@@ -198,8 +198,8 @@ public class LobbyManager : MonoBehaviour
         int _newCarJointID = GameManager.Instance.UserData.fullKitList_[0].CarJointID;
         NetworkManager.Instance.GetNewCar(GameManager.Instance.UserData.fullKitList_[0].BodyTable.ID, delegate()
         {
-            UISystem.NewCarValue _pkNewCarVal = new UISystem.NewCarValue(true, _newCarJointID);
-            UISystem.UIManager.Instance.OpenSubUI(eSubUI.SU_SCENARIO_NEWCAR, _pkNewCarVal);
+            UISystem.NewCarValue _newCarValue = new UISystem.NewCarValue(true, _newCarJointID);
+            UISystem.UIManager.Instance.OpenSubUI(eSubUI.SU_SCENARIO_NEWCAR, _newCarValue);
         });
 
         return true;
