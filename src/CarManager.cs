@@ -754,8 +754,8 @@ public class CarManager : MonoBehaviour
         if (isAiCollisionEnable == false)
             cCarController.IsAiCollistionEnable = true;
 
-        AICollision AICollision = goCar.GetComponentInChildren<AICollision>();
-        AICollision.Setting(aiInfo.CarSetting);
+        AICollision aiCollision = goCar.GetComponentInChildren<AICollision>();
+        aiCollision.Setting(aiInfo.CarSetting);
         cCarController.IsAiCollistionEnable = isAiCollisionEnable;
 
         // Wait Physics Update

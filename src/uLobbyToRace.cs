@@ -82,8 +82,8 @@ public override IEnumerator OnOpen(UIValueBase _value)
     #region PrivateFunc
     IEnumerator Init_Coroutine()
     {
-        int trackId_ = value_.trackID_;
-        MyData.Data.RV3_TrackTable l_TrackTable = DataManager.GetRV3_TrackTable (trackId_);
+        int trackId = value_.trackID_;
+        MyData.Data.RV3_TrackTable l_TrackTable = DataManager.GetRV3_TrackTable (trackId);
         loadingBG_.Set(l_TrackTable.TrackType);
 
 
@@ -154,7 +154,7 @@ public override IEnumerator OnOpen(UIValueBase _value)
 
         // Terrain has to finish loading before the cars load and before GetCamShape is checked
         // below.
-        yield return StartCoroutine(MapManager.Instance.LoadTerrain(trackId_, value_.raceMode_, value_.GameMode_, value_.stageID_, false ));
+        yield return StartCoroutine(MapManager.Instance.LoadTerrain(trackId, value_.raceMode_, value_.GameMode_, value_.stageID_, false ));
 
         yield return new WaitForEndOfFrame();
 
