@@ -20,11 +20,7 @@ namespace Revolt3
 		public enum HttpResult
 		{
 			Success = 0,
-			HR_SUCCESS = Success,
-			HTTP_SUCCESS = Success,
-			OK = Success,
 			HTTP_RESULT_OK = Success,
-			HTTPRESULT_TRUE = Success,
 
 			ERR_NETWORK = -1,
 

@@ -263,7 +263,7 @@ namespace UISystem
         }
         void CallbackUpload(NetworkManager.HttpResult _err, string _ErrorMsg = "")
         {
-            if (_err == NetworkManager.HttpResult.HTTPRESULT_TRUE)
+            if (_err == NetworkManager.HttpResult.Success)
             {   //.결과창
                 AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_ShareFB, Constants.Ananlytics.Label_Lobby, Constants.Ananlytics.Value_Count);
 

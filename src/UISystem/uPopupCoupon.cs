@@ -25,7 +25,7 @@ namespace UISystem
 
 		public void ResultEventCoupon(Revolt3.NetworkManager.HttpResult result, JSONObject json)
 		{
-			if (result == Revolt3.NetworkManager.HttpResult.OK) {
+			if (result == Revolt3.NetworkManager.HttpResult.Success) {
 				Debug.Log("OnSuccessEventCoupon()");
 
 				UIManager.Instance.CloseSubUI(() =>

@@ -48,7 +48,7 @@ namespace UISystem {
 
 		private void ReceiveWGPInfo(NetworkManager.HttpResult _err, JSONObject _json)
 		{
-			if(_err == NetworkManager.HttpResult.OK){
+			if(_err == NetworkManager.HttpResult.Success){
 				GPMgr.Instance.WGPInfo_.FromJsonObject(_json);
 				OpenSubUI();
 			}

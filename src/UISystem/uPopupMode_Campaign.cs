@@ -211,7 +211,7 @@ namespace UISystem
 
 		private void ReceiveCampaignRaceStart(NetworkManager.HttpResult _err, Boomlagoon.JSON.JSONObject _json)
 		{
-			if (_err == NetworkManager.HttpResult.OK)
+			if (_err == NetworkManager.HttpResult.Success)
 			{
 				string strLabel = Constants.Ananlytics.Label_StagePlay + "_" + campaignValue_.chapterID_.ToString() + "_" + campaignValue_.stageNum_.ToString();
 				AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_CampaignMode, strLabel, Constants.Ananlytics.Value_Count);

@@ -146,7 +146,7 @@ namespace UISystem
 
 		private void ReceiveIGPRaceStart(NetworkManager.HttpResult _err, JSONObject _json)
 		{
-			if (_err == NetworkManager.HttpResult.OK)
+			if (_err == NetworkManager.HttpResult.Success)
 			{
 				GameManager.Instance.UserData.FromJsonObjectUserData(_json);
 				GameManager.Instance.UserData.FromJsonObjectBattery(_json);
@@ -190,7 +190,7 @@ namespace UISystem
 		}
 
 		private void ReceiveIGPInfo(NetworkManager.HttpResult _err, JSONObject _json) {
-			if (_err == NetworkManager.HttpResult.OK) {
+			if (_err == NetworkManager.HttpResult.Success) {
 				GPMgr.Instance.IGPInfo_.FromJsonObject(_json);
 				IsSendInfo_ = false;
 				SetInfo();

@@ -191,7 +191,7 @@ namespace UISystem
 
 		private void ReceiveWGPRaceStart(NetworkManager.HttpResult _err, JSONObject _json)
 		{
-			if (_err == NetworkManager.HttpResult.OK)
+			if (_err == NetworkManager.HttpResult.Success)
 			{
 				AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_WGPMode, Constants.Ananlytics.Label_StagePlay, Constants.Ananlytics.Value_Count);
 				AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_WGPMode, Constants.Ananlytics.Label_TotalPlay, Constants.Ananlytics.Value_Count);
@@ -247,7 +247,7 @@ namespace UISystem
 		}
 
 		private void ReceiveWGPInfo(NetworkManager.HttpResult _err, JSONObject _json) {
-			if (_err == NetworkManager.HttpResult.OK) {
+			if (_err == NetworkManager.HttpResult.Success) {
 				GPMgr.Instance.WGPInfo_.FromJsonObject(_json);
 				SetInfo();
 			} else {

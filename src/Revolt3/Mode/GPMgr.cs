@@ -248,7 +248,7 @@ namespace Revolt3.Mode
 
 		private void ReceiveWGPRaceEnd( NetworkManager.HttpResult _err, Boomlagoon.JSON.JSONObject _json )
 		{
-			if ( _err == NetworkManager.HttpResult.HR_SUCCESS )
+			if ( _err == NetworkManager.HttpResult.Success )
 			{
 				// The old rank and time are captured before FromJsonObject overwrites them with
 				// the new values.
@@ -363,7 +363,7 @@ namespace Revolt3.Mode
 
 		private void ReceiveIGPRaceEnd( NetworkManager.HttpResult _err, Boomlagoon.JSON.JSONObject _json )
 		{
-			if ( _err == NetworkManager.HttpResult.HR_SUCCESS )
+			if ( _err == NetworkManager.HttpResult.Success )
 			{
 				// Read before FromJsonObject replaces today's rank and best time.
 				Result_.MyOldRank = IGPInfo_.TodayPos;

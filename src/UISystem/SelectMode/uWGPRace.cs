@@ -99,7 +99,7 @@ namespace UISystem.SelectMode
 		private void ReceiveWGPInfo(Revolt3.NetworkManager.HttpResult _err, Boomlagoon.JSON.JSONObject _json)
 		{
 			// The season info is stored before the sub UI opens, so the popup reads fresh data.
-			if (_err == Revolt3.NetworkManager.HttpResult.HTTP_RESULT_OK)
+			if (_err == Revolt3.NetworkManager.HttpResult.Success)
 			{
 				Revolt3.Library.Singleton<Revolt3.Mode.GPMgr>.Instance.WGPInfo_.FromJsonObject(_json);
 				OpenSubUI();

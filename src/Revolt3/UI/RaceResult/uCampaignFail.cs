@@ -138,7 +138,7 @@ namespace Revolt3.UI.RaceResult
 
 						void ReceiveCampaignRaceReStart(NetworkManager.HttpResult _err, Boomlagoon.JSON.JSONObject _json)
 						{
-									 if(_err == NetworkManager.HttpResult.HTTP_SUCCESS)
+									 if(_err == NetworkManager.HttpResult.Success)
 									 {
 												// チケット消費.
 												GameManager.Instance.UserData.FromJsonObjectUserData(_json);

@@ -169,7 +169,7 @@ namespace Revolt3.UI.RaceResult
 
 						void ReceiveCampaignRaceReStart(NetworkManager.HttpResult _err, Boomlagoon.JSON.JSONObject _json)
 						{
-									 if (_err == NetworkManager.HttpResult.HTTP_SUCCESS)
+									 if (_err == NetworkManager.HttpResult.Success)
 									 {
 												// チケット消費.
 												GameManager.Instance.UserData.FromJsonObjectUserData(_json);
@@ -269,7 +269,7 @@ namespace Revolt3.UI.RaceResult
 
 						void CallbackUpload(NetworkManager.HttpResult _err, string _ErrorMsg = "")
 						{
-									 if (_err == NetworkManager.HttpResult.HTTP_SUCCESS)
+									 if (_err == NetworkManager.HttpResult.Success)
 									 {
 												AnalyticsManager.Instance.SendEvent(
 												Constants.Ananlytics.Category_Game,
