@@ -171,7 +171,7 @@ namespace Revolt3.Car
             // 기존에 리스트에 추가되어 있지 않으면 추가.
             if (!GroundEffectList_.TryGetValue(_Name, out GroundEffect_) && _Prefab != null)
             {	
-                GroundEffect_ = Object.Instantiate(_Prefab) as GameObject;
+                GroundEffect_ = Object.Instantiate(_Prefab);
                 GroundEffect_.transform.parent = m_Tr;
                 GroundEffect_.transform.rotation = Quaternion.identity;
 

@@ -88,7 +88,7 @@ namespace Revolt3.UI.Ranking
 				}
 				else
 				{
-					GameObject l_go = GameObject.Instantiate(ItemPrefab) as GameObject;
+					GameObject l_go = GameObject.Instantiate(ItemPrefab);
 					l_go.SetActive(true);
 					l_go.transform.parent = List_Parent;
 					l_go.transform.localPosition = new Vector3(0.0f, _uiGrid.cellHeight * -i, 0.0f);
@@ -169,7 +169,7 @@ namespace Revolt3.UI.Ranking
 			// 정해진 최대갯수만큼 생성하여 리스트 칸 채우기
 			for (int i = 0; i < 7; i++)
 			{
-				GameObject l_go = GameObject.Instantiate(ItemPrefab) as GameObject;
+				GameObject l_go = GameObject.Instantiate(ItemPrefab);
 				l_go.SetActive(true);
 				l_go.name = string.Format("Slot0{0}", i + 1);
 				l_go.transform.parent = List_Parent;
