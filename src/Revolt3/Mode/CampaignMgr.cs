@@ -279,14 +279,14 @@ namespace Revolt3.Mode
 
 		}
 
-		public void ReceiveRaceResultReward( int _eer, Boomlagoon.JSON.JSONObject _json )
+		public void ReceiveRaceResultReward( int _err, Boomlagoon.JSON.JSONObject _json )
 		{
-			Result.err = _eer;
+			Result.err = _err;
 			// Release must run before the user data below is replaced so the old snapshot is taken
 			// first.
 			Result.Release( );
 
-			if ( _eer == 0 )
+			if ( _err == 0 )
 			{
 				string category = string.Empty;
 				switch (GameManager.Instance.CurrentGameMode)
@@ -343,9 +343,9 @@ namespace Revolt3.Mode
 					{
 						if ( reward[ i ].Obj.ContainsKey( "rewardtype" ) )
 						{
-							eResultRewardType eRewardType = ( eResultRewardType )System.Enum.Parse( typeof( eResultRewardType ), reward[ i ].Obj.GetString( "rewardtype" ) );
+							eResultRewardType rewardType = ( eResultRewardType )System.Enum.Parse( typeof( eResultRewardType ), reward[ i ].Obj.GetString( "rewardtype" ) );
 
-							if ( eRewardType == eResultRewardType.mainreward )
+							if ( rewardType == eResultRewardType.mainreward )
 							{
 								ResultReward rr = new ResultReward( eResultRewardType.mainreward, reward[i].Obj.GetString( "key" ), ( int )reward[i].Obj.GetNumber( "value" ) ) ;
 								// Only main and sub rewards add to TotalRewardValue; random items
@@ -354,20 +354,20 @@ namespace Revolt3.Mode
 								Result.MainReward.Add( rr );
 
 							}
-							else if ( eRewardType == eResultRewardType.subreward )
+							else if ( rewardType == eResultRewardType.subreward )
 							{
 								ResultReward rr = new ResultReward( eResultRewardType.subreward, reward[i].Obj.GetString( "key" ), ( int )reward[i].Obj.GetNumber( "value" ), 0, reward[i].Obj.GetString( "type" ) ) ;
 								Result.TotalRewardValue += rr.Value ;
 								Result.SubReward.Add( rr );
 
 							}
-							else if ( eRewardType == eResultRewardType.rndItem )
+							else if ( rewardType == eResultRewardType.rndItem )
 							{
 								ResultReward rr = new ResultReward( eResultRewardType.rndItem, reward[i].Obj.GetString( "key" ), ( int )reward[i].Obj.GetNumber( "value" ), ( int )reward[i].Obj.GetNumber( "id" ) ) ;
 								Result.RndReward.Add( rr );
 
 							}
-							else if ( eRewardType == eResultRewardType.rndbox )
+							else if ( rewardType == eResultRewardType.rndbox )
 							{
 								ResultReward rr = new ResultReward( eResultRewardType.rndbox, reward[i].Obj.GetString( "key" ), ( int )reward[i].Obj.GetNumber( "value" ), ( int )reward[i].Obj.GetNumber( "id" ) ) ;
 								Result.BoxReward.Add( rr );
@@ -378,7 +378,7 @@ namespace Revolt3.Mode
 				GameManager.Instance.UserData.Save( );
 			}
 
-			// The result screen is shown even when _eer is non-zero, with the reward lists left
+			// The result screen is shown even when _err is non-zero, with the reward lists left
 			// empty by Release.
 			if ( ( UISystem.UIManager.Instance.GetCurMainUIType() == eMainUI.MU_STAGE )&& UISystem.uStage.UI != null )
 			{
