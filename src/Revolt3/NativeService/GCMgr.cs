@@ -171,17 +171,17 @@ public class GCMgr : NativeMgr
     /// </summary>
     public override void SetLeaderboardScore(string _id, long _score, bool _add)
     {
-        long _goto = _score;
+        long _reportScore = _score;
         if(_add)
         {
             if(NativeServiceMgr.Instance.leaderboardScore_.ContainsKey(_id))
-                _goto += NativeServiceMgr.Instance.leaderboardScore_[_id];
+                _reportScore += NativeServiceMgr.Instance.leaderboardScore_[_id];
             else
                 Debug.Log("GCMgr : ERROR -> SetLeaderboardScore");
         }
 
         Log("SetLeaderboardScore -> " + _id + ", " + _score + ", " + _add);
-        GameCenterManager.ReportScore(_goto, _id);
+        GameCenterManager.ReportScore(_reportScore, _id);
     }
 
     private void OnScoreSubmitted(GK_LeaderboardResult result)
