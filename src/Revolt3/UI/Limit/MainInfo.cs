@@ -18,7 +18,6 @@ namespace Revolt3.UI.Limit
 		public void Set(Data.RV3_CampaignModeTable _Table, int _Count)
 		{
 			Data.RV3_VIPTable vipInfo			= Data.DataManager.GetRV3_VIPTable(GameManager.Instance.UserData.Vip_level);
-			var lastStage						= _Count;
 
 			
 			// Example: VIP limit 2 and _Count 1 gives icon 0 white, icon 1 gray and icon 2 hidden.
@@ -27,7 +26,7 @@ namespace Revolt3.UI.Limit
 				if(n < vipInfo.VIPLimitRetryCount)
 				{
 					goCountIcons[n].gameObject.SetActive(true);
-					if(n < lastStage)
+					if(n < _Count)
 					{
 						goCountIcons[n].color	= Constants.Col.White;
 					}
