@@ -273,14 +273,12 @@ namespace Revolt3.Car
                 {
                     if (groundMaterial_ != null && groundMaterial_.GroundEffectType == eGroundEffectType.ASPHALT)
                     {
-                        int SoundType = (int)SoundMgr.eCarSound.DRIFT_ROAD_START;
-                        AudioClip clip = SoundMgr.Instance.Play(m_AudioSource, (SoundMgr.eCarSound)SoundType);
+                        AudioClip clip = SoundMgr.Instance.Play(m_AudioSource, SoundMgr.eCarSound.DRIFT_ROAD_START);
                         soundLoopTime = Time.time + clip.length;
                     }
                     else
                     {
-                        int SoundType = (int)SoundMgr.eCarSound.GRIP_GRASS_SAND;
-                        AudioClip clip = SoundMgr.Instance.Play(m_AudioSource, (SoundMgr.eCarSound)SoundType);
+                        AudioClip clip = SoundMgr.Instance.Play(m_AudioSource, SoundMgr.eCarSound.GRIP_GRASS_SAND);
                         soundLoopTime = Time.time + clip.length;
                     }
                 }
