@@ -122,8 +122,8 @@ namespace Revolt3.UI.RaceResult
 																		}
 																		else
 																		{
-                                                                           var value2 = new uTicketCharge.Value(eGameMode.CAMPAIGN, 0);
-                                                                           UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_TICKETS_REFRESH, value2);
+                                                                           var value = new uTicketCharge.Value(eGameMode.CAMPAIGN, 0);
+                                                                           UIManager.Instance.OpenSubUI(eSubUI.SU_MSGBOX_TICKETS_REFRESH, value);
 																		}
 																		break;
 												}
@@ -203,8 +203,8 @@ namespace Revolt3.UI.RaceResult
 						public void OnClick_ExclusiveItems()
 						{
 									 OpenSubUIValue value = new OpenSubUIValue(eSubUI.SU_POPUP_EXCLUSIVE_ITEMS);
-									 uRaceToLobby.Value value2 = new uRaceToLobby.Value(new OpenSubUIValue[] { value });
-									 UIManager.Instance.OpenMainUI(eMainUI.MU_RACE_TO_LOBBY, value2);
+									 uRaceToLobby.Value lobbyValue = new uRaceToLobby.Value(new OpenSubUIValue[] { value });
+									 UIManager.Instance.OpenMainUI(eMainUI.MU_RACE_TO_LOBBY, lobbyValue);
 						}
 			}
 }

@@ -250,11 +250,11 @@ namespace Revolt3.UI.RaceResult
 									 if (GameManager.Instance.CurrentGameMode == eGameMode.CAMPAIGN)
 									 {
 												RV3_CampaignModeTable Table = GameManager.Instance.GetCurrentCampaignModeTable();
-												RV3_TrackTable TRackTable = MapManager.Instance.GetCurTrackTable();
+												RV3_TrackTable TrackTable = MapManager.Instance.GetCurTrackTable();
 												// Campaign text uses "chapter-stage" such as "2-5";
 												// limit text uses the group name and the stage
 												// number.
-												string msg = string.Format(Constants.STR.FBShare_CampaignRaceTime_Desc, Table.ChapterNum + "-" + Table.StageNum, GameManager.GetEnumString(TRackTable.MapName.ToString()), GameManager.Instance.UserData.Nickname, strLapTime);
+												string msg = string.Format(Constants.STR.FBShare_CampaignRaceTime_Desc, Table.ChapterNum + "-" + Table.StageNum, GameManager.GetEnumString(TrackTable.MapName.ToString()), GameManager.Instance.UserData.Nickname, strLapTime);
 												FaceBookMgr.Ins.UploadScreenShot(msg, CallbackUpload);
 									 }
 									 else
