@@ -154,10 +154,10 @@ namespace Revolt3
         {
             if (null == UserData)
             {
-                GameObject uTemp = GameObject.FindGameObjectWithTag(Constants.Tag.UserData);
-                if (uTemp != null)
+                GameObject userDataObject = GameObject.FindGameObjectWithTag(Constants.Tag.UserData);
+                if (userDataObject != null)
                 {
-                    UserData = uTemp.GetComponent<User.Data>();
+                    UserData = userDataObject.GetComponent<User.Data>();
                 }
             }
 
