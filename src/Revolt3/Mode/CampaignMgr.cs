@@ -286,7 +286,7 @@ namespace Revolt3.Mode
 			// first.
 			Result.Release( );
 
-			if ( _err == 0 )
+			if ( _err == ( int )NetworkManager.HttpResult.Success )
 			{
 				string category = string.Empty;
 				switch (GameManager.Instance.CurrentGameMode)

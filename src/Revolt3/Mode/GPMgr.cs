@@ -302,11 +302,11 @@ namespace Revolt3.Mode
 			{
 				Revolt3.Car.CarTableData tableData = GameManager.Instance.UserData.CarTableDataList[i];
 				// Start grade 2 counts toward class C and grade 3 toward class B.
-				if(tableData.BodyTable.BodyStartGrade.Equals(2))
+				if(tableData.BodyTable.BodyStartGrade.Equals((int)MyData.Data.eCarRankType.C))
 				{
 					++cnt_startGradeC;
 				}
-				else if(tableData.BodyTable.BodyStartGrade.Equals(3))
+				else if(tableData.BodyTable.BodyStartGrade.Equals((int)MyData.Data.eCarRankType.B))
 				{
 					++cnt_startGradeB;
 				}
