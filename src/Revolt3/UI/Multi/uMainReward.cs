@@ -61,13 +61,13 @@ namespace Revolt3.UI.Multi
 				}
 			}
 			
-			Data.RV3_MultiplayRankRewardTable[] table2	= Data.DataManager.GetRV3_MultiplayRankRewardTables();
+			Data.RV3_MultiplayRankRewardTable[] rankTable	= Data.DataManager.GetRV3_MultiplayRankRewardTables();
 			
 			// Reads the first three rank reward rows by index, so the table needs at least three
 			// rows.
 			for(int inx = 0; inx < 3; ++inx)
 			{
-				RaceEndsRewards[inx].SetInfo(table2[inx]);
+				RaceEndsRewards[inx].SetInfo(rankTable[inx]);
 			}
 			
 		}
