@@ -183,7 +183,7 @@ namespace UISystem
 
             int temp = Mathf.CeilToInt(_value * value);
 
-            return (float)temp / (float)value;
+            return (float)temp / value;
         }
     }
 }

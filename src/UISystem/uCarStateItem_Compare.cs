@@ -216,14 +216,14 @@ namespace UISystem
             {
                 if ((nowState < nextState) && type_ != StateType.ACCELERATION || (nowState > nextState) && type_ == StateType.ACCELERATION)
                 {
-                    barSlider_Plus_.value = barSlider_.value * ((float)barSlider_.foregroundWidget.width / (float)barSlider_Plus_.foregroundWidget.width);
+                    barSlider_Plus_.value = barSlider_.value * ((float)barSlider_.foregroundWidget.width / barSlider_Plus_.foregroundWidget.width);
 
                     barSlider_.value = 0;
                 }
                 else
                 {
                     
-                    barSlider_Minus_.value = barSlider_.value * ((float)barSlider_.foregroundWidget.width / (float)barSlider_Minus_.foregroundWidget.width);
+                    barSlider_Minus_.value = barSlider_.value * ((float)barSlider_.foregroundWidget.width / barSlider_Minus_.foregroundWidget.width);
 
                     barSlider_.value = 0;
                 }

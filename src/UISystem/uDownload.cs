@@ -234,7 +234,7 @@ namespace UISystem
 
                 // totalSize is never checked for zero here; this callback only fires after
                 // CheckWifiDownload saw a positive size.
-                float percent = (float)currentSize / (float)totalSize;
+                float percent = (float)currentSize / totalSize;
                 loading_.SetPercent(percent);
             }
         }

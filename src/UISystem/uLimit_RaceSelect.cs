@@ -49,7 +49,7 @@ namespace UISystem
 				}
 				else
 				{
-					GameObject l_go = GameObject.Instantiate(Prefab) as GameObject;
+					GameObject l_go = GameObject.Instantiate(Prefab);
 					l_go.SetActive(true);
 					l_go.transform.parent = Trans_Parent;
 					l_go.transform.localPosition = new Vector3(252f * i, 0f, 0f);
