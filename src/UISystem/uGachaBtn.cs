@@ -86,26 +86,26 @@ namespace UISystem
 
             RV3_DrawingTable data   = Constants.GetMyGachaTable(eDrawingType.Normal);
             DateTime now            = DateClass.Now;
-            DateTime standard       = new DateTime(GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Year,
+            DateTime refreshDay     = new DateTime(GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Year,
                                              GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Month,
                                              GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Day);
 
-            DateTime refreshDate    = new DateTime(now.Year, now.Month, now.Day);
+            DateTime today          = new DateTime(now.Year, now.Month, now.Day);
 
             // A refresh date before today means the daily reset has passed, so a draw is free now.
-            if(DateTime.Compare(standard, refreshDate) < 0)
+            if(DateTime.Compare(refreshDay, today) < 0)
                 return 0;
 
-            DateTime refreshTiem    = GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.AddMinutes(data.FreeDrawingTime); 
-            TimeSpan timspan        = refreshTiem - now;
+            DateTime nextFreeTime   = GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.AddMinutes(data.FreeDrawingTime); 
+            TimeSpan untilFree      = nextFreeTime - now;
             
-            if(GameManager.Instance.UserData.exclusiveItemInfo_.standardCount_ > 0 && timspan.TotalSeconds > 0)
-                return (long)timspan.TotalSeconds;
+            if(GameManager.Instance.UserData.exclusiveItemInfo_.standardCount_ > 0 && untilFree.TotalSeconds > 0)
+                return (long)untilFree.TotalSeconds;
 
             // With no draws left, the wait runs to next midnight. For example, at 22:30 that is
             // 5400 s.
             if(GameManager.Instance.UserData.exclusiveItemInfo_.standardCount_ < 1)
-                return (long)(refreshDate.AddDays(1) - now).TotalSeconds;
+                return (long)(today.AddDays(1) - now).TotalSeconds;
 
             return 0;
         }
@@ -118,38 +118,38 @@ namespace UISystem
         {
             RV3_DrawingTable data   = Constants.GetMyGachaTable(eDrawingType.Normal);
             DateTime now            = DateClass.Now;
-            DateTime standard       = new DateTime(GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Year,
+            DateTime refreshDay     = new DateTime(GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Year,
                                              GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Month,
                                              GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.Day);
 
-            DateTime refreshDate    = new DateTime(now.Year,
+            DateTime today          = new DateTime(now.Year,
                                            now.Month,
                                            now.Day);
 
-            if(DateTime.Compare(standard, refreshDate) < 0)
+            if(DateTime.Compare(refreshDay, today) < 0)
             {
                 GameManager.Instance.UserData.exclusiveItemInfo_.standardCount_ = data.FreeDrawingDailyCount;
                 return true;
             }
 
             // Each draw has a cooldown of FreeDrawingTime minutes after the last refresh time.
-            DateTime refreshTiem    = GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.AddMinutes(data.FreeDrawingTime); 
-            TimeSpan timspan        = refreshTiem - now;
+            DateTime nextFreeTime   = GameManager.Instance.UserData.exclusiveItemInfo_.refreshTime_Standard_.AddMinutes(data.FreeDrawingTime); 
+            TimeSpan untilFree      = nextFreeTime - now;
 
-            if(GameManager.Instance.UserData.exclusiveItemInfo_.standardCount_ > 0 && timspan.TotalSeconds > 0)
+            if(GameManager.Instance.UserData.exclusiveItemInfo_.standardCount_ > 0 && untilFree.TotalSeconds > 0)
             {
                 if(instance_ != null)
-                    instance_.Invoke("SetFreeGachaBtn", (float)timspan.TotalSeconds);
+                    instance_.Invoke("SetFreeGachaBtn", (float)untilFree.TotalSeconds);
 
                 return false;
             }
 
             if(GameManager.Instance.UserData.exclusiveItemInfo_.standardCount_ < 1)
             {
-                TimeSpan time = refreshDate.AddDays(1) - now;
+                TimeSpan untilMidnight = today.AddDays(1) - now;
               
                 if(instance_ != null)
-                    instance_.Invoke("SetFreeGachaBtn", (float)time.TotalSeconds);
+                    instance_.Invoke("SetFreeGachaBtn", (float)untilMidnight.TotalSeconds);
 
                 return false;
             }
@@ -170,25 +170,25 @@ namespace UISystem
                 return 0;
             
             RV3_DrawingTable data   = Constants.GetMyGachaTable(eDrawingType.Premium);
-            DateTime standard       = new DateTime(GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Year,
+            DateTime refreshDay     = new DateTime(GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Year,
                                              GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Month,
                                              GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Day);
 
             DateTime now            = DateClass.Now;
-            DateTime refreshDate    = new DateTime(now.Year,
+            DateTime today          = new DateTime(now.Year,
                                            now.Month,
                                            now.Day);
-            if(DateTime.Compare(standard, refreshDate) < 0)
+            if(DateTime.Compare(refreshDay, today) < 0)
                 return 0;
 
-            DateTime refreshTiem    = GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.AddMinutes(data.FreeDrawingTime);
-            TimeSpan timspan        = refreshTiem - now;
+            DateTime nextFreeTime   = GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.AddMinutes(data.FreeDrawingTime);
+            TimeSpan untilFree      = nextFreeTime - now;
 
-            if(GameManager.Instance.UserData.exclusiveItemInfo_.premiumCount_ > 0 && timspan.TotalSeconds > 0)
-                return (long)timspan.TotalSeconds;
+            if(GameManager.Instance.UserData.exclusiveItemInfo_.premiumCount_ > 0 && untilFree.TotalSeconds > 0)
+                return (long)untilFree.TotalSeconds;
 
             if(GameManager.Instance.UserData.exclusiveItemInfo_.premiumCount_ < 1)
-                return (long)(refreshDate.AddDays(1) - now).TotalSeconds;
+                return (long)(today.AddDays(1) - now).TotalSeconds;
            
             return 0;
         }
@@ -201,36 +201,36 @@ namespace UISystem
         private static bool CheckPremium()
         {
             RV3_DrawingTable data   = Constants.GetMyGachaTable(eDrawingType.Premium);
-            DateTime standard       = new DateTime(GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Year,
+            DateTime refreshDay     = new DateTime(GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Year,
                                              GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Month,
                                              GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.Day);
 
             DateTime now            = DateClass.Now;
-            DateTime refreshDate    = new DateTime(now.Year,
+            DateTime today          = new DateTime(now.Year,
                                            now.Month,
                                            now.Day);
          
-            if(DateTime.Compare(standard, refreshDate) < 0)
+            if(DateTime.Compare(refreshDay, today) < 0)
             {
                 GameManager.Instance.UserData.exclusiveItemInfo_.premiumCount_ = data.FreeDrawingDailyCount;
                 return true;
             }
 
-            DateTime refreshTiem    = GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.AddMinutes(data.FreeDrawingTime);
-            TimeSpan timspan        = refreshTiem - now;
+            DateTime nextFreeTime   = GameManager.Instance.UserData.exclusiveItemInfo_.refreshTine_Premium_.AddMinutes(data.FreeDrawingTime);
+            TimeSpan untilFree      = nextFreeTime - now;
 
-            if(timspan.TotalSeconds > 0 || GameManager.Instance.UserData.exclusiveItemInfo_.premiumCount_ < 1)
+            if(untilFree.TotalSeconds > 0 || GameManager.Instance.UserData.exclusiveItemInfo_.premiumCount_ < 1)
             {
                 if(GameManager.Instance.UserData.exclusiveItemInfo_.standardCount_ > 0)
                 {
-                    TimeSpan time = refreshDate.AddDays(1) - now;
+                    TimeSpan untilMidnight = today.AddDays(1) - now;
 
                     if(instance_ != null)
-                        instance_.Invoke("SetFreeGachaBtn", (float)time.TotalSeconds);
+                        instance_.Invoke("SetFreeGachaBtn", (float)untilMidnight.TotalSeconds);
                 }
 
                 if(GameManager.Instance.UserData.exclusiveItemInfo_.premiumCount_ > 0 && instance_ != null)
-                    instance_.Invoke("SetFreeGachaBtn", (float)timspan.TotalSeconds);
+                    instance_.Invoke("SetFreeGachaBtn", (float)untilFree.TotalSeconds);
 
                 return false;
             }
