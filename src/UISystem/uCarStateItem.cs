@@ -113,19 +113,19 @@ namespace UISystem
         {
             if (type_ == StateType.TOP_SPEED)
             {
-                return Turncate(_state.UITopSpeed, 1);
+                return RoundUp(_state.UITopSpeed, 1);
             }
             else if (type_ == StateType.ACCELERATION)
             {
-                return Turncate(_state.UIAccelerator, 3);
+                return RoundUp(_state.UIAccelerator, 3);
             }
             else if (type_ == StateType.HANDLING)
             {
-                return Turncate(_state.UIHandling, 3);
+                return RoundUp(_state.UIHandling, 3);
             }
             else
             {
-                return Turncate(_state.UINitro, 1);
+                return RoundUp(_state.UINitro, 1);
             }
         }
 
@@ -173,17 +173,17 @@ namespace UISystem
         /// Rounds up, not down, to _point decimals. For example, 12.341 with 1 gives ceil(123.41) =
         /// 124, which is 12.4. Large values can overflow int.
         /// </summary>
-        float Turncate(float _value, int _point)
+        float RoundUp(float _value, int _point)
         {
-            int value = 1;
+            int scale = 1;
             for (int i = 0; i < _point; ++i)
             {
-                value *= 10;
+                scale *= 10;
             }
 
-            int temp = Mathf.CeilToInt(_value * value);
+            int scaled = Mathf.CeilToInt(_value * scale);
 
-            return (float)temp / value;
+            return (float)scaled / scale;
         }
     }
 }
