@@ -73,20 +73,18 @@ namespace UISystem
             }
 
             float nextValue = GetValue(_nextStat);
-            float _compare = nextValue - currentValue_;
+            float difference = nextValue - currentValue_;
 
             string format;
             
 
             if(barSlider_Plus_ != null && barSlider_Minus_ != null)
             {
-                UIWidget plusProg = barSlider_Plus_.foregroundWidget;
-
                 // The extra bars are scaled by the same sliderSize_ so they line up with the main
                 // bar.
                 int width = (int)(sliderPlusWidth_ * sliderSize_);
 
-                plusProg.width = width;
+                barSlider_Plus_.foregroundWidget.width = width;
                 barSlider_Minus_.foregroundWidget.width = width;
             }
 
@@ -97,7 +95,7 @@ namespace UISystem
 
             // For acceleration a lower value counts as better, so its colour and bar are the
             // reverse of the other stats.
-            if (_compare < 0)
+            if (difference < 0)
             {
                 if (type_ == StateType.ACCELERATION)
                 {
@@ -109,9 +107,9 @@ namespace UISystem
                 }
 
                 // The ")" closes the bracket_ widget's opening bracket.
-                SetLabel(_isUpgrade, false, Values.MakeString(System.Math.Abs(_compare).ToString(format), ")"));
+                SetLabel(_isUpgrade, false, Values.MakeString(System.Math.Abs(difference).ToString(format), ")"));
             }
-            else if (_compare > 0)
+            else if (difference > 0)
             {
                 if (type_ == StateType.ACCELERATION)
                 {
@@ -122,7 +120,7 @@ namespace UISystem
                     SetColor(_isUpgrade, true, Mathf.InverseLerp(minValue_, maxValue_, nextValue));
                 }
 
-                SetLabel(_isUpgrade, false, Values.MakeString(System.Math.Abs(_compare).ToString(format), ")"));
+                SetLabel(_isUpgrade, false, Values.MakeString(System.Math.Abs(difference).ToString(format), ")"));
 
             }
             else
@@ -154,11 +152,7 @@ namespace UISystem
                 // A gain flips the arrow vertically; a loss keeps its normal scale.
                 iconArrow_.cachedTransform.localScale = new Vector3(1.0f, -1.0f, 1.0f);
 
-                UIWidget widget = bracket_;
-
-                Color color = Values.statHighColor_;
-
-                widget.color = iconArrow_.color = labCompareValue_.color = color;
+                bracket_.color = iconArrow_.color = labCompareValue_.color = Values.statHighColor_;
             }
             else
             {
@@ -170,11 +164,7 @@ namespace UISystem
 
                 iconArrow_.cachedTransform.localScale = Values.vector3One_;
 
-                UIWidget widget = bracket_;
-
-                Color color = Values.statLowColor_;
-
-                widget.color = iconArrow_.color = labCompareValue_.color = color;
+                bracket_.color = iconArrow_.color = labCompareValue_.color = Values.statLowColor_;
             }
         }
 
