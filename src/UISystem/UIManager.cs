@@ -366,7 +366,7 @@ namespace UISystem
         {
             // The lock is set for this synchronous call and then put back as it was, so a
             // transition already running keeps its lock.
-            bool IsMainUILock = m_IsMainUILock;
+            bool wasMainUILock = m_IsMainUILock;
             m_IsMainUILock = true;
 
             MainUIBase cMainUI = FindMainUI(eUI);
@@ -387,7 +387,7 @@ namespace UISystem
                 }
             }
 
-            m_IsMainUILock = IsMainUILock;
+            m_IsMainUILock = wasMainUILock;
         }
 
         /// <summary>
@@ -452,7 +452,7 @@ namespace UISystem
             yield return null;
 
             #region MainUI Close 반복 처리 (iCount)
-            MainUIBase cMainUI = null;
+            MainUIBase cMainUI;
             // Closes up to iCount mains from the top. Entries that are not destroyed on close go to
             // the bottom of the list, where FindMainUI can still reuse them.
             for (int i = 0; i < iCount; i++)
@@ -577,10 +577,10 @@ namespace UISystem
         /// </summary>
         private void DestroyPreLoadSubUI()
         {
-            var subuiList = m_PreLoadSubUIDic.GetEnumerator();
-            while(subuiList.MoveNext())
+            var preLoaded = m_PreLoadSubUIDic.GetEnumerator();
+            while(preLoaded.MoveNext())
             {
-                Destroy(subuiList.Current.Value.gameObject);
+                Destroy(preLoaded.Current.Value.gameObject);
             }
 
             m_PreLoadSubUIDic.Clear();
