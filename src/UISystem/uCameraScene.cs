@@ -149,9 +149,9 @@ namespace UISystem
         {
             MapManager.Instance.SetActiveCamPathChild(false);
             
-	    UIStageValue _InitUIValue = new UIStageValue();
-	    _InitUIValue.isTutorial_ = m_IsTutorial;
-            UIManager.Instance.OpenMainUI(eMainUI.MU_STAGE, _InitUIValue);
+	    UIStageValue stageValue = new UIStageValue();
+	    stageValue.isTutorial_ = m_IsTutorial;
+            UIManager.Instance.OpenMainUI(eMainUI.MU_STAGE, stageValue);
         }
 
         /// <summary>

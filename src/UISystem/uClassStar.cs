@@ -18,10 +18,10 @@ namespace UISystem
         /// </summary>
         public void Set(int _count)
         {
-            int _class = _count - 1;
+            int lastIndex = _count - 1;
 
             this.gameObject.SetActive(true);
-            if (_class < 0 || _class >= star_.Length)
+            if (lastIndex < 0 || lastIndex >= star_.Length)
             {
                 this.gameObject.SetActive(false);
                 return;
@@ -29,7 +29,7 @@ namespace UISystem
 
             for (int i = 0; i < star_.Length; i++)
             {
-                if (i > _class)
+                if (i > lastIndex)
                 {
                     star_[i].cachedGameObject.SetActive(false);
                 }
@@ -40,7 +40,7 @@ namespace UISystem
             }
 
             // Centering uses the last visible star as the right edge.
-            center_.lastWidget_ = star_[_class];
+            center_.lastWidget_ = star_[lastIndex];
             center_.Set();
 
         }

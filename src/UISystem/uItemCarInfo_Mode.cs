@@ -63,8 +63,8 @@ namespace UISystem
 
         public void OnClick_Info()
         {
-            uPopupCargo_Info.Value value_ = new uPopupCargo_Info.Value(carTable_);
-            UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_CARGO_INFO, value_);
+            uPopupCargo_Info.Value value = new uPopupCargo_Info.Value(carTable_);
+            UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_CARGO_INFO, value);
         }
 
         public override void Release()

@@ -39,8 +39,8 @@ namespace UISystem
 
 			MyData.Data.RV3_LimitGroupTable[] Tables = MyData.Data.DataManager.GetRV3_LimitGroupTables();
 
-			int _maxCount = 0;
-			int _maxIndex = 0;
+			int maxClearCount = 0;
+			int selectIndex = 0;
 			for (int i = 0; i < Tables.Length; i++)
 			{
 				if (i < List.Count)
@@ -70,17 +70,17 @@ namespace UISystem
 				// The preselect goes to the open group with the most cleared stages. On ties the
 				// first one wins, and if none qualify index 0 is used.
 				if (List[i].IsOpen == true &&
-					List[i].ClearStageCount > _maxCount)
+					List[i].ClearStageCount > maxClearCount)
 				{
-					_maxCount = List[i].ClearStageCount;
-					_maxIndex = i;
+					maxClearCount = List[i].ClearStageCount;
+					selectIndex = i;
 				}
 
 				List[i].SetSelect(false);
 			}
 
 			// 최대치 그룹
-			List[_maxIndex].SetSelect(true);
+			List[selectIndex].SetSelect(true);
 		}
 	}
 }

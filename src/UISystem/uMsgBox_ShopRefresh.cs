@@ -46,12 +46,12 @@ namespace UISystem
 			// Stays 0 if no shop table row matches the type; the first matching row wins.
 			int refreshCnt = 0;
 
-			MyData.Data.RV3_ShopTable[] tables_ = MyData.Data.DataManager.GetRV3_ShopTables();
-			for (int i = 0; i < tables_.Length; i++)
+			MyData.Data.RV3_ShopTable[] tables = MyData.Data.DataManager.GetRV3_ShopTables();
+			for (int i = 0; i < tables.Length; i++)
 			{
-				if (myValue_.type_ == tables_[i].ShopType)
+				if (myValue_.type_ == tables[i].ShopType)
 				{
-					refreshCnt = tables_[i].ShopRefreshCount;
+					refreshCnt = tables[i].ShopRefreshCount;
 					break;
 				}
 			}
