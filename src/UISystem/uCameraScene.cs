@@ -114,12 +114,12 @@ namespace UISystem
             }
 			
 		    bool isFade = false;
-            int iID = 0;
-            while (iCount > iID)
+            int pathIndex = 0;
+            while (iCount > pathIndex)
             {
 
-                MegaShape ms = MapManager.Instance.GetCamPathMegaShape(iID);
-                if (ms != null)
+                MegaShape camPath = MapManager.Instance.GetCamPathMegaShape(pathIndex);
+                if (camPath != null)
                 {
 		    // The previous fade is lifted over 1 second as the next path begins, and that fade-out
 		    // is not awaited.
@@ -130,15 +130,15 @@ namespace UISystem
 			isFade = false;
 		    }
 
-		    ms.gameObject.SetActive(true);
-                    yield return StartCoroutine(CameraManager.Instance.CameraSceneBegin(ms));
-		    ms.gameObject.SetActive(false);
+		    camPath.gameObject.SetActive(true);
+                    yield return StartCoroutine(CameraManager.Instance.CameraSceneBegin(camPath));
+		    camPath.gameObject.SetActive(false);
 		    
 		    yield return StartCoroutine(uBlind.Instance.Show_Coroutine());
 		    isFade = true;
                 }
 
-                ++iID;
+                ++pathIndex;
                 yield return null;
             }
 			

@@ -181,15 +181,15 @@ namespace UISystem
             if(loadCar_)
             {
                 // The car trails the thumb by 54 units and is held within 0..1130.
-                float tempX = thumb_.transform.localPosition.x - 54;
+                float carX = thumb_.transform.localPosition.x - 54;
 
-                if(tempX < 0)
-                    tempX = 0;
+                if(carX < 0)
+                    carX = 0;
 
-                else if(tempX > 1130)
-                    tempX = 1130;
+                else if(carX > 1130)
+                    carX = 1130;
 
-                loadCar_.localPosition = new Vector3(tempX, 0, 0);
+                loadCar_.localPosition = new Vector3(carX, 0, 0);
             }
         }
 
