@@ -15,7 +15,6 @@ namespace UISystem
 			/// </summary>
 			public class Value : UIValueBase
 			{
-				public delegate void onCallback();
 				public DelegateDefault	OnCallback;
 
 				public Value( DelegateDefault _Call )
