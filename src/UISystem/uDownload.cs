@@ -132,11 +132,11 @@ namespace UISystem
         }
 
         /// <summary>
-        /// _error carries an ePatchState value, not a pass/fail code; unknown states are ignored.
+        /// _state carries an ePatchState value, not a pass/fail code; unknown states are ignored.
         /// </summary>
-        void PatchVersionCheckComplete(int _error, string _ErrorMsg = "")
+        void PatchVersionCheckComplete(int _state, string _ErrorMsg = "")
         {
-            switch((Constants.ePatchState)_error)
+            switch((Constants.ePatchState)_state)
             {
                 case Constants.ePatchState.Download:
                     {
