@@ -106,7 +106,7 @@ namespace UISystem
 					else 
 					{
 						
-						GameObject _objItem = (GameObject)GameObject.Instantiate(prefab_);
+						GameObject _objItem = GameObject.Instantiate(prefab_);
 						_objItem.SetActive(true);
 						_objItem.transform.parent = traParent_;
 						// Rows are stacked 68 units apart. The fourth row, index 3, sits at y =

@@ -146,7 +146,7 @@ namespace UISystem
 
 		void OnFinish()
 		{
-			Level.Set(GameManager.Instance.UserData.Level, (float)GameManager.Instance.UserData.Exp);
+			Level.Set(GameManager.Instance.UserData.Level, GameManager.Instance.UserData.Exp);
 
 			if(ContinueBtn) { ContinueBtn.SetActive(true); }
 			
@@ -257,7 +257,7 @@ namespace UISystem
 					// the current Exp.
 					float l_Rate = 1.0f - ((UpdateFinishTime - Time.time) * 2.0f);
 
-					int l_Exp = (int)((float)GameManager.Instance.UserData.Exp * l_Rate);
+					int l_Exp = (int)(GameManager.Instance.UserData.Exp * l_Rate);
 					Level.Set(GameManager.Instance.UserData.Level, l_Exp);
 				}
 
