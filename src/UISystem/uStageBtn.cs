@@ -83,7 +83,7 @@ namespace UISystem
             {
                 for(int i = 0; i < paths_.Length; ++i)
                 {
-                    if((int)state_ == 0)
+                    if(state_ == eStageBtnState.SBS_LOCKED)
                     {
                         paths_[i].color = iconColors_[0];
                     }
@@ -99,7 +99,7 @@ namespace UISystem
                     // Only the icon object whose index equals the state value is shown.
                     iconObj_[i].SetActive(i == (int)state_);    
                     
-                    if((int)state_ == 0) btns_[i].Disable();
+                    if(state_ == eStageBtnState.SBS_LOCKED) btns_[i].Disable();
                     else btns_[i].Enable();
                 }
             }
@@ -118,7 +118,7 @@ namespace UISystem
                 {
                     iconObj_[i].SetActive(i == (int)state_);
 
-                    if((int)state_ == 0) btns_[i].Disable();
+                    if(state_ == eStageBtnState.SBS_LOCKED) btns_[i].Disable();
                     else btns_[i].Enable();
                 }
             }
