@@ -131,7 +131,7 @@ namespace UISystem
 		{
 			// A tutorial goes back through the lobby loader flagged as tutorial, not the normal
 			// race-to-lobby screen.
-			if(uStage.Instance.IsTutorial)
+			if(uStage.UI.IsTutorial)
 			{
 				UILoadLobbyValue mainValue = new UILoadLobbyValue();
 				mainValue.isTutorial_ = true;
@@ -156,13 +156,13 @@ namespace UISystem
 				{
 					uStage.UI.StartCountDown_Cancel();
 
-					if(uStage.Instance.IsTutorial)
+					if(uStage.UI.IsTutorial)
 					{
 						UILoadLobbyValue mainValue = new UILoadLobbyValue();
 						mainValue.isTutorial_ = true;
 						UIManager.Instance.OpenMainUI(eMainUI.MU_LOADLOBBY, mainValue, true);
 					}
-					else if(!uStage.Instance.IsTutorial && !ReplayMgr.Ins.IsReplayMode_ && GameManager.Instance.RaceManager.IsRaceStart())
+					else if(!uStage.UI.IsTutorial && !ReplayMgr.Ins.IsReplayMode_ && GameManager.Instance.RaceManager.IsRaceStart())
 					{
 						UIManager.Instance.CloseSubUI(delegate()
 							{

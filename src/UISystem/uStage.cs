@@ -26,7 +26,6 @@ namespace UISystem
 
 		/// <summary>The open race screen; null when none is open.</summary>
 		public static uStage UI { get; private set; }
-		public static uStage Instance { get { return UI; } }
 
 		#region UNITY_INSPECTOR
 		[SerializeField] UILabel			labCountDown_		= null;
