@@ -31,7 +31,7 @@ namespace UISystem
 
 			Value_		= (UIRaceRsultValue)_value;
 
-			bool l_Check = true;
+			bool l_PlayAni = true;
 
 			Reward.VisibleBack();
 			// Other modes show the card without any reward set on it.
@@ -47,11 +47,11 @@ namespace UISystem
 					// With no reward it moves on at once, retrying every frame until the
 					// transition call succeeds.
 					StartCoroutine(MoveNext());
-					l_Check = false;
+					l_PlayAni = false;
 				}
 			}
 
-			if(l_Check)
+			if(l_PlayAni)
 			{
 				StartCoroutine(StartAni());
 			}
@@ -95,23 +95,23 @@ namespace UISystem
 		#region [ COROUFUNCTION ]
 		IEnumerator MoveNext()
 		{
-			bool l_Check = true;
+			bool l_Retry = true;
 			// Repeats because the open or close call can return false; the loop ends only when it
 			// succeeds.
-			while(l_Check)
+			while(l_Retry)
 			{
 				if(Value_.IsSuccess)
 				{
 					if(CampaignMgr.Instance.OpenRaceResult_LevelRewards(Value_))
 					{
-						l_Check = false;
+						l_Retry = false;
 					}
 				}
 				else
 				{
 					if(UIManager.Instance.CloseSubUI(1, new OpenSubUIValue(eSubUI.SU_RACE_RESULT_FINISH, Value_)))
 					{
-						l_Check = false;
+						l_Retry = false;
 					}
 				}
 

@@ -51,7 +51,7 @@ namespace UISystem
 			FirstSelectedSlot_	= -1;
 			SecondSelectedSlot_	= -1;
 
-			bool l_Check = true;
+			bool l_PlayAni = true;
 
 			UIPanel l_Panel = GetComponentInParent<UIPanel>();
 			for(int i = 0; i < 3; ++i)
@@ -91,11 +91,11 @@ namespace UISystem
 				else
 				{
 					StartCoroutine(MoveNext());
-					l_Check = false;
+					l_PlayAni = false;
 				}
 			}
 
-			if(l_Check)
+			if(l_PlayAni)
 			{
 				StartCoroutine(StartAni());
 			}
@@ -190,21 +190,21 @@ namespace UISystem
 
 		IEnumerator MoveNext()
 		{
-			bool l_Check = true;
-			while(l_Check)
+			bool l_Retry = true;
+			while(l_Retry)
 			{
 				if(Value_.IsSuccess)
 				{
 					if(CampaignMgr.Instance.OpenRaceResult_LevelRewards(Value_))
 					{
-						l_Check = false;
+						l_Retry = false;
 					}
 				}
 				else
 				{
 					if(UIManager.Instance.CloseSubUI(1, new OpenSubUIValue(eSubUI.SU_RACE_RESULT_FINISH, Value_)))
 					{
-						l_Check = false;
+						l_Retry = false;
 					}
 				}
 
