@@ -85,7 +85,7 @@ namespace UISystem
         /// </summary>
         void LoadChapterPage()
         {
-            int chapterIndex = 0;
+            int chapterIndex;
 
             int lastPlayChapter = GameManager.Instance.UserData.LastPlayChapterNum;
             int lastPlayStage = GameManager.Instance.UserData.LastPlayStageNum;

@@ -171,7 +171,7 @@ namespace UISystem
 		void CreateUser()
 		{
             // Facebook accounts register with the platform ID; others use the email as ID.
-            string id = "";
+            string id;
 			if (myValue_.pid.Contains(Constants.facebook))
                 id = myValue_.id_;
 			else

@@ -94,7 +94,7 @@ namespace UISystem
         {
             if (SetItem(_item, _itemID, _itemCount) == false)
             {
-                int _startCountIndex = 0;
+                int _startCountIndex;
                 if (itemSet_.Coin > 0 && _item.gameObject.activeSelf)
                 {
                     _item.Set(MyData.Data.eRewardType.Coin, itemSet_.Coin);

@@ -81,7 +81,7 @@ namespace UISystem
 
         void Init()
         {
-            int _materialCost = 0;
+            int _materialCost;
             if (myValue_.type_ == ePartsType.Body)
             {
                 _materialCost = GameManager.Instance.UserData.SelectedCarTableData.OperationStepData.GetMaterialCost(myValue_.position_);
@@ -214,12 +214,9 @@ namespace UISystem
         /// </summary>
         bool SetInstallInfo(Revolt3.Car.BaseStep _stepData)
         {
-            int _coinCost = 0;
-            int _matCost = 0;
-
-            _coinCost = _stepData.GetCoinCost(myValue_.position_);
+            int _coinCost = _stepData.GetCoinCost(myValue_.position_);
             wwlPrice_.text_ = _coinCost.ToString("#,0");
-            _matCost = _stepData.GetMaterialCost(myValue_.position_);
+            int _matCost = _stepData.GetMaterialCost(myValue_.position_);
             int _invenCount = GameManager.Instance.UserData.GetInvenCount(myValue_.itemTable_.ID);
 
             // 재료 부족한 경우
@@ -228,7 +225,7 @@ namespace UISystem
 
         public void OnClick_Install()
         {
-            int _serialID = 0;
+            int _serialID;
 
             if (myValue_.type_ == ePartsType.Body)
             {

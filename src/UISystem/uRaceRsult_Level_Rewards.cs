@@ -62,7 +62,7 @@ namespace UISystem
 			// level; at level 1 the index is 0 and only the progress counts. For example, level 3
 			// with 40 exp and a TotalEXP of 300 at index 2 gives 340.
 			int		OldTableIndex = CampaignMgr.Instance.Result.OldMyInfo.level - 1;
-			int		OldTotalExp = 0;
+			int		OldTotalExp;
 			if(OldTableIndex > 0)
 			{
 				MyData.Data.RV3_UserLevelUpTable l_OldTable = MyData.Data.DataManager.GetRV3_UserLevelUpTable(OldTableIndex);
@@ -75,7 +75,7 @@ namespace UISystem
 			
 
 			int		NewTableIndex = GameManager.Instance.UserData.Level - 1;
-			int		NewTotalExp = 0;
+			int		NewTotalExp;
 			if(NewTableIndex > 0)
 			{
 				MyData.Data.RV3_UserLevelUpTable l_NewTable = MyData.Data.DataManager.GetRV3_UserLevelUpTable(NewTableIndex);

@@ -28,7 +28,7 @@ namespace UISystem
 
 		private void SetToolTip()
 		{
-			int l_stringID = 0;
+			int l_stringID;
 			var l_rv3_toolTip = DataManager.GetRV3_TipTables();	
 
 			if(null != l_rv3_toolTip && l_rv3_toolTip.Length > 0)
