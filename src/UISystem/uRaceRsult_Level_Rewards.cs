@@ -209,9 +209,6 @@ namespace UISystem
 			{
 				if(UpdateFinishTime < Time.time)
 				{
-					// Unused; the interpolation rate lives in the else branch.
-					float l_Rate = 1.0f;
-
 					if(IsLevelUp_)
 					{
 						NativeServiceMgr.Instance.SetAchieve_Level(GameManager.Instance.UserData.Level);
