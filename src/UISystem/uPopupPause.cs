@@ -180,8 +180,8 @@ namespace UISystem
 						{
 							uPopupModeSelect.Value selectModeValue = new uPopupModeSelect.Value(GameManager.Instance.CurrentGameMode);
 							OpenSubUIValue openSubUIValue_01 = new OpenSubUIValue(eSubUI.SU_POPUP_SELECT_MODE, selectModeValue);
-							uMultiMain.Value operationMapValue = new uMultiMain.Value(uMultiMain.eTYPE.Main);
-							OpenSubUIValue openSubUIValue_02 = new OpenSubUIValue(eSubUI.SU_POPUP_MULTI_MAIN, operationMapValue);
+							uMultiMain.Value multiMainValue = new uMultiMain.Value(uMultiMain.eTYPE.Main);
+							OpenSubUIValue openSubUIValue_02 = new OpenSubUIValue(eSubUI.SU_POPUP_MULTI_MAIN, multiMainValue);
 							value = new uRaceToLobby.Value(openSubUIValue_01, openSubUIValue_02);
 						}
 						else if(GameManager.Instance.CurrentGameMode == eGameMode.NONE)
@@ -201,10 +201,10 @@ namespace UISystem
 						}
 						else if(GameManager.Instance.CurrentGameMode == eGameMode.WGP)
 						{
-							uPopupMode_Wgp.Value popupMode_Value = new uPopupMode_Wgp.Value(true);
+							uPopupMode_Wgp.Value wgpValue = new uPopupMode_Wgp.Value(true);
 							OpenSubUIValue openSubUIValue_01 = new OpenSubUIValue(eSubUI.SU_POPUP_SELECT_MODE);
 							OpenSubUIValue openSubUIValue_02 = new OpenSubUIValue(eSubUI.SU_POPUP_SELECT_WGP_RANK);
-							OpenSubUIValue openSubUIValue_03 = new OpenSubUIValue(eSubUI.SU_POPUP_MODE_WGP, popupMode_Value);
+							OpenSubUIValue openSubUIValue_03 = new OpenSubUIValue(eSubUI.SU_POPUP_MODE_WGP, wgpValue);
 							value = new uRaceToLobby.Value(openSubUIValue_01, openSubUIValue_02, openSubUIValue_03);
 						}
 						else if(GameManager.Instance.CurrentGameMode == eGameMode.LIMIT)
@@ -227,8 +227,8 @@ namespace UISystem
 									++cleardStageCount;
 							}
 
-							uLimit_StageSelect.Value popupLimit_StageSelect = new uLimit_StageSelect.Value(limitGroupInfo, cleardStageCount);
-							OpenSubUIValue openSubUIValue_03 = new OpenSubUIValue(eSubUI.SU_POPUP_LIMIT_STAGE_SELECT, popupLimit_StageSelect);
+							uLimit_StageSelect.Value stageSelectValue = new uLimit_StageSelect.Value(limitGroupInfo, cleardStageCount);
+							OpenSubUIValue openSubUIValue_03 = new OpenSubUIValue(eSubUI.SU_POPUP_LIMIT_STAGE_SELECT, stageSelectValue);
 
 							value = new uRaceToLobby.Value(openSubUIValue_01, openSubUIValue_02, openSubUIValue_03);
 						}
