@@ -109,8 +109,8 @@ namespace UISystem {
 			// The rank value must be D, C or B. Any other value leaves rankPos null.
 			rankPos.GetComponent<BoxCollider>().enabled = bEnable;
 			
-			Transform parts = rankPos.FindChild("icon_group");
-			UIWidget[] widgets = parts.GetComponentsInChildren<UIWidget>();
+			Transform iconGroup = rankPos.FindChild("icon_group");
+			UIWidget[] widgets = iconGroup.GetComponentsInChildren<UIWidget>();
 			
 			foreach(UIWidget widget in widgets){
 				// Locked classes are drawn at half alpha and lose their collider, so they cannot

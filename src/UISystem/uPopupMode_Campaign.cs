@@ -164,10 +164,10 @@ namespace UISystem
 				}
 			}
 
-			eBodyType bodyMode = GameManager.Instance.UserData.SelectedCarTableData.BodyTable.BodyType;
+			eBodyType bodyType = GameManager.Instance.UserData.SelectedCarTableData.BodyTable.BodyType;
 			// An onroad body on an offroad track only asks for confirmation; choosing yes still
 			// calls RaceStart.
-			if (trackType_ == eTrackType.Offroad && bodyMode == eBodyType.Onroad)
+			if (trackType_ == eTrackType.Offroad && bodyType == eBodyType.Onroad)
 			{
 				string msg = GameManager.GetString(11296);
 				uMsgBox_YesNo.Value value = new uMsgBox_YesNo.Value(msg, eCautionButtonType.YES_NO, RaceStart);

@@ -92,15 +92,15 @@ namespace UISystem
 			blabPrix_.Set(uBoldLabel.eBoldPos.Front, uBoldLabel.eBoldType.Big, string.Empty);
 
 			// ボディ名
-			UILabel objLabel = blabWorld_.transform.FindChild("Label_Big").GetComponent<UILabel>();
-			objLabel.SetDimensions(300, 50);
+			UILabel classLabel = blabWorld_.transform.FindChild("Label_Big").GetComponent<UILabel>();
+			classLabel.SetDimensions(300, 50);
 			// Only ranks B, C and D set a body name; any other rank keeps the label text as it
 			// was.
 			switch (GPMgr.Instance.curGpxCarRank)
 			{
-				case eCarRankType.B: objLabel.text = GameManager.GetString(10890); break;
-				case eCarRankType.C: objLabel.text = GameManager.GetString(10887); break;
-				case eCarRankType.D: objLabel.text = GameManager.GetString(10774); break;
+				case eCarRankType.B: classLabel.text = GameManager.GetString(10890); break;
+				case eCarRankType.C: classLabel.text = GameManager.GetString(10887); break;
+				case eCarRankType.D: classLabel.text = GameManager.GetString(10774); break;
 			}
 			// "第 5 戦"
 			labNo_.text = GameManager.GetString(Constants.STR.NumberNo);
@@ -132,10 +132,10 @@ namespace UISystem
 
 		private void SetInfo() {
 			// When no table row is found, only the plain track number is shown.
-			RV3_WGPTable modeTable = DataManager.GetRV3_WGPTable(GPMgr.Instance.WGPInfo_.Id);
-			if (modeTable != null)
+			RV3_WGPTable wgpTable = DataManager.GetRV3_WGPTable(GPMgr.Instance.WGPInfo_.Id);
+			if (wgpTable != null)
 			{
-				string strTrackName = GameManager.GetString(modeTable.TrackStringID);
+				string strTrackName = GameManager.GetString(wgpTable.TrackStringID);
 				labValueNo_.text = string.Format("{0}. {1}", GPMgr.Instance.WGPInfo_.TrackNum, strTrackName);
 			}
 			else {
