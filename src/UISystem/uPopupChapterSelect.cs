@@ -129,9 +129,9 @@ namespace UISystem
 
         void OnCenterCallback(GameObject _object)
         {
-            uChapter com = _object.GetComponent<uChapter>();
+            uChapter chapter = _object.GetComponent<uChapter>();
 
-            centerOnIndex_ = com.Index_;
+            centerOnIndex_ = chapter.Index_;
 
             if (centerOnIndex_ == 1)
             {

@@ -29,13 +29,13 @@ namespace UISystem
 		private void SetToolTip()
 		{
 			int l_stringID;
-			var l_rv3_toolTip = DataManager.GetRV3_TipTables();	
+			var l_tipTables = DataManager.GetRV3_TipTables();	
 
-			if(null != l_rv3_toolTip && l_rv3_toolTip.Length > 0)
+			if(null != l_tipTables && l_tipTables.Length > 0)
 			{
-				int l_rand = Random.Range(0, l_rv3_toolTip.Length);
+				int l_tipIndex = Random.Range(0, l_tipTables.Length);
 
-				l_stringID = l_rv3_toolTip[l_rand].TipStringID;
+				l_stringID = l_tipTables[l_tipIndex].TipStringID;
 
 				// Tips with an ID of 0 or below are skipped and the previous text stays.
 				if(l_stringID > 0)
