@@ -246,33 +246,33 @@ namespace UISystem
 
 			yield return new WaitForEndOfFrame();
 
-			bool _waitAni = false;
+			bool _aniDone = false;
 
 			if (myType_ == ePartsType.Body)
 			{
 				Revolt3.UI.UIMainCar.Ins.PlayAni_Operation(delegate
 				{
-					_waitAni = true;
+					_aniDone = true;
 				});
 			}
 			else if (myType_ == ePartsType.Control)
 			{
 				Revolt3.UI.UIMainCar.Ins.PlayAni_Control(delegate
 				{
-					_waitAni = true;
+					_aniDone = true;
 				});
 			}
 			else
 			{
 				Revolt3.UI.UIMainCar.Ins.PlayAni_Tire(delegate
 				{
-					_waitAni = true;
+					_aniDone = true;
 				});
 			}
 			
             // Waits each frame for the animation callback, and never finishes if that callback
             // does not fire.
-            while (_waitAni == false)
+            while (_aniDone == false)
             {
                 yield return new WaitForEndOfFrame();
             }

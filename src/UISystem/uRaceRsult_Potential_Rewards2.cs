@@ -300,9 +300,9 @@ namespace UISystem
 				AnalyticsManager.Instance.SendEvent(Constants.Ananlytics.Category_Game, Constants.Ananlytics.Action_RaceEnd, Constants.Ananlytics.Label_PotentialReward, Constants.Ananlytics.Value_Count);
 				GameManager.Instance.UserData.FromJsonObjectChangeMoney(_json);
 
-				bool IsUse = GameManager.Instance.UserData.FromJsonObjectInven(_json);
+				bool IsInvenChanged = GameManager.Instance.UserData.FromJsonObjectInven(_json);
 
-				if(IsUse)
+				if(IsInvenChanged)
 				{
 					GameManager.Instance.UserData.InitCargoList();
 				}
