@@ -28,8 +28,7 @@ namespace UISystem
 		public override IEnumerator OnOpen(UIValueBase _value)
 		{
 			// UIPanelセット
-			UIPanel uipanel = GetComponentInParent<UIPanel>();
-			int depth = uipanel.depth;
+			int depth = GetComponentInParent<UIPanel>().depth;
 			// The arrow bar sits one depth above the scroll panel, so it draws over the list.
 			PopupScroll.depth = depth + 1;
 			PopupScrollArrowBar.depth = depth + 2;

@@ -41,8 +41,7 @@ namespace UISystem
 				BundleMgr.Ins.LoadAssetAsync(
 					l_str,
 					(request) => {
-						var l_tex = request.GetAsset<Texture>();
-						texCar_.mainTexture = l_tex;
+						texCar_.mainTexture = request.GetAsset<Texture>();
 						BundleMgr.UnloadAssetBundle(l_str, true);
 					}, typeof(Texture)
 				)
