@@ -36,13 +36,13 @@ namespace UISystem
 
 			// The track image is loaded asynchronously from a bundle. Its bundle is unloaded as
 			// soon as the texture is assigned, and the texture is kept.
-			string l_str = Constants.PrefabPath.TrackImg + _trackTable.TrackImage;
+			string l_path = Constants.PrefabPath.TrackImg + _trackTable.TrackImage;
 			StartCoroutine(
 				BundleMgr.Ins.LoadAssetAsync(
-					l_str,
+					l_path,
 					(request) => {
 						texCar_.mainTexture = request.GetAsset<Texture>();
-						BundleMgr.UnloadAssetBundle(l_str, true);
+						BundleMgr.UnloadAssetBundle(l_path, true);
 					}, typeof(Texture)
 				)
 			);
