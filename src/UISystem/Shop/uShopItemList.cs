@@ -24,54 +24,54 @@ namespace UISystem.Shop
         /// </summary>
         public int SelectMorePrice(int _morePrice)
         {
-            int num = -1;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = this.item_[0].GetValue();
-            int num5 = 0;
+            int matchIndex = -1;
+            int maxValue = 0;
+            int maxIndex = 0;
+            int minValue = this.item_[0].GetValue();
+            int minIndex = 0;
             for (int i = 0; i < this.item_.Length; i++)
             {
-                // num6 is how much a pack exceeds the shortfall. A pack matches when 0 <= excess <
+                // excess is how much a pack exceeds the shortfall. A pack matches when 0 <= excess <
                 // shortfall, i.e. value is in [more, 2*more). The last such index wins.
-                int num6 = this.item_[i].GetValue() - _morePrice;
+                int excess = this.item_[i].GetValue() - _morePrice;
                 // The else-if means an item that lowers the minimum is not checked for the
-                // maximum. Item 0 only seeds the minimum and can never become num3.
-                if (num4 > this.item_[i].GetValue())
+                // maximum. Item 0 only seeds the minimum and can never become maxIndex.
+                if (minValue > this.item_[i].GetValue())
                 {
-                    num4 = this.item_[i].GetValue();
-                    num5 = i;
+                    minValue = this.item_[i].GetValue();
+                    minIndex = i;
                 }
-                else if (this.item_[i].GetValue() > num2)
+                else if (this.item_[i].GetValue() > maxValue)
                 {
-                    num2 = this.item_[i].GetValue();
-                    num3 = i;
+                    maxValue = this.item_[i].GetValue();
+                    maxIndex = i;
                 }
-                if (num6 >= 0 && _morePrice > num6)
+                if (excess >= 0 && _morePrice > excess)
                 {
-                    num = i;
+                    matchIndex = i;
                 }
             }
-            if (num > -1)
+            if (matchIndex > -1)
             {
-                this.item_[num].SetSelect(true);
-                this.CenterOn(this.item_[num].GetTransform());
-                return this.item_[num].GetValue();
+                this.item_[matchIndex].SetSelect(true);
+                this.CenterOn(this.item_[matchIndex].GetTransform());
+                return this.item_[matchIndex].GetValue();
             }
-            int num7;
+            int pickIndex;
             // When no pack matches, the cheapest pack is used if even it exceeds the shortfall;
             // otherwise the largest pack is used. For example, with a shortfall of 100 and packs
             // 300 and 500, the 300 pack is chosen.
-            if (num4 > _morePrice)
+            if (minValue > _morePrice)
             {
-                num7 = num5;
+                pickIndex = minIndex;
             }
             else
             {
-                num7 = num3;
+                pickIndex = maxIndex;
             }
-            this.item_[num7].SetSelect(true);
-            this.CenterOn(this.item_[num7].GetTransform());
-            return this.item_[num7].GetValue();
+            this.item_[pickIndex].SetSelect(true);
+            this.CenterOn(this.item_[pickIndex].GetTransform());
+            return this.item_[pickIndex].GetValue();
         }
 
         /// <summary>
@@ -82,22 +82,22 @@ namespace UISystem.Shop
         protected void CenterOn(Transform target)
         {
             Vector3[] worldCorners = this.scrollView_.panel.worldCorners;
-            Vector3 vector = (worldCorners[2] + worldCorners[0]) * 0.5f;
+            Vector3 panelCenter = (worldCorners[2] + worldCorners[0]) * 0.5f;
             Transform cachedTransform = this.scrollView_.panel.cachedTransform;
-            Vector3 vector2 = cachedTransform.InverseTransformPoint(target.position);
-            Vector3 b = cachedTransform.InverseTransformPoint(vector);
-            Vector3 a = vector2 - b;
+            Vector3 targetPos = cachedTransform.InverseTransformPoint(target.position);
+            Vector3 centerPos = cachedTransform.InverseTransformPoint(panelCenter);
+            Vector3 offset = targetPos - centerPos;
             if (!this.scrollView_.canMoveHorizontally)
             {
-                a.x = 0f;
+                offset.x = 0f;
             }
             if (!this.scrollView_.canMoveVertically)
             {
-                a.y = 0f;
+                offset.y = 0f;
             }
             // Scrolling is kept in the panel plane. Depth never changes.
-            a.z = 0f;
-            Vector3 localPosition = cachedTransform.localPosition - a;
+            offset.z = 0f;
+            Vector3 localPosition = cachedTransform.localPosition - offset;
             cachedTransform.localPosition = localPosition;
             this.scrollView_.panel.clipOffset = (localPosition * -1f);
             // Pulls the content back inside the panel bounds when centring would scroll past the
