@@ -63,7 +63,7 @@ namespace UISystem.Cargo
             // The icon is forced square to the 175 maximum whatever size it loads at.
             iconCar_.height = iconCar_.width = maxCarSize_;
             // 3. 차량 등급 배경.
-            carGradeBg_.color = Values.CarGradeBgColor[(int)_table.BodyTable.CarGrade];
+            carGradeBg_.color = Values.CarGradeBgColor[_table.BodyTable.CarGrade];
 
             // 12. 스텟 정보.
             Revolt3.Car.UIState m_Stat = _table.MajorStatWithReinforce;

@@ -21,7 +21,7 @@ namespace UISystem.Cargo
             // Grade letters in ascending order; index is BodyStartGrade minus one, so the start
             // grade must be 1 or more.
             string[] strs = new string[] { "d", "c", "b", "a", "s" };
-            int index = (int)_table.BodyTable.BodyStartGrade - 1;
+            int index = _table.BodyTable.BodyStartGrade - 1;
 
             iconUpgrade_[0].spriteName = Values.MakeString("icon_", strs[index], "-class_on");
 

@@ -92,7 +92,7 @@ namespace UISystem.ChapterSelect
                 iconReward_.cachedGameObject.SetActive(false);
                 texCarIcon_.cachedGameObject.SetActive(true);
                 carTable_ = GameManager.Instance.UserData.GetCarTable(_rewardItem.CarConnect);
-                iconBox_.color = Values.CarGradeBgColor[(int)carTable_.BodyTable.CarGrade];
+                iconBox_.color = Values.CarGradeBgColor[carTable_.BodyTable.CarGrade];
                 yield return new WaitForEndOfFrame();
 
                 // The icon is hidden until the load callback shows it again; the loop waits for

@@ -172,7 +172,7 @@ namespace UISystem.Shop
             Vector3 localPosition = this.moreValue_.localPosition;
             // This places the bonus label 10 units to the right of the discount label's end. For
             // example, a discount label at x=0 that is 80 wide puts the bonus at x=90.
-            localPosition.x = this.labTSaleValue_.cachedTransform.localPosition.x + (float)this.labTSaleValue_.width + 10f;
+            localPosition.x = this.labTSaleValue_.cachedTransform.localPosition.x + this.labTSaleValue_.width + 10f;
             this.moreValue_.localPosition = localPosition;
         }
 
@@ -207,7 +207,7 @@ namespace UISystem.Shop
                     Vector3 localPosition = this.labTMoreValue_.cachedTransform.localPosition;
                     // The offset adds the label's own x, the moreValue_ parent's x, its width and
                     // a 10 unit gap. This assumes labTMoreValue_ sits under moreValue_.
-                    localPosition.x += this.moreValue_.localPosition.x + (float)this.labTMoreValue_.width + 10f;
+                    localPosition.x += this.moreValue_.localPosition.x + this.labTMoreValue_.width + 10f;
                     this.objBest_.transform.localPosition = localPosition;
                 }
                 return;
@@ -215,13 +215,13 @@ namespace UISystem.Shop
             if (this.saleType_ == MyData.Data.eSaleType.Discount)
             {
                 Vector3 localPosition2 = this.labSaleValue_.cachedTransform.localPosition;
-                localPosition2.x += (float)this.labSaleValue_.width + 10f;
+                localPosition2.x += this.labSaleValue_.width + 10f;
                 this.objBest_.transform.localPosition = localPosition2;
             }
             else
             {
                 Vector3 localPosition3 = this.labMoreValue_.cachedTransform.localPosition;
-                localPosition3.x += (float)this.labMoreValue_.width + 10f;
+                localPosition3.x += this.labMoreValue_.width + 10f;
                 this.objBest_.transform.localPosition = localPosition3;
             }
         }

@@ -56,7 +56,7 @@ namespace UISystem.VIP
                         _traItem.localScale = Values.vector3One_;
                         // Each row is 63 units below the previous one. For example, i=2 sits at
                         // y=-126.
-                        _traItem.localPosition = new Vector3(0f, (float)(i * -63), 0f);
+                        _traItem.localPosition = new Vector3(0f, i * -63, 0f);
                         uVipInfoItem _infoItem = _traItem.GetComponent<uVipInfoItem>();
                         _infoItem.Set(_vipMsg[i]);
                         _infoItem.SetActive(a.Length > 0);

@@ -50,7 +50,7 @@ namespace UISystem.VIP
             });
             // The progress bar fills from 0 to VIPNextExp. For example, 300 of 1200 gives 0.25,
             // and InverseLerp clamps the result to [0,1].
-            this.sliderExp_.value = Mathf.InverseLerp(0f, (float)_nowTable.VIPNextExp, (float)vip_exp);
+            this.sliderExp_.value = Mathf.InverseLerp(0f, _nowTable.VIPNextExp, vip_exp);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace UISystem.Mode.Campaign
                 SetBossWin();
             }
             else {
-                SetRank((int)_modeTable.StageClearBaseValue);
+                SetRank(_modeTable.StageClearBaseValue);
             }
 
             SetBonusMission(_modeTable.StageClearSubType1, _modeTable.StageClearSubValue1, _modeTable.StageClearSubType2, _modeTable.StageClearSubValue2);
