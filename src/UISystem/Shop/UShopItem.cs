@@ -125,8 +125,8 @@ namespace UISystem.Shop
             this.cardIcon_.MakePixelPerfect();
             // The goods table is looked up by this item's index in shopGemList_, so Init must have
             // set an index that is valid for that list.
-            MyData.Data.RV3_ShopGoodsTable rV3_ShopGoodsTable = MyData.Data.DataManager.GetRV3_ShopGoodsTable(GameManager.Instance.UserData.shopGemList_[this.index_].id_);
-            this.labVipExp_.text = string.Format(Revolt3.Constants.STR.GetVipExp, rV3_ShopGoodsTable.VIPPoint);
+            MyData.Data.RV3_ShopGoodsTable goodsTable = MyData.Data.DataManager.GetRV3_ShopGoodsTable(GameManager.Instance.UserData.shopGemList_[this.index_].id_);
+            this.labVipExp_.text = string.Format(Revolt3.Constants.STR.GetVipExp, goodsTable.VIPPoint);
             this.value_ = _value;
             this.wwlGemValue_.text_ = string.Format(" {0:#,0}", _value);
         }
@@ -214,15 +214,15 @@ namespace UISystem.Shop
             }
             if (this.saleType_ == MyData.Data.eSaleType.Discount)
             {
-                Vector3 localPosition2 = this.labSaleValue_.cachedTransform.localPosition;
-                localPosition2.x += this.labSaleValue_.width + 10f;
-                this.objBest_.transform.localPosition = localPosition2;
+                Vector3 localPosition = this.labSaleValue_.cachedTransform.localPosition;
+                localPosition.x += this.labSaleValue_.width + 10f;
+                this.objBest_.transform.localPosition = localPosition;
             }
             else
             {
-                Vector3 localPosition3 = this.labMoreValue_.cachedTransform.localPosition;
-                localPosition3.x += this.labMoreValue_.width + 10f;
-                this.objBest_.transform.localPosition = localPosition3;
+                Vector3 localPosition = this.labMoreValue_.cachedTransform.localPosition;
+                localPosition.x += this.labMoreValue_.width + 10f;
+                this.objBest_.transform.localPosition = localPosition;
             }
         }
 
