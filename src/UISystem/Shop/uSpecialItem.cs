@@ -26,11 +26,11 @@ namespace UISystem.Shop
         public void Set(int _index)
         {
             this.index_ = _index;
-            MyData.Data.RV3_DailyChallangeTable[] rV3_DailyChallangeTables = MyData.Data.DataManager.GetRV3_DailyChallangeTables();
-            int num = rV3_DailyChallangeTables.Length - this.item_.Length;
+            MyData.Data.RV3_DailyChallangeTable[] challengeTables = MyData.Data.DataManager.GetRV3_DailyChallangeTables();
+            int tableIndex = challengeTables.Length - this.item_.Length;
             for (int i = 0; i < this.item_.Length; i++)
             {
-                this.item_[i].Set(rV3_DailyChallangeTables[num++]);
+                this.item_[i].Set(challengeTables[tableIndex++]);
             }
             DateTime now = DateClass.Now;
             // The time of day is dropped, so buying is blocked while monthlyDate is later than
