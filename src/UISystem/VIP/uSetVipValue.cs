@@ -44,10 +44,10 @@ namespace UISystem.VIP
             string[] _vipMsg = this.GetVipMsg(_vipLevel);
             for (int i = 0; i < _vipMsg.Length; i++)
             {
-                string a = _vipMsg[i];
+                string line = _vipMsg[i];
                 // An empty segment keeps a hidden row at its index. Rows sit at i * -63, so a
                 // blank line leaves a visible gap.
-                if (!(a.CompareTo(string.Empty) == 0) || i >= this.item_.Count)
+                if (!(line.CompareTo(string.Empty) == 0) || i >= this.item_.Count)
                 {
                     if (i >= this.item_.Count)
                     {
@@ -59,7 +59,7 @@ namespace UISystem.VIP
                         _traItem.localPosition = new Vector3(0f, i * -63, 0f);
                         uVipInfoItem _infoItem = _traItem.GetComponent<uVipInfoItem>();
                         _infoItem.Set(_vipMsg[i]);
-                        _infoItem.SetActive(a.Length > 0);
+                        _infoItem.SetActive(line.Length > 0);
                         this.item_.Add(_infoItem);
                         yield return new WaitForFixedUpdate();
                     }
@@ -93,13 +93,13 @@ namespace UISystem.VIP
 
         private string[] GetVipMsg(int _vipLevel)
         {
-            RV3_VIPTable rV3_VIPTable = DataManager.GetRV3_VIPTable(_vipLevel);
-            string @string = GameManager.GetString(rV3_VIPTable.VIPGuideDesc);
+            RV3_VIPTable vipTable = DataManager.GetRV3_VIPTable(_vipLevel);
+            string guideText = GameManager.GetString(vipTable.VIPGuideDesc);
             string[] separator = new string[]
             {
                 "\\n"
             };
-            return @string.Split(separator, StringSplitOptions.None);
+            return guideText.Split(separator, StringSplitOptions.None);
         }
     }
 }
