@@ -78,18 +78,16 @@ namespace UISystem.Upgrade
 
         private void Init()
         {
-            int num = 0;
-            int num2 = 0;
             this.itemInstall_ = false;
             // This assumes ePartsPostion starts at 1, giving a zero-based index into the step
             // arrays. A value of 1 in the array means installed.
-            int num3 = (int)(this.position_ - 1);
+            int stepIndex = (int)(this.position_ - 1);
             BaseStep baseStep;
             CarTableData selectedCarTableData = GameManager.Instance.UserData.SelectedCarTableData;
             if (this.type_ == ePartsType.Body)
             {
                 baseStep = selectedCarTableData.OperationStepData;
-                if (selectedCarTableData.operationStep[num3] == 1)
+                if (selectedCarTableData.operationStep[stepIndex] == 1)
                 {
                     this.itemInstall_ = true;
                 }
@@ -97,7 +95,7 @@ namespace UISystem.Upgrade
             else if (this.type_ == ePartsType.Control)
             {
                 baseStep = selectedCarTableData.ControlStepData;
-                if (selectedCarTableData.controlStep[num3] == 1)
+                if (selectedCarTableData.controlStep[stepIndex] == 1)
                 {
                     this.itemInstall_ = true;
                 }
@@ -105,22 +103,22 @@ namespace UISystem.Upgrade
             else
             {
                 baseStep = selectedCarTableData.TireStepData;
-                if (selectedCarTableData.tireStep[num3] == 1)
+                if (selectedCarTableData.tireStep[stepIndex] == 1)
                 {
                     this.itemInstall_ = true;
                 }
             }
-            num = baseStep.GetMaterialCost(this.position_);
-            num2 = baseStep.Step;
+            int materialCost = baseStep.GetMaterialCost(this.position_);
+            int nowStep = baseStep.Step;
             this.itemTable_ = baseStep.GetMaterialType(this.position_);
             this.objUpdate_.SetActive(false);
-            if (this.CheckDisable(num2))
+            if (this.CheckDisable(nowStep))
             {
                 this.ItemDisable();
             }
             else
             {
-                this.ItemEnable(num);
+                this.ItemEnable(materialCost);
             }
         }
 
@@ -211,8 +209,8 @@ namespace UISystem.Upgrade
 
         public void OnClick_Item()
         {
-            uPopupUpgrade_Parts_Info.Value value_ = new uPopupUpgrade_Parts_Info.Value(this.type_, this.position_, this.itemTable_, new DelegateBool(this.Reset));
-            UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_UPGRADE_PARTS_INFO, value_);
+            uPopupUpgrade_Parts_Info.Value value = new uPopupUpgrade_Parts_Info.Value(this.type_, this.position_, this.itemTable_, new DelegateBool(this.Reset));
+            UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_UPGRADE_PARTS_INFO, value);
         }
     }
 }
