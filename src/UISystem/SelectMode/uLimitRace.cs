@@ -45,15 +45,15 @@ namespace UISystem.SelectMode
         {
             SetActive(true);
 
-            System.DateTime dateTime = DateClass.Now;
+            System.DateTime now = DateClass.Now;
 
             // Next midnight: at 21:30 this adds a day and truncates to 00:00, leaving a 2 h 30 m
             // span in ticks.
-            System.DateTime EndDate = dateTime.AddDays(1.0);
+            System.DateTime endDate = now.AddDays(1.0);
 
-            EndDate = new System.DateTime(EndDate.Year, EndDate.Month, EndDate.Day, 0, 0, 0);
-            long lbettime = EndDate.Ticks - dateTime.Ticks;
-            timer_.SetEndTime(Time.realtimeSinceStartup + lbettime / 1e7f);
+            endDate = new System.DateTime(endDate.Year, endDate.Month, endDate.Day, 0, 0, 0);
+            long ticksLeft = endDate.Ticks - now.Ticks;
+            timer_.SetEndTime(Time.realtimeSinceStartup + ticksLeft / 1e7f);
         }
 
         public void OnClick_Mode()
