@@ -38,7 +38,7 @@ namespace UISystem.SelectMode
 			// Starts in the locked state so the panel shows as closed until the level check below
 			// passes.
 			SetActive(false);
-            MyData.Data.RV3_ModeTable modeTable = MyData.Data.DataManager.GetRV3_ModeTable(2);
+            MyData.Data.RV3_ModeTable modeTable = MyData.Data.DataManager.GetRV3_ModeTable((int)eGameMode.WGP);
             // Mode table row 2 holds the open level; the test flag unlocks the mode regardless of
             // level.
             if (userData_.Level >= modeTable.ModeOpenLevel || TEST_UNLOCK_WGP == true)
