@@ -25,7 +25,7 @@ namespace UISystem.Mode
             var rewards = MyData.Data.DataManager.GetRV3_WGPRewardTables();
 
             int daily = 0;
-            int lod = 0;
+            int leaderboard = 0;
             
             for (int i = 0;i < rewards.Length;i++) {
                 // Only reward rows for the current car rank are used.
@@ -39,12 +39,12 @@ namespace UISystem.Mode
                     dailyRewards_[daily++].Set(rewards[i].RankStart, rewards[i].RewardValue1);
                 }
 
-                if(lod < leaderboardRewards_.Length && rewards[i].RaceDayType == eRaceDayType.Weekly && rewards[i].RankStart == lod + 1) {
-                    leaderboardRewards_[lod++].Set(rewards[i].RankStart, rewards[i].RewardValue1);
+                if(leaderboard < leaderboardRewards_.Length && rewards[i].RaceDayType == eRaceDayType.Weekly && rewards[i].RankStart == leaderboard + 1) {
+                    leaderboardRewards_[leaderboard++].Set(rewards[i].RankStart, rewards[i].RewardValue1);
                 }
 
                 // Stops scanning once both daily and weekly slots are filled.
-                if(daily >= dailyRewards_.Length && lod >= leaderboardRewards_.Length) {
+                if(daily >= dailyRewards_.Length && leaderboard >= leaderboardRewards_.Length) {
                     break;
                 }
             }
