@@ -96,21 +96,21 @@ namespace UISystem.Mode.Campaign
             btn_.Enable();
             objSpecial_.SetActive(false);
 
-            CarTableData carTable_ = Revolt3.GameManager.Instance.UserData.GetCarTable(_jointID);
+            CarTableData carTable = Revolt3.GameManager.Instance.UserData.GetCarTable(_jointID);
 
             // Without a car entry for the joined ID the button stays enabled, but clicking does
             // nothing and no icon is shown.
-            if (carTable_ == null) {
+            if (carTable == null) {
                 OpenInfo_ = null;
                 texPiece_.cachedGameObject.SetActive(false);
                 return;
             }
 
-            OpenInfo_ = delegate() { UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_CARGO_INFO, new uPopupCargo_Info.Value(carTable_)); };
+            OpenInfo_ = delegate() { UIManager.Instance.OpenSubUI(eSubUI.SU_POPUP_CARGO_INFO, new uPopupCargo_Info.Value(carTable)); };
             // The box colour is looked up by car grade, so the grade must be a valid index into
             // CarGradeBgColor.
-            iconBox_.color = Values.CarGradeBgColor[carTable_.BodyTable.CarGrade];
-            Revolt3.BundleMgr.Ins.LoadCarIcon(texPiece_, carTable_.BodyTable.CarBodyIcon, null, true);
+            iconBox_.color = Values.CarGradeBgColor[carTable.BodyTable.CarGrade];
+            Revolt3.BundleMgr.Ins.LoadCarIcon(texPiece_, carTable.BodyTable.CarBodyIcon, null, true);
         }
 
         public void OnClick_PieceInfo()
