@@ -53,22 +53,22 @@ namespace UISystem.Mail
                 wwlXp_.text_ = _value.ToString("#,#");
             }
             else if (_type == eRewardType.Item) {
-                var inv_ = MyData.Data.DataManager.GetRV3_ItemTable(_itemIndex);
+                var itemTable = MyData.Data.DataManager.GetRV3_ItemTable(_itemIndex);
                 // An item index missing from the table reuses the piece widget to show "ERROR" and
                 // hides its inner widget.
-                if(inv_ == null) {
+                if(itemTable == null) {
                     wwlPiece_.gameObject.SetActive(true);
                     wwlPiece_.text_ = "ERROR";
                     wwlPiece_.widget_.cachedGameObject.SetActive(false);
 
                     return;
                 }
-                if (inv_.MaterialType == eMaterialType.Piece) {
+                if (itemTable.MaterialType == eMaterialType.Piece) {
                     wwlPiece_.gameObject.SetActive(true);
                     wwlPiece_.text_ = _value.ToString("#,#");
                 }
                 else {
-                    iconMaterial_.spriteName = inv_.MaterialIcon;
+                    iconMaterial_.spriteName = itemTable.MaterialIcon;
                     iconMaterial_.MakePixelPerfect();
                     // The material icon is first sized to its native sprite size and then scaled
                     // to 35%, so a 100x80 sprite ends up 35x28.
