@@ -15,7 +15,7 @@ namespace UISystem.ProfileRegistration
 
         private RV3_LanguageTable[] language_;
 
-        private int[] languageToID_ = new int[2];
+        private int[] slotToTableIndex_ = new int[2];
 
         public SystemLanguage myLanguage_ { get; private set; }
 
@@ -43,7 +43,7 @@ namespace UISystem.ProfileRegistration
                 {
                     // Maps a list slot to its table index; the array has room for exactly two
                     // slots, so a table with more than two KR or EN rows overflows it.
-                    languageToID_[slot] = n;
+                    slotToTableIndex_[slot] = n;
                     listLanguage_.Add(slot, language_[n].LanguageName);
 
                     if (language_[n].ID == (int)myLanguage_)
@@ -66,7 +66,7 @@ namespace UISystem.ProfileRegistration
 
             // Converts slot to table index to language ID; for example slot 1 to table index 4
             // gives that row's ID.
-            myLanguage_ = (SystemLanguage)language_[languageToID_[selectIndex_]].ID;
+            myLanguage_ = (SystemLanguage)language_[slotToTableIndex_[selectIndex_]].ID;
         }
 
         public void Close()
