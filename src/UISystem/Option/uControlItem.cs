@@ -81,10 +81,10 @@ namespace UISystem.Option
             // resource named exactly like its enum value.
             GameObject prefab = ResourceManager.Instance.LoadRes(ResourcePath.OptionControl + type_) as GameObject;
 
-            Transform obj = Instantiate(prefab).transform;
-            obj.parent = center_;
-            obj.localPosition = Values.vector3Zero_;
-            obj.localScale = Values.vector3One_;
+            Transform preview = Instantiate(prefab).transform;
+            preview.parent = center_;
+            preview.localPosition = Values.vector3Zero_;
+            preview.localScale = Values.vector3One_;
 
             // Flipped variants reuse the base title and mirror the accelerate and brake sides,
             // marked by the Flipped option label.
