@@ -137,14 +137,14 @@ namespace UISystem.Shop
         uPackageListItem GetItem(int _index)
         {
             float _width = grid_.cellWidth;
-            Transform _go = Instantiate(objPrefab_).transform;
+            Transform _trans = Instantiate(objPrefab_).transform;
             // The scale is reset after parenting so the new item does not take on the grid's
             // scale.
-            _go.parent = grid_.transform;
-            _go.localScale = Values.vector3One_;
-            _go.localPosition = new Vector3(_index * _width, 0f, 0f);
-            _go.gameObject.SetActive(true);
-            return _go.GetComponent<uPackageListItem>();
+            _trans.parent = grid_.transform;
+            _trans.localScale = Values.vector3One_;
+            _trans.localPosition = new Vector3(_index * _width, 0f, 0f);
+            _trans.gameObject.SetActive(true);
+            return _trans.GetComponent<uPackageListItem>();
         }
 
         public class Value : UIValueBase

@@ -76,9 +76,9 @@ namespace UISystem.VIP
         {
             // The index comes from the centred child's uVipItem, which Set assigned. It maps back
             // into vipTables_.
-            int index_ = obj.GetComponent<uVipItem>().index_;
-            this.vipExp_.Set(this.vipTables_[index_]);
-            this.selectCallback_(this.vipTables_[index_].VIPLevel);
+            int index = obj.GetComponent<uVipItem>().index_;
+            this.vipExp_.Set(this.vipTables_[index]);
+            this.selectCallback_(this.vipTables_[index].VIPLevel);
         }
     }
 }
