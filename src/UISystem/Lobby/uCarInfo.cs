@@ -42,8 +42,7 @@ namespace UISystem.Lobby
 
             bodyType_.Init(carData.BodyTable.BodyType);
             iconClass_.spriteName = Constants.GetCarClassIcon(carData);
-            String sCarName = Revolt3.GameManager.GetString(carData.BodyTable.CarBodyName);
-            labName_.text = sCarName;
+            labName_.text = Revolt3.GameManager.GetString(carData.BodyTable.CarBodyName);
             labName_.MakePixelPerfect();
 
             // The current stats include reinforcement. Each item gets both current and max so it

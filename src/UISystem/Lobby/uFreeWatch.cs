@@ -57,8 +57,7 @@ namespace UISystem.Lobby
 
             // Forces an immediate sprite refresh after the tween reset, so the new alpha shows
             // without waiting a frame.
-            var obj = twSpecialOffer_.GetComponent<UISprite>();
-            obj.Update();
+            twSpecialOffer_.GetComponent<UISprite>().Update();
 
             SetBtnRewardMsg();
         }
@@ -80,8 +79,7 @@ namespace UISystem.Lobby
                 twFreeVideo_.gameObject.SetActive(false);
             }
 
-            var obj = twFreeVideo_.GetComponent<UISprite>();
-            obj.Update();
+            twFreeVideo_.GetComponent<UISprite>().Update();
 
             SetBtnRewardMsg();
         }
