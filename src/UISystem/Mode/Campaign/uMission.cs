@@ -63,7 +63,7 @@ namespace UISystem.Mode.Campaign
 
         private void SetBonusMission(eStageClearSubType _type1, int _count1, eStageClearSubType _type2, int _count2)
         {
-            string totalStr = string.Empty;
+            string totalStr;
             string type = GetMissionType(_type1);
             // Each line reads as the mission-number text filled with 1 or 2, then " : ", the sub
             // type name and its count.
