@@ -42,12 +42,12 @@ namespace UISystem.Cargo
 
             if (File.Exists(path) == false)
             {
-                string str = Values.MakeString(Constants.PrefabPath.CarIcon, carTable_.BodyTable.CarBodyIcon);
+                string iconPath = Values.MakeString(Constants.PrefabPath.CarIcon, carTable_.BodyTable.CarBodyIcon);
 
                 // 리소스에서 불러오기.
-                carTex_.mainTexture = Resources.Load(str) as Texture;
+                carTex_.mainTexture = Resources.Load(iconPath) as Texture;
 
-                yield return GameManager.Instance.StartCoroutine(BundleMgr.Ins.LoadAssetAsync(str, delegate (AssetBundleLoadAssetOperation _request)
+                yield return GameManager.Instance.StartCoroutine(BundleMgr.Ins.LoadAssetAsync(iconPath, delegate (AssetBundleLoadAssetOperation _request)
                 {
                     carTex_.mainTexture = carTexGray_.mainTexture = _request.GetAsset<Texture>();
                     SetActiveCarTexture(true);
