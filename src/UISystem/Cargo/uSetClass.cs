@@ -20,17 +20,17 @@ namespace UISystem.Cargo
             int lv = GameManager.Instance.UserData.GetUpgradeLevel(_table);
             // Grade letters in ascending order; index is BodyStartGrade minus one, so the start
             // grade must be 1 or more.
-            string[] strs = new string[] { "d", "c", "b", "a", "s" };
+            string[] gradeLetters = new string[] { "d", "c", "b", "a", "s" };
             int index = _table.BodyTable.BodyStartGrade - 1;
 
-            iconUpgrade_[0].spriteName = Values.MakeString("icon_", strs[index], "-class_on");
+            iconUpgrade_[0].spriteName = Values.MakeString("icon_", gradeLetters[index], "-class_on");
 
             for (int i = 1; i < iconUpgrade_.Length; ++i)
             {
-                string l_str = lv >= i ? "on" : "off";
+                string state = lv >= i ? "on" : "off";
                 // Icon i shows the grade i steps above the start; with start grade c and three
                 // icons it reads c, b, a, and index + i must stay under 5.
-                iconUpgrade_[i].spriteName = Values.MakeString("icon_", strs[index + i], "-class_", l_str);
+                iconUpgrade_[i].spriteName = Values.MakeString("icon_", gradeLetters[index + i], "-class_", state);
             }
         }
     }
