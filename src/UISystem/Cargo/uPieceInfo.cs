@@ -66,25 +66,25 @@ namespace UISystem.Cargo
             carGradeBg_.color = Values.CarGradeBgColor[_table.BodyTable.CarGrade];
 
             // 12. 스텟 정보.
-            Revolt3.Car.UIState m_Stat = _table.MajorStatWithReinforce;
-            Revolt3.Car.UIState m_MaxStat = _table.GetMaxStat();
+            Revolt3.Car.UIState stat = _table.MajorStatWithReinforce;
+            Revolt3.Car.UIState maxStat = _table.GetMaxStat();
 
             // Preview shows the stat after the next upgrade, keeping the current part levels, only
             // when the table has a next level.
             if (_upgrade && _table.UpgradeTable.NextLv > 0)
             {
-                Revolt3.Car.UIState m_NextUpPartsStat = _table.GetStat(_table.OperationLV, _table.operationStep, _table.ControlLV, _table.controlStep, _table.TireLV, _table.tireStep, _table.UpgradeTable.NextLv);
+                Revolt3.Car.UIState nextStat = _table.GetStat(_table.OperationLV, _table.operationStep, _table.ControlLV, _table.controlStep, _table.TireLV, _table.tireStep, _table.UpgradeTable.NextLv);
 
                 for (int i = 0; i < carState_.Length; ++i)
                 {
-                    carState_[i].Set(m_Stat, m_NextUpPartsStat, m_MaxStat, true);
+                    carState_[i].Set(stat, nextStat, maxStat, true);
                 }
             }
             else
             {
                 for (int i = 0; i < carState_.Length; ++i)
                 {
-                    carState_[i].Set(m_Stat, m_MaxStat);
+                    carState_[i].Set(stat, maxStat);
                 }
             }
         }
