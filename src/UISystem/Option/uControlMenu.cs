@@ -90,9 +90,9 @@ namespace UISystem.Option
             Transform panelTrans = panelScroll_.cachedTransform;
 
             Vector3 pickingPoint = panelTrans.InverseTransformPoint(target.position);
-            Vector3 cp = panelTrans.InverseTransformPoint(panelCenter);
+            Vector3 centerPos = panelTrans.InverseTransformPoint(panelCenter);
 
-            Vector3 localOffset = pickingPoint - cp;
+            Vector3 localOffset = pickingPoint - centerPos;
 
             if (!scrollView_.canMoveHorizontally)
             {
