@@ -49,18 +49,6 @@ namespace UISystem.UserInfo
 			btnEvent_.Enable();
 			iconCheck_.spriteName	= "checkOff";
 		}
-		private void SetSignIn()
-		{
-			labMsgLogin_.text		= Revolt3.Constants.STR.Social_LoggedIn;
-			btnEvent_.Disable();
-			iconCheck_.spriteName	= "checkOn";
-		}
-		private void SetNotSignIn()
-		{
-			labMsgLogin_.text		= Revolt3.Constants.STR.Social_NotLoggedIn;
-			btnEvent_.Enable();
-			iconCheck_.spriteName	= "checkOff";
-		}
 		#endregion
 	}
 }
